@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class FlotingTextDriver : MonoBehaviour
+{
+    public FloatingText _ft;
+    public GameObject _target;
+    public UIFont font;
+    public Transform parent;
+    public void OnClick()
+    {
+        
+         // Each click clones whatever _ft holds and stores the clone back, so later clicks copy
+         // the last spawned text.
+         _ft = (FloatingText)FloatingText.Instantiate(_ft);
+        var tempv3 = _ft.transform.localScale;
+        _ft.SpawnAt(_target, tempv3, parent);
+        _ft.Init("Evil II",Color.black, _target);
+        _ft.FollowTarget = false;
+        
+        // The text drifts 100 units up from the origin over ten seconds and does not follow the
+        // target.
+        _ft.TPosition.duration = 10.0f;
+        _ft.TPosition.from = new Vector3(0f,0f,0f);
+        _ft.TPosition.to = Vector3.up*100;
+    }
+    
+    // Use this for initialization
+    void Start()
+    {
+        
+    }
+    
+    // Update is called once per frame
+    void Update()
+    { 
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class TestBoom : MonoBehaviour {
+
+	private readonly Transform explosion;
+	private readonly Transform tnt;
+	private Collider[] collidedObj;
+	private Transform trigObj;
+
+	void Boom() {
+		collidedObj = Physics.OverlapSphere(tnt.transform.position, 1f);
+		foreach (Collider hit in collidedObj) {
+			Instantiate(explosion, hit.transform.position, transform.rotation);
+			Destroy(hit.gameObject);
+		}
+	}
+
+	void Start () {
+	
+	}
+
+	void Update () {
+		if (tnt != null) {
+			Boom();
+		}
+	}
+}

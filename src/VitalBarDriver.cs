@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class VitalBarDriver : MonoBehaviour {
+    public VitalBar vbar;
+    public int curValue;
+    public int maxValue;
+    public bool isDisplayText;
+    public string str;
+	float tempTest;
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    
+    void OnClick()
+    {
+        // Each click adds curValue/maxValue, so 25 and 100 add 0.25; VitalBar clamps what it shows
+        // at 1.
+        tempTest += (float)curValue / (float)maxValue ;
+            vbar.UpdateDisplay(tempTest, isDisplayText);
+    }
+    
+}
