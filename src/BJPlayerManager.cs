@@ -4,7 +4,6 @@ using Cyrador.Game;
 using System.Collections.Generic;
 using System.Collections;
 using DG.Tweening;
-using SimpleJson;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using Cyrador.Game;
-using SimpleJSON;
 using System.Text.RegularExpressions;
 using Cyrador;
 using UnityEngine.UI;

@@ -5,7 +5,6 @@ using System.Collections;
 using Cyrador.Game;
 using Cyrador;
 using UnityEngine.UI;
-using SimpleJSON;
 
 /// <summary>
 /// Owns the floating chat panel: public and private lobby lists, the quick-phrase drawer, and the

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Cyrador.Game;
-using SimpleJSON;
 using System.Text.RegularExpressions;
 using Cyrador;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Foundation;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Assertions;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using GameServer;
-using GameMessage.Public;
 using Cyrador.Game;
 using obtarix.framework.data.binding;
 

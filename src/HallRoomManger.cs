@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameServer;
-using JsonFx.Json;
 using obtarix.framework.data.binding;
 using System.Collections.Generic;
 using Cyrador.Game;

@@ -118,16 +118,13 @@ namespace Cyrador.Game{
 			set { SET ("blackjack", value); }
 		}	
 		public int fivedragon {
-			// Reads and writes the "blackjack" key, so this property and blackjack share one
-			// value.
-			get { return (int)GET ("blackjack", -1); }
-			set { SET ("blackjack", value); }
+			get { return (int)GET ("fivedragon", -1); }
+			set { SET ("fivedragon", value); }
 		}
 		
 		public int salayNum {
-			// Stored under the key "fivedragon", not under its own name.
-			get { return (int)GET ("fivedragon", 0); }
-			set { SET ("fivedragon", value); }
+			get { return (int)GET ("salayNum", 0); }
+			set { SET ("salayNum", value); }
 		}
 		
 		public string homeurl {
@@ -223,10 +220,9 @@ namespace Cyrador.Game{
 		}
 		
 		public int gem {
-			// Shares the "stones" key with stones, but casts it to int; a long stored through
-			// stones makes this cast throw.
-			get { return (int)GET ("stones", 0); }
-			set { SET ("stones", value); }
+			// Shares the "stones" key with stones, which holds a long.
+			get { return (int)(long)GET ("stones", 0L); }
+			set { SET ("stones", (long)value); }
 		}
 		public int isbanker {
 			get { return (int)GET ("isbanker", 0); }

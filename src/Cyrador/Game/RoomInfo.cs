@@ -10,9 +10,7 @@ namespace Cyrador.Game{
 		}
 		
 		public string id {
-			// The fallback is an int 0, so reading id before it is set throws on the cast to
-			// string.
-			get { return (string)GET ("id", 0); }
+			get { return (string)GET ("id", string.Empty); }
 			set { SET ("id", value); }
 		}
 		

@@ -1,0 +1,110 @@
+// The host's part, in place of the Unity player: registers the scene builders, loads the first scene,
+// runs frames in real time (30 a second) and takes commands from standard input:
+// click <path>, type <path> <text>, wait <seconds>, dump [path], quit.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Program
+{
+    const float FrameTime = 1f / 30f;
+
+    static void Main()
+    {
+        string root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "Game.csproj")) && Directory.GetParent(root) != null)
+            root = Directory.GetParent(root).FullName;
+        Engine.RootFolder = root;
+        Engine.DataFolder = Path.Combine(root, "data");
+        Scenes.Register();
+        Application.LoadLevel(Scenes.First);
+
+        var commands = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) commands.Add(line);
+            commands.Add("quit");
+        }) { IsBackground = true }.Start();
+
+        var clock = Stopwatch.StartNew();
+        double next = 0, waitUntil = 0;
+        while (true)
+        {
+            while (clock.Elapsed.TotalSeconds >= waitUntil && commands.TryTake(out string command))
+            {
+                if (command.Trim() == "quit") return;
+                waitUntil = Run(command.Trim(), clock.Elapsed.TotalSeconds);
+            }
+            Engine.Frame(FrameTime);
+            next += FrameTime;
+            double sleep = next - clock.Elapsed.TotalSeconds;
+            if (sleep > 0) Thread.Sleep(TimeSpan.FromSeconds(sleep));
+        }
+    }
+
+    /// <summary>Runs one command; answers the time until which the next command waits.</summary>
+    static double Run(string command, double now)
+    {
+        string[] words = command.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return now;
+        GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+        switch (words[0])
+        {
+            case "wait":
+                return now + double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
+            case "click":
+                if (target == null) Console.WriteLine("no active object " + words[1]);
+                else Engine.Click(target);
+                break;
+            case "type":
+                InputField field = target == null ? null : target.GetComponent<InputField>();
+                if (field == null) Console.WriteLine("no input field at " + (words.Length > 1 ? words[1] : ""));
+                else
+                {
+                    field.text = words.Length > 2 ? words[2] : "";
+                    field.onEndEdit.Invoke(field.text);
+                }
+                break;
+            case "dump":
+                if (words.Length > 1 && target == null) Console.WriteLine("no active object " + words[1]);
+                else if (target != null) Dump(target.transform, 0);
+                else
+                {
+                    Console.WriteLine("scene " + Application.loadedLevelName);
+                    foreach (GameObject go in Engine.SceneObjects())
+                        if (go.transform.parent == null && go.activeSelf) Dump(go.transform, 1);
+                }
+                break;
+            default:
+                Console.WriteLine("unknown command: " + command);
+                break;
+        }
+        return now;
+    }
+
+    /// <summary>Prints the active objects under t with their scripts, texts, sprites and values.</summary>
+    static void Dump(Transform t, int depth)
+    {
+        var line = new StringBuilder(new string(' ', depth * 2) + t.name);
+        foreach (Component c in t.gameObject.GetComponents<Component>())
+        {
+            if (c is Text text) line.Append(" text=\"" + text.text + "\"");
+            else if (c is Image image) line.Append(" sprite=" + (image.sprite ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill=" + image.fillAmount.ToString("0.00") : ""));
+            else if (c is RawImage raw) line.Append(" texture=" + (raw.texture ? raw.texture.name : "none"));
+            else if (c is Toggle toggle) line.Append(toggle.isOn ? " on" : " off");
+            else if (c is Slider slider) line.Append(" value=" + slider.value);
+            else if (c is InputField input) line.Append(" input=\"" + input.text + "\"");
+            else if (c is CanvasGroup group) line.Append(" alpha=" + group.alpha);
+            else if (!(c is Transform) && c.GetType().Assembly != typeof(Engine).Assembly) line.Append(" [" + c.GetType().Name + "]");
+        }
+        Console.WriteLine(line);
+        foreach (Transform child in t)
+            if (child.gameObject.activeSelf) Dump(child, depth + 1);
+    }
+}

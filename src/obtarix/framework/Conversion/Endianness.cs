@@ -1,0 +1,11 @@
+namespace obtarix.framework.Conversion
+{
+    /// <summary>
+    /// Byte order of multi-byte numbers.
+    /// </summary>
+    public enum Endianness
+    {
+        LittleEndian,
+        BigEndian
+    }
+}

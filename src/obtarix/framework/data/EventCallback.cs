@@ -1,0 +1,7 @@
+namespace obtarix.framework.data
+{
+    /// <summary>
+    /// Listener of DependencyObject property changes.
+    /// </summary>
+    public delegate void EventCallback(DependencyPropertyChangeEvent e);
+}

@@ -1,0 +1,29 @@
+// Stand-in for NGUI's BetterList<T>: a growable list over a public buffer.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+public class BetterList<T> : IEnumerable<T>
+{
+    public T[] buffer = new T[0];
+    public int size;
+
+    public T this[int i] { get { return buffer[i]; } set { buffer[i] = value; } }
+
+    public void Add(T item)
+    {
+        if (size == buffer.Length) Array.Resize(ref buffer, Math.Max(8, size * 2));
+        buffer[size++] = item;
+    }
+
+    public void Clear() { size = 0; }
+
+    public bool Contains(T item) { return Array.IndexOf(buffer, item, 0, size) >= 0; }
+
+    public IEnumerator<T> GetEnumerator()
+    {
+        for (int i = 0; i < size; i++) yield return buffer[i];
+    }
+
+    IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+}

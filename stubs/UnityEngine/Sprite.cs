@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.Sprite: a blank named image.
+namespace UnityEngine
+{
+    public sealed class Sprite : Object { }
+}
