@@ -10,6 +10,8 @@ namespace UnityEngine
 
         public static bool runInBackground { get; set; }
 
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
         public static string loadedLevelName { get { return Engine.LoadedScene; } }
 
         public static string persistentDataPath { get { return Folder("persistent"); } }
