@@ -1,6 +1,5 @@
-// Stand-in for SLua's generated wrappers of the Unity engine types that SLua/Binder.cs lists: engine
-// glue, each only registering an empty type table under the type's name (Lua_A_B_C: A.B.C), so that
-// no engine type needs to exist; objects of these types pushed to Lua get that type's metatable.
+// Stand-in for SLua's generated wrappers of the engine types SLua/Binder.cs lists: glue that only registers an
+// empty type table named after the class (Lua_A_B_C: A.B.C), needing no engine type; their objects get its metatable.
 using System;
 
 namespace SLua
