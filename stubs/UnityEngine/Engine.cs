@@ -108,19 +108,22 @@ namespace UnityEngine
 
         /// <summary>
         /// A click on an object: pointer down, NGUI OnPress(true), pointer up, OnPress(false), pointer
-        /// click (Button, Toggle), NGUI OnClick; each step only while the object is still active.
+        /// click (Button, Toggle), NGUI OnClick; each step only while the object is still active. The
+        /// NGUI messages skip an object whose collider is disabled; Input sees the press next frame.
         /// </summary>
         public static void Click(GameObject go)
         {
             var data = new EventSystems.PointerEventData { pointerPress = go, selectedObject = go };
+            bool ngui = !(go.FindComponent(typeof(Collider)) is Collider col) || col.enabled;
+            Input.Press(go);
             var steps = new Action[]
             {
                 () => EventSystems.ExecuteEvents.ExecuteHierarchy(go, data, EventSystems.ExecuteEvents.pointerDownHandler),
-                () => go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver),
+                () => { if (ngui) go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); },
                 () => EventSystems.ExecuteEvents.ExecuteHierarchy(go, data, EventSystems.ExecuteEvents.pointerUpHandler),
-                () => go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver),
+                () => { if (ngui) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); },
                 () => EventSystems.ExecuteEvents.ExecuteHierarchy(go, data, EventSystems.ExecuteEvents.pointerClickHandler),
-                () => go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver),
+                () => { if (ngui) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver); },
             };
             foreach (Action step in steps)
                 if (go && go.activeInHierarchy) step();

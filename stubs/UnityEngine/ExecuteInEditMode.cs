@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.ExecuteInEditMode: marks a script that also runs in the editor; no editor here.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+}
