@@ -1,0 +1,22 @@
+// Stand-in for NGUI's TweenPosition: tweens the local position from `from` to `to`.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        transform.localPosition = from * (1f - factor) + to * factor;
+    }
+
+    /// <summary>Moves the object from where it is to pos over duration seconds.</summary>
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        TweenPosition comp = Begin<TweenPosition>(go, duration);
+        comp.from = comp.transform.localPosition;
+        comp.to = pos;
+        return comp;
+    }
+}
