@@ -1,0 +1,25 @@
+// Stand-in for the FingerGestures toolbox's TBComponent, the base of its gesture components: it holds
+// the finger that raised the last gesture and sends the gesture's message to its object.
+using UnityEngine;
+
+public class TBComponent : MonoBehaviour
+{
+    public delegate void EventHandler<T>(T sender);
+
+    /// <summary>The name of the message a gesture sends, with the component as its argument.</summary>
+    public class Message
+    {
+        internal readonly string methodName;
+
+        public Message(string methodName) { this.methodName = methodName; }
+    }
+
+    public int FingerIndex { get; protected set; }
+
+    public Vector2 FingerPos { get; protected set; }
+
+    protected void Send(Message msg)
+    {
+        gameObject.SendMessage(msg.methodName, this, SendMessageOptions.DontRequireReceiver);
+    }
+}
