@@ -114,8 +114,8 @@ namespace UnityEngine
         public static void Click(GameObject go)
         {
             var data = new EventSystems.PointerEventData { pointerPress = go, selectedObject = go };
-            bool ngui = !(go.FindComponent(typeof(Collider)) is Collider col) || col.enabled;
-            Input.Press(go);
+            bool ngui = go && !(go.FindComponent(typeof(Collider)) is Collider col && !col.enabled);
+            if (go) Input.Press(go);
             var steps = new Action[]
             {
                 () => EventSystems.ExecuteEvents.ExecuteHierarchy(go, data, EventSystems.ExecuteEvents.pointerDownHandler),
