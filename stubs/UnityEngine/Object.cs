@@ -12,6 +12,9 @@ namespace UnityEngine
         string objectName = "";
         internal bool destroyed;
 
+        /// <summary>HideInHierarchy keeps an object out of the host's listings.</summary>
+        public HideFlags hideFlags;
+
         public virtual string name
         {
             get { return objectName; }
