@@ -1,10 +1,11 @@
 // The host's part, in place of the Unity player: registers the scene builders, loads the first scene,
-// runs frames in real time (30 a second) and takes commands from standard input:
-// click <path>, type <path> <text>, wait <seconds>, dump [path], quit.
+// runs frames in real time (30 a second) against the servers' stand-in and takes commands from standard
+// input: click <path>, type <path> <text>, wait <seconds>, dump [path], server <socket> <head> <json>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -13,6 +14,7 @@ using UnityEngine.UI;
 static class Program
 {
     const float FrameTime = 1f / 30f;
+    static ServerStandIn server;
 
     static void Main()
     {
@@ -21,6 +23,10 @@ static class Program
             root = Directory.GetParent(root).FullName;
         Engine.RootFolder = root;
         Engine.DataFolder = Path.Combine(root, "data");
+        server = ServerStandIn.Start();
+        PointConfigsAt(server.HttpUrl);
+        Console.WriteLine("servers' stand-in: HTTP " + server.HttpUrl + ", sockets table " + server.Port("table") +
+            ", task " + server.Port("task") + ", chat " + server.Port("chat"));
         Scenes.Register();
         Application.LoadLevel(Scenes.First);
 
@@ -46,6 +52,17 @@ static class Program
             double sleep = next - clock.Elapsed.TotalSeconds;
             if (sleep > 0) Thread.Sleep(TimeSpan.FromSeconds(sleep));
         }
+    }
+
+    /// <summary>
+    /// Points Configs.HttpServerUrl and every URL derived from it at the stand-in (a setting made here;
+    /// the hosts named in Configs.cs stay as they are).
+    /// </summary>
+    static void PointConfigsAt(string url)
+    {
+        string named = Configs.HttpServerUrl;
+        foreach (FieldInfo f in typeof(Configs).GetFields(BindingFlags.Public | BindingFlags.Static))
+            if (f.GetValue(null) is string value && value.StartsWith(named)) f.SetValue(null, url + value.Substring(named.Length));
     }
 
     /// <summary>Runs one command; answers the time until which the next command waits.</summary>
@@ -78,8 +95,13 @@ static class Program
                 {
                     Console.WriteLine("scene " + Application.loadedLevelName);
                     foreach (GameObject go in Engine.SceneObjects())
-                        if (go.transform.parent == null && go.activeSelf) Dump(go.transform, 1);
+                        if (go.transform.parent == null && go.activeSelf && (go.hideFlags & HideFlags.HideInHierarchy) == 0) Dump(go.transform, 1);
                 }
+                break;
+            case "server":
+                string[] frame = command.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+                if (frame.Length < 4 || Array.IndexOf(ServerStandIn.Sockets, frame[1]) < 0) Console.WriteLine("usage: server <table|task|chat> <head> <json>");
+                else Console.WriteLine("sent to " + server.Push(frame[1], frame[2], frame[3]) + " " + frame[1] + " client(s)");
                 break;
             default:
                 Console.WriteLine("unknown command: " + command);

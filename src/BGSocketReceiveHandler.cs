@@ -15,8 +15,8 @@ public class BGSocketReceiveHandler  {
 	}
 	public void run()
 	{
-		// Polls every 10 ms without end. A failure reports a disconnect, and then polling
-		// continues.
+		// Polls every 10 ms until the socket fails (it was closed): that reports one disconnect
+		// and ends the loop.
 		while(true)
 		{
 			try{
@@ -36,6 +36,7 @@ public class BGSocketReceiveHandler  {
 			{
 				Debuger.LogWarning(ex.ToString());
 				bgISocket.scoketDiconnected();
+				return;
 			}
 			
 			Thread.Sleep(10);
