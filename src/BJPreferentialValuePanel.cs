@@ -177,7 +177,7 @@ public class BJPreferentialValuePanel : MonoBehaviour
                     }
                     else if (Global.isInHall())
                     {
-                        HallSceneManager.intance.PreferValuePanel = null;
+                        HallFloatChatMsg.intance.PreferValuePanel = null;
                     }
                     Destroy(gameObject);
                 }

@@ -131,6 +131,6 @@ public class GameEmoAnimation : MonoBehaviour {
     {
         seatPos = posIndex;
         mMaxFrame = maxFrame;
-        animationDone = new AnimationDone( gamePlayer.animationDone );
+        animationDone = new AnimationDone( pos => gamePlayer.animationDone(pos) );
     }
 }

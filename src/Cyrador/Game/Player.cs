@@ -59,6 +59,11 @@ namespace Cyrador.Game{
 			get { return (int)GET ("TcardNum", 0); }
 			set { SET ("TcardNum", value); }
 		}
+		//VIP rebate waiting to be claimed
+		public string vipbonus {
+			get { return (string)GET ("vipbonus", "0"); }
+			set { SET ("vipbonus", value); }
+		}
 		//活动配置
 		public int ActiveNew {
 			get { return (int)GET ("ActiveNew", 0); }

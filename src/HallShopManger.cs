@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The shop panel. Its logic is the Lua script hall/HallShopManger.lua (bound with
+/// LuaHelper.bindingLua), which may replace listener, the handler of the shop's tab buttons.
+/// </summary>
+public class HallShopManger : MonoBehaviour
+{
+    /// <summary>
+    /// The tab of the chip packs.
+    /// </summary>
+    public Transform buyChipButt;
+
+    public UUIEventListener.VoidDelegate listener;
+
+    void Awake()
+    {
+        listener = selectTab;
+    }
+
+    public void showPanel(bool show)
+    {
+        gameObject.SetActive(show);
+    }
+
+    /// <summary>
+    /// Lights the tab given and dims its sibling tabs.
+    /// </summary>
+    void selectTab(GameObject tab)
+    {
+        foreach (Transform t in tab.transform.parent)
+            BGTools.changeButtUI(t, t == tab.transform, t == tab.transform ? Color.white : Color.grey);
+    }
+}
