@@ -24,11 +24,10 @@ public class HallShopManger : MonoBehaviour
     }
 
     /// <summary>
-    /// Lights the tab given and dims its sibling tabs.
+    /// Lights the tab given, as the selected one.
     /// </summary>
     void selectTab(GameObject tab)
     {
-        foreach (Transform t in tab.transform.parent)
-            BGTools.changeButtUI(t, t == tab.transform, t == tab.transform ? Color.white : Color.grey);
+        BGTools.changeButtUI(tab.transform, true, Color.white);
     }
 }
