@@ -61,6 +61,8 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
         if (BlackJackSocketHandler.onlyone != null) return;
         clearData();
         BlackJackSocketHandler.onlyone = this;
+        // The dispatcher beside this one routes the frames of OnReceive to the table.
+        gameSocketDataHandler = gameObject.AddComponent<BlackJackGameDataSocketHandler>();
         DontDestroyOnLoad(this);
         retrytimes = 0;
     }
