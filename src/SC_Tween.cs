@@ -40,4 +40,12 @@ public static class SC_Tween
     {
         return target.DOLocalRotate(endValue, duration, mode);
     }
+
+    /// <summary>
+    /// The ease of a tween started here, for the files that do not import DG.Tweening.
+    /// </summary>
+    public static Tweener SetEase(this Tweener tween, Ease ease)
+    {
+        return TweenSettingsExtensions.SetEase(tween, ease);
+    }
 }

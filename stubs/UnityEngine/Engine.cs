@@ -206,8 +206,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Fills the still-null public and [SerializeField] fields of a game script on a placeholder:
-        /// a game script with the live one (under the object first, then in the scene), anything else with
-        /// a blank child named after the field carrying that component; arrays and lists with empty ones.
+        /// a singleton game script (one with a static field of its own type) with the live one in the
+        /// scene, anything else with a blank child named after the field carrying that component;
+        /// arrays and lists with empty ones.
         /// </summary>
         static void FillFields(Behaviour b)
         {
@@ -222,18 +223,27 @@ namespace UnityEngine
                     else if (ft == typeof(GameObject)) value = b.transform.Find(f.Name).gameObject;
                     else if (typeof(Component).IsAssignableFrom(ft))
                     {
-                        if (typeof(MonoBehaviour).IsAssignableFrom(ft) && ft.Assembly != typeof(Engine).Assembly)
-                            value = Array.Find(b.gameObject.GetComponentsInChildren<Component>(true), ft.IsInstanceOfType) ?? Object.FindObjectOfType(ft);
+                        if (ft.Assembly != typeof(Engine).Assembly && Array.Exists(ft.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), s => s.FieldType == ft))
+                            value = Object.FindObjectOfType(ft);
                         if (value == null) value = b.transform.Find(f.Name).GetComponent(ft);
                     }
                     if (value != null) f.SetValue(b, value);
                 }
         }
 
+        /// <summary>What Unity serializes: public or [SerializeField] fields of a serializable type.</summary>
         static bool Serialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || !SerializableType(f.FieldType)) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+        }
+
+        static bool SerializableType(Type t)
+        {
+            if (t.IsArray) return SerializableType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializableType(t.GetGenericArguments()[0]);
+            if (t != typeof(string) && (typeof(IEnumerable).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t))) return false;
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         // ---- calling scripts by name
