@@ -40,8 +40,8 @@ public class BJGoldChange : MonoBehaviour {
             hideDone();//金币没有变化，直接销毁
             return;
         }
-        // Every child fades from 1 to 0 over 0.6s while the whole object drifts up 60 units in
-        // 0.8s, so the text is gone before the move ends.
+        // Every child fades in from 0 to 1 over 0.6s while the whole object drifts up 60 units in
+        // 0.8s.
         foreach (Transform child in gameObject.transform)
         {
             UGUI_TweenAlpha.Begin(child.gameObject, 0.6f, 1, 0);

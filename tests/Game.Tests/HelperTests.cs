@@ -65,3 +65,50 @@ public class HelperTests
         Assert.False(light.light.enabled);
     }
 }
+
+public class GoldChangeTests
+{
+    static BJGoldChange Show(long change)
+    {
+        Engine.Reset();
+        var go = (GameObject)Object.Instantiate(Resources.Load("GamePrefab/BjGameChangeGoldPrefab"));
+        BJGoldChange gold = go.GetComponent<BJGoldChange>();
+        gold.showChange(change);
+        return gold;
+    }
+
+    static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.02f)
+            Engine.Frame(0.02f);
+    }
+
+    [Fact]
+    public void SeatShowsAGainFadingInAsItFloatsUpThenGoes()
+    {
+        BJGoldChange gold = Show(1500);
+        Assert.True(gold.addGolds.enabled && gold.winbg.enabled);
+        Assert.False(gold.jianGolds.enabled || gold.losebg.enabled);
+        Assert.Equal("+1,500", gold.addGolds.text);
+
+        Run(0.7f);
+        Assert.Equal(1f, gold.addGolds.color.a);
+        Assert.True(gold.transform.localPosition.y > 40);
+
+        Run(0.7f);
+        Assert.True(gold == null);
+    }
+
+    [Fact]
+    public void SeatShowsALossAndNothingForNoChange()
+    {
+        BJGoldChange gold = Show(-2500);
+        Assert.True(gold.jianGolds.enabled && gold.losebg.enabled);
+        Assert.False(gold.addGolds.enabled || gold.winbg.enabled);
+        Assert.Equal("-2,500", gold.jianGolds.text);
+
+        gold = Show(0);
+        Run(0.2f);
+        Assert.True(gold == null);
+    }
+}
