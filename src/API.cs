@@ -11,6 +11,31 @@ public class API
 {
     private static Dictionary<string, List<Delegate>> listeners = new Dictionary<string, List<Delegate>>();
 
+    /// <summary>
+    /// The writable root of the updated files (Lua scripts under "lua/").
+    /// </summary>
+    public static string AssetRoot
+    {
+        get { return Util.GetDataPath(); }
+    }
+
+    /// <summary>
+    /// The platform part of the asset bundle names (.ab) this device takes; desktop players take
+    /// the "win" bundles.
+    /// </summary>
+    public static string GetTargetPlatform
+    {
+        get
+        {
+            switch (UnityEngine.Application.platform)
+            {
+                case UnityEngine.RuntimePlatform.Android: return "android";
+                case UnityEngine.RuntimePlatform.IPhonePlayer: return "ios";
+                default: return "win";
+            }
+        }
+    }
+
     static void Listen(string eventName, Delegate handler)
     {
         if (!listeners.ContainsKey(eventName))

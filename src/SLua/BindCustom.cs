@@ -15,6 +15,7 @@ namespace SLua
 			{
 				global::Lua_Cyrador_Game_HallInfo.reg,
 				global::Lua_com_adjust_sdk_Adjust.reg,
+				global::Lua_sc.reg,
 				global::SLua.LuaUnityEvent_bool.reg,
 			};
 			return list;

@@ -30,5 +30,14 @@ namespace SLua
             UnityEngine.Debug.LogError(L.ToString(-1, false));
             return false;
         }
+
+        /// <summary>Calls the function with these arguments (the delegates LuaReflected makes call this).</summary>
+        internal void call(object[] args)
+        {
+            int error = LuaObject.pushTry(state.L);
+            foreach (object a in args) state.push(state.lua, a);
+            pcall(args.Length, error);
+            state.lua.SetTop(error - 1);
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace SLua
         // holds its members and names its parent. A C# function answers (true, results...) or
         // (false, message); check turns the latter into an error at the caller's line.
         const string Boot = @"
-local reg, free = ...
+local reg, free, tostr = ...
 local metas, funcs = {}, {}
 reg.SLua_metas, reg.SLua_funcs, reg.SLua_try = metas, funcs, debug.traceback
 reg.SLua_cache = setmetatable({}, {__mode = 'v'})
@@ -50,7 +50,7 @@ local function accessors(M, m, g, s)
 end
 
 local function meta(name, parent)
-	local M = {__name = name, parent = parent, __gc = free, methods = {}, get = {}, set = {}, smethods = {}, sget = {}, sset = {}}
+	local M = {__name = name, parent = parent, __gc = free, __tostring = tostr, methods = {}, get = {}, set = {}, smethods = {}, sget = {}, sset = {}}
 	M.__index, M.__newindex = accessors(M, 'methods', 'get', 'set')
 	metas[name] = M
 	return M
@@ -106,7 +106,8 @@ end
             lua.LoadString(Boot, "slua");
             lua.PushCopy((int)LuaRegistry.Index);
             pushFunction(lua, free);
-            if (lua.PCall(2, 0, 0) != LuaStatus.OK) throw error(0);
+            pushFunction(lua, tostr);
+            if (lua.PCall(3, 0, 0) != LuaStatus.OK) throw error(0);
         }
 
         public static LuaState get(IntPtr l) { return states[Lua.FromIntPtr(l).MainThread.Handle]; }
@@ -188,8 +189,9 @@ end
         }
 
         /// <summary>
-        /// The registered metatable for a C# type: its own, else its nearest base type's. A type
-        /// registered without a parent (the engine glue) gets the next registered base type as one.
+        /// The registered metatable for a C# type: its own, else its nearest base type's; a class with
+        /// neither gets one by reflection. A type registered without a parent (the engine glue, the
+        /// reflected classes) gets the next registered base type as one.
         /// </summary>
         string metaName(Lua L, Type t)
         {
@@ -199,7 +201,11 @@ end
             n = luaName(t);
             L.GetField(LuaRegistry.Index, "SLua_metas");
             if (L.GetField(-1, n) != LuaType.Table)
+            {
                 n = metaName(L, t.BaseType);
+                L.SetTop(top);
+                if (n == "System.Object") return reflect(L, t);
+            }
             else if (t.BaseType != null && L.GetField(-1, "parent") == LuaType.Nil)
             {
                 L.PushString(metaName(L, t.BaseType));
@@ -220,6 +226,17 @@ end
                 n += "_" + (aliases.TryGetValue(a, out s) ? s : a.Name);
             }
             return n;
+        }
+
+        /// <summary>Registers the type by reflection unless it has a metatable of its own; answers its metatable's name.</summary>
+        internal string reflect(Lua L, Type t)
+        {
+            L.GetField(LuaRegistry.Index, "SLua_metas");
+            bool own = L.GetField(-1, luaName(t)) == LuaType.Table;
+            L.Pop(2);
+            if (!own) LuaReflected.reg(L.Handle, t);
+            metaNames.Remove(t);
+            return metaName(L, t);
         }
 
         internal object toObject(Lua L, int i)
@@ -258,6 +275,15 @@ end
             L.RawSet(-3);
             L.Pop(1);
             return delegates[r] = new LuaDelegate(this, r);
+        }
+
+        /// <summary>__tostring: the object's ToString.</summary>
+        static int tostr(IntPtr l)
+        {
+            Lua L = Lua.FromIntPtr(l);
+            try { L.PushString(Convert.ToString(get(l).toObject(L, 1))); }
+            catch (Exception e) { L.PushString(e.Message); }
+            return 1;
         }
 
         static int free(IntPtr l)

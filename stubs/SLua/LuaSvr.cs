@@ -1,5 +1,5 @@
 // Stand-in for SLua's LuaSvr: makes a Lua state, registers every [LuaBinder] list of the loaded
-// assemblies (lower order first) and runs scripts in it.
+// assemblies (lower order first), then each [CustomLuaClass] class without a wrapper, and runs scripts in it.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +21,8 @@ namespace SLua
             foreach (Type t in binders)
                 foreach (Action<IntPtr> reg in (Action<IntPtr>[])t.GetMethod("GetBindList").Invoke(null, null))
                     reg(luaState.L);
+            foreach (Type t in from a in AppDomain.CurrentDomain.GetAssemblies() from t in a.GetTypes() where t.IsDefined(typeof(CustomLuaClassAttribute), false) select t)
+                luaState.reflect(luaState.lua, t);
         }
 
         /// <summary>Runs a chunk of Lua source and answers its first result.</summary>
