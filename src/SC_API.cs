@@ -122,10 +122,12 @@ public class SC_API : API
         List<System.IO.FileInfo> fileList = new List<System.IO.FileInfo>();
 
         string bundleRootPath = Util.GetDataPath();
-        if (!System.IO.File.Exists(bundleRootPath))
+        // The root is a folder; its files are listed before they are compared with the list.
+        if (!System.IO.Directory.Exists(bundleRootPath))
         {
             return;
         }
+        getSubFiles(bundleRootPath, fileList, 1);
         for (int i = 0; i < fileList.Count; i++)
         {
             System.IO.FileInfo info = fileList[i];
@@ -225,9 +227,12 @@ public class SC_API : API
                     }
                     isComplete = true;
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw;
+                    // A file that cannot be read does not match, and the check still ends.
+                    Debug.LogException(e);
+                    isEqual = false;
+                    isComplete = true;
                 }
             }
         );
@@ -253,6 +258,7 @@ public class SC_API : API
     private static System.Collections.IEnumerator checkFilesMD5(LuaTable list, string moduleKey, string md5Key, Action<string> callback)
     {
         bool isComplete = false;
+        Exception error = null;
         Hashtable changeMd5Data = new Hashtable();
 
         Hashtable newList = new Hashtable();
@@ -309,14 +315,19 @@ public class SC_API : API
                     }
                     isComplete = true;
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw;
+                    // Handed to the coroutine, which ends with it instead of waiting forever.
+                    error = e;
                 }
             }
         );
         while (true)
         {
+            if (error != null)
+            {
+                throw error;
+            }
             if (isComplete)
             {
                 Hashtable tempHashTable = null;
@@ -564,6 +575,7 @@ public class SC_API : API
         long fileLen = new System.IO.FileInfo(file).Length;
         long pos = 0;
         bool isComplete = false;
+        Exception error = null;
         Loom.RunAsync
         (
             () =>
@@ -610,15 +622,20 @@ public class SC_API : API
                     isComplete = true;
                     zis.Close();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw;
+                    // Handed to the coroutine, which ends with it instead of waiting forever.
+                    error = e;
                 }
             }
         );
         int readyBreak = 0;
         while (true)
         {
+            if (error != null)
+            {
+                throw error;
+            }
             if (Progress != null)
             {
                 Progress(file, pos, fileLen);
@@ -666,6 +683,7 @@ public class SC_API : API
         long fileLen = new System.IO.FileInfo(file).Length;
         long pos = 0;
         bool isComplete = false;
+        Exception error = null;
         Loom.RunAsync
         (
             () =>
@@ -681,9 +699,10 @@ public class SC_API : API
                         string directoryName = System.IO.Path.GetDirectoryName(ze.Name);
                         string fileName = System.IO.Path.GetFileName(ze.Name);
                         string localName = ze.Name;
+                        // The entry's path, not its bare name, tells whether it already is under the folder.
                         if (fileName.EndsWith(".ab"))
                         {
-                            if (fileName.IndexOf(ASSET) < 0)
+                            if (ze.Name.IndexOf(ASSET) < 0)
                             {
                                 directoryName = ASSET;
                                 localName = directoryName + fileName;
@@ -691,7 +710,7 @@ public class SC_API : API
                         }
                         if (fileName.EndsWith(".lua"))
                         {
-                            if (fileName.IndexOf(LUA) < 0)
+                            if (ze.Name.IndexOf(LUA) < 0)
                             {
                                 directoryName = LUA;
                                 localName = directoryName + fileName;
@@ -736,14 +755,19 @@ public class SC_API : API
                     zis.Close();
                     isComplete = true;
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    throw;
+                    // Handed to the coroutine, which ends with it instead of waiting forever.
+                    error = e;
                 }
             }
         );
         while (true)
         {
+            if (error != null)
+            {
+                throw error;
+            }
             if (Progress != null)
             {
                 Progress(file, pos, fileLen);
@@ -1055,7 +1079,8 @@ public class SC_API : API
         BestHTTP.HTTPRequest req = new BestHTTP.HTTPRequest(new Uri(src),
             (BestHTTP.HTTPRequest request, BestHTTP.HTTPResponse resp) =>
             {
-                List<byte[]> fragments = resp.GetStreamedFragments();
+                // A failed request has no response, and an error reply's body is no part of the file.
+                List<byte[]> fragments = resp == null || !resp.IsSuccess ? null : resp.GetStreamedFragments();
                 if (fragments != null && fragments.Count > 0)
                 {
                     using (var res = new System.IO.FileStream(tmpFile, System.IO.FileMode.Append))

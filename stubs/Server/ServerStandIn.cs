@@ -91,9 +91,12 @@ public sealed class ServerStandIn : IDisposable
             string[] lines = head.ToString().Split("\r\n");
             string[] request = lines[0].Split(' ');
             if (request.Length < 2) return;
-            int length = 0;
+            int length = 0, from = 0;
             foreach (string line in lines)
+            {
                 if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(line.Substring(15).Trim());
+                if (line.StartsWith("Range: bytes=", StringComparison.OrdinalIgnoreCase)) from = int.Parse(line.Substring(13).TrimEnd('-'));
+            }
             var body = new byte[length];
             for (int got = 0, n; got < length && (n = s.Read(body, got, length - got)) > 0; got += n) { }
             string target = request[1];
@@ -102,8 +105,14 @@ public sealed class ServerStandIn : IDisposable
             var fields = Fields(q < 0 ? "" : target.Substring(q + 1));
             foreach (var f in Fields(Encoding.UTF8.GetString(body))) fields[f.Key] = f.Value;
             byte[] reply = Reply(path, fields, out int status);
+            // A Range request ("bytes=N-", a resumed download) gets the rest of the reply from byte N.
+            if (status == 200 && from > 0 && from < reply.Length)
+            {
+                reply = reply[from..];
+                status = 206;
+            }
             Log(request[0] + " " + target + " -> " + status);
-            byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") +
+            byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + (status == 404 ? " Not Found" : status == 206 ? " Partial Content" : " OK") +
                 "\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n");
             s.Write(header, 0, header.Length);
             s.Write(reply, 0, reply.Length);
