@@ -1,6 +1,7 @@
 // The host's part, in place of the Unity player: registers the scene builders, loads the first scene,
 // runs frames in real time (30 a second) against the servers' stand-in and takes commands from standard
-// input: click <path>, type <path> <text>, wait <seconds>, dump [path], server <socket> <head> <json>, quit.
+// input: click <path>, type <path> <text>, wait <seconds>, dump [path], server <socket> <head> <json>, lua <file>,
+// quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -8,6 +9,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using SLua;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +17,7 @@ static class Program
 {
     const float FrameTime = 1f / 30f;
     static ServerStandIn server;
+    static LuaSvr lua;
 
     static void Main()
     {
@@ -102,6 +105,20 @@ static class Program
                 string[] frame = command.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
                 if (frame.Length < 4 || Array.IndexOf(ServerStandIn.Sockets, frame[1]) < 0) Console.WriteLine("usage: server <table|task|chat> <head> <json>");
                 else Console.WriteLine("sent to " + server.Push(frame[1], frame[2], frame[3]) + " " + frame[1] + " client(s)");
+                break;
+            case "lua":
+                if (words.Length < 2 || !File.Exists(words[1])) Console.WriteLine("no Lua file " + (words.Length > 1 ? words[1] : ""));
+                else
+                {
+                    if (lua == null)
+                    {
+                        lua = new LuaSvr();
+                        // Lua's print writes through C's stdout: a line at a time keeps it in order with ours.
+                        lua.doString("io.stdout:setvbuf('line')");
+                    }
+                    try { lua.start(words[1]); }
+                    catch (Exception e) { Console.WriteLine("Lua error: " + e.Message); }
+                }
                 break;
             default:
                 Console.WriteLine("unknown command: " + command);
