@@ -234,7 +234,7 @@ namespace UnityEngine
         /// <summary>What Unity serializes: public or [SerializeField] fields of a serializable type.</summary>
         static bool Serialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || !SerializableType(f.FieldType)) return false;
+            if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !SerializableType(f.FieldType)) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
         }
 
