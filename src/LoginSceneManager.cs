@@ -47,7 +47,6 @@ public class LoginSceneManager : MonoBehaviour
         DontDestroyOnLoad(socket);
         socket.AddComponent<ByteSocketHanler>();
         socket.AddComponent<BlackJackSocketHandler>();
-        socket.AddComponent<BlackJackGameDataSocketHandler>();
         socket.AddComponent<BJTaskServerSocketHandler>();
         socket.AddComponent<ChatDataHandler>();
     }
