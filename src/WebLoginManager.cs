@@ -438,7 +438,9 @@ public class WebLoginManager : BGIRequestResult
         {
             Debuger.Log("Get Server XML  Respone:" + responeStr);
             Debuger.log("Get Server XML Successed!");
+            LoginSeverXml(responeStr);
             handleServerXML(responeStr);
+            loadAppPayInfoList();
         }else if(requestTag == checkVerTag)
         {
             Debuger.log("check version successed");
