@@ -198,7 +198,7 @@ public static class RoomData
 			roomInfo.onlineMaxNum = int.Parse((string)msgHT["onlineMaxNum"]);
 			roomInfo.maxBanker = int.Parse((string)msgHT["maxBanker"]);
 			roomInfo.name = (string)msgHT["name"];
-			roomInfo.index = int.Parse((string)msgHT["index"]);
+			roomInfo.index = int.Parse(msgHT["index"].ToString());
 			roomInfo.roomBase = (string)msgHT["base"];
 			roomInfo.betLeast = int.Parse((string)msgHT["betLeast"]);
 			roomInfo.infoid = int.Parse((string)msgHT["infoid"]);
@@ -354,6 +354,7 @@ public static class RoomData
 	public static void analyzeCoinsList (string coinsListStr)
     {
 		ArrayList list = MiniJSON.jsonDecode (coinsListStr) as ArrayList;
+		coinsList.Clear ();
 		for (int i = 0; i<list.Count; i++) {
 			 coinsList.Add(int.Parse(list[i].ToString()));
 		}
