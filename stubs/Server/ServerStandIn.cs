@@ -13,7 +13,7 @@ using System.Threading;
 public sealed class ServerStandIn : IDisposable
 {
     public static readonly string[] Sockets = { "table", "task", "chat" };
-    static readonly Regex Placeholder = new Regex(@"\{(@?\w+)\}");
+    static readonly Regex Placeholder = new Regex(@"\{(@?\w+(?:[+-]\d+)?)\}");
 
     readonly string folder;
     readonly TcpListener http = new TcpListener(IPAddress.Loopback, 0);
@@ -148,11 +148,11 @@ public sealed class ServerStandIn : IDisposable
         return Encoding.UTF8.GetBytes("no rule for " + path);
     }
 
-    /// <summary>A request field, or with '@' the stand-in's own values: @host, @http, @table, @task, @chat, @time.</summary>
+    /// <summary>A request field, or with '@' the stand-in's own values: @host, @http, @table, @task, @chat, @time (@time+N: N s later).</summary>
     string Value(string name, Dictionary<string, string> fields)
     {
         if (name == "@host") return "127.0.0.1";
-        if (name == "@time") return DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+        if (name.StartsWith("@time")) return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (name.Length > 5 ? long.Parse(name.Substring(5)) : 0)).ToString();
         if (name == "@http") return HttpUrl;
         if (name.StartsWith("@")) return Port(name.Substring(1)).ToString();
         return fields.TryGetValue(name, out string v) ? v : "";
