@@ -70,7 +70,7 @@ static class Program
     {
         string[] words = command.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return now;
-        GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+        GameObject target = words.Length > 1 ? Find(words[1]) : null;
         switch (words[0])
         {
             case "wait":
@@ -110,10 +110,28 @@ static class Program
         return now;
     }
 
-    /// <summary>Prints the active objects under t with their scripts, texts, sprites and values.</summary>
+    /// <summary>The active object at a path of names; "name[2]" is the second active one of that name.</summary>
+    static GameObject Find(string path)
+    {
+        Transform at = null;
+        foreach (string part in path.Split('/'))
+        {
+            int b = part.IndexOf('['), n = b < 0 ? 1 : int.Parse(part.Substring(b + 1).TrimEnd(']'));
+            string name = b < 0 ? part : part.Substring(0, b);
+            Transform next = null;
+            foreach (GameObject go in Engine.SceneObjects())
+                if (go.transform.parent == at && go.name == name && go.activeInHierarchy && --n == 0) { next = go.transform; break; }
+            if ((at = next) == null) return null;
+        }
+        return at.gameObject;
+    }
+
+    /// <summary>Prints the active objects under t with their place, scripts, texts, sprites and values.</summary>
     static void Dump(Transform t, int depth)
     {
         var line = new StringBuilder(new string(' ', depth * 2) + t.name);
+        Vector3 p = t.localPosition;
+        if (p.x != 0 || p.y != 0) line.Append(" at=(" + p.x.ToString("0.#") + "," + p.y.ToString("0.#") + ")");
         foreach (Component c in t.gameObject.GetComponents<Component>())
         {
             if (c is Text text) line.Append(" text=\"" + text.text + "\"");
@@ -123,6 +141,9 @@ static class Program
             else if (c is Slider slider) line.Append(" value=" + slider.value);
             else if (c is InputField input) line.Append(" input=\"" + input.text + "\"");
             else if (c is CanvasGroup group) line.Append(" alpha=" + group.alpha);
+            else if (c is UILabel label) line.Append(" label=\"" + label.text + "\"");
+            else if (c is UISysFontLabel sysLabel) line.Append(" label=\"" + sysLabel.Text + "\"");
+            else if (c is UISprite sprite) line.Append(" sprite=" + sprite.spriteName);
             else if (!(c is Transform) && c.GetType().Assembly != typeof(Engine).Assembly) line.Append(" [" + c.GetType().Name + "]");
         }
         Console.WriteLine(line);
