@@ -54,7 +54,7 @@ public static class Scenes
         Add<SinaButtonScript>("Panel/SinaButton");
         Add<LoginNotice>("Panel/LoginNotice");
         Add<LoginHelpBtnClick>("Panel/HelpButton", b => b.helppanel = Prefab("helppanel"));
-        Add<LoginProducerClick>("Panel/Producer");
+        Add<LoginProducerClick>("Panel/Producer").transform.localPosition = new Vector3(0, -730, 0);
         Add<UILabel>("Panel/Version").gameObject.AddComponent<VerBundle>();
     }
 
@@ -86,6 +86,10 @@ public static class Scenes
         chip.gameObject.AddComponent<Button>().onClick.AddListener(chip.Chip_Anim);
         stone.gameObject.AddComponent<Button>().onClick.AddListener(stone.Stone_Anim);
         Hidden("Panel/PropsPrefab").AddComponent<PositionTween>();
+        // The notice board scrolls its text's parent, which starts at x 350.
+        Transform boardText = Prefab("GameNotificationBoard").transform.Find("textBox/textLabel");
+        boardText.parent.localPosition = new Vector3(350, 0, 0);
+        boardText.root.GetComponent<GameNotificationBoard>().textLabel = boardText.GetComponent<Text>();
         Engine.Root("Canvas");
         Engine.Root("Mouse Gestures");
     }

@@ -163,7 +163,7 @@ public class HallTests : IDisposable
         GameNotificationBoard.showBoard("first", GameNotificationBoard.MessageLevel.Normal_level);
         GameNotificationBoard.showBoard("normal", GameNotificationBoard.MessageLevel.Normal_level);
         GameNotificationBoard.showBoard("urgent", GameNotificationBoard.MessageLevel.Highest_level);
-        Text text = Find("SCGUI/GameNotificationBoard(Clone)/textLabel").GetComponent<Text>();
+        Text text = Find("SCGUI/GameNotificationBoard(Clone)/textBox/textLabel").GetComponent<Text>();
         Assert.Equal("first", text.text);
         Frames(() => text.text != "first");
         Assert.Equal("urgent", text.text);
