@@ -90,6 +90,7 @@ public static class Scenes
         Transform boardText = Prefab("GameNotificationBoard").transform.Find("textBox/textLabel");
         boardText.parent.localPosition = new Vector3(350, 0, 0);
         boardText.root.GetComponent<GameNotificationBoard>().textLabel = boardText.GetComponent<Text>();
+        Add<OnLinePlayerScript>("OnlinePlayerButton");
         Engine.Root("Canvas");
         Engine.Root("Mouse Gestures");
     }
