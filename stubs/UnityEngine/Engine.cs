@@ -109,12 +109,13 @@ namespace UnityEngine
         /// <summary>
         /// A click on an object: pointer down, NGUI OnPress(true), pointer up, OnPress(false), pointer
         /// click (Button, Toggle), NGUI OnClick; each step only while the object is still active. The
-        /// NGUI messages skip an object whose collider is disabled; Input sees the press next frame.
+        /// NGUI messages skip an object whose collider is disabled, and one the UGUI event system
+        /// handles; Input sees the press next frame.
         /// </summary>
         public static void Click(GameObject go)
         {
             var data = new EventSystems.PointerEventData { pointerPress = go, selectedObject = go };
-            bool ngui = go && !(go.FindComponent(typeof(Collider)) is Collider col && !col.enabled);
+            bool ngui = go && go.FindComponent(typeof(EventSystems.IEventSystemHandler)) == null && !(go.FindComponent(typeof(Collider)) is Collider col && !col.enabled);
             if (go) Input.Press(go);
             var steps = new Action[]
             {
@@ -242,7 +243,7 @@ namespace UnityEngine
         {
             if (t.IsArray) return SerializableType(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializableType(t.GetGenericArguments()[0]);
-            if (t != typeof(string) && (typeof(IEnumerable).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t))) return false;
+            if (t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && (typeof(IEnumerable).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t))) return false;
             return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
         }
 
