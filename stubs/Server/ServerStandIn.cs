@@ -166,6 +166,7 @@ public sealed class ServerStandIn : IDisposable
         Log(name + " socket: client connected");
         var command = new List<byte>();
         var buffer = new byte[4096];
+        var said = new Dictionary<string, string>();
         try
         {
             NetworkStream s = c.GetStream();
@@ -173,7 +174,7 @@ public sealed class ServerStandIn : IDisposable
                 for (int i = 0; i < n; i++)
                 {
                     if (buffer[i] != 0) { command.Add(buffer[i]); continue; }
-                    Answer(name, c, Encoding.UTF8.GetString(command.ToArray()));
+                    Answer(name, c, Encoding.UTF8.GetString(command.ToArray()), said);
                     command.Clear();
                 }
         }
@@ -187,15 +188,15 @@ public sealed class ServerStandIn : IDisposable
     /// <summary>
     /// A ping gets "_pong"; any other command gets the frames of the rules with the longest prefix it
     /// starts with, {0} being its arguments (the text after the 6-character command) and {1}, {2}... their
-    /// '|'-separated parts.
+    /// '|'-separated parts, {@XXXXXX} and {@XXXXXX1}... those of the client's last command XXXXXX (said).
+    /// A "wait" rule holds the frames after it back for its seconds.
     /// </summary>
-    void Answer(string name, TcpClient c, string command)
+    void Answer(string name, TcpClient c, string command, Dictionary<string, string> said)
     {
         Log(name + " <- " + command);
         if (command.Length >= 6 && command.Substring(2, 4) == "PING") { Send(c, "_pong"); return; }
         string args = command.Length > 6 ? command.Substring(6) : "";
-        var parts = new List<string> { args };
-        parts.AddRange(args.Split('|'));
+        if (command.Length >= 6) lock (said) said[command.Substring(0, 6)] = args;
         var rules = new List<string[]>();
         foreach (string line in File.ReadAllLines(Path.Combine(folder, name + ".rules")))
         {
@@ -204,9 +205,30 @@ public sealed class ServerStandIn : IDisposable
             if (rules.Count > 0 && rule[0].Length > rules[0][0].Length) rules.Clear();
             if (rules.Count == 0 || rule[0].Length == rules[0][0].Length) rules.Add(rule);
         }
+        if (rules.Exists(r => r[1] == "wait")) Run(() => Send(c, rules, args, said));
+        else Send(c, rules, args, said);
+    }
+
+    static void Send(TcpClient c, List<string[]> rules, string args, Dictionary<string, string> said)
+    {
         foreach (string[] rule in rules)
-            Send(c, rule[1].PadLeft(9, '0') + Placeholder.Replace(rule[2], m =>
-                int.TryParse(m.Groups[1].Value, out int k) && k < parts.Count ? parts[k] : m.Value));
+        {
+            if (rule[1] == "wait") { Thread.Sleep(TimeSpan.FromSeconds(double.Parse(rule[2], System.Globalization.CultureInfo.InvariantCulture))); continue; }
+            Send(c, rule[1].PadLeft(9, '0') + Placeholder.Replace(rule[2], m => Part(m.Groups[1].Value, args, said) ?? m.Value));
+        }
+    }
+
+    /// <summary>{k}: part k of args (0 = all of them); {@XXXXXXk}: part k of the client's last command XXXXXX.</summary>
+    static string Part(string name, string args, Dictionary<string, string> said)
+    {
+        if (name.StartsWith("@") && name.Length >= 7)
+        {
+            lock (said) if (!said.TryGetValue(name.Substring(1, 6), out args)) return null;
+            name = name.Length > 7 ? name.Substring(7) : "0";
+        }
+        if (!int.TryParse(name, out int k)) return null;
+        string[] parts = args.Split('|');
+        return k == 0 ? args : k <= parts.Length ? parts[k - 1] : null;
     }
 
     /// <summary>One frame: [int32 little-endian length][UTF-8 body].</summary>
