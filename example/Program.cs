@@ -1,6 +1,6 @@
 // The host's part, in place of the Unity player: registers the scene builders, loads the first scene,
 // runs frames in real time (30 a second) against the servers' stand-in and takes commands from standard
-// input: click <path>, type <path> <text>, wait <seconds>, dump [path], server <socket> <head> <json>, quit.
+// input: click <path>, type <path> <text or slider value>, wait <seconds>, dump [path], server <socket> <head> <json>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -16,7 +16,7 @@ static class Program
     const float FrameTime = 1f / 30f;
     static ServerStandIn server;
 
-    static void Main()
+    static void Main(string[] args)
     {
         string root = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "Game.csproj")) && Directory.GetParent(root) != null)
@@ -28,7 +28,7 @@ static class Program
         Console.WriteLine("servers' stand-in: HTTP " + server.HttpUrl + ", sockets table " + server.Port("table") +
             ", task " + server.Port("task") + ", chat " + server.Port("chat"));
         Scenes.Register();
-        Application.LoadLevel(Scenes.First);
+        Application.LoadLevel(args.Length > 0 ? args[0] : Scenes.First);
 
         var commands = new BlockingCollection<string>();
         new Thread(() =>
@@ -80,8 +80,10 @@ static class Program
                 else Engine.Click(target);
                 break;
             case "type":
-                InputField field = target == null ? null : target.GetComponent<InputField>();
-                if (field == null) Console.WriteLine("no input field at " + (words.Length > 1 ? words[1] : ""));
+                Slider[] sliders = target == null ? new Slider[0] : target.GetComponents<Slider>();
+                InputField field = target == null || sliders.Length > 0 ? null : target.GetComponent<InputField>();
+                if (sliders.Length > 0) sliders[0].value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                else if (field == null) Console.WriteLine("no input field at " + (words.Length > 1 ? words[1] : ""));
                 else
                 {
                     field.text = words.Length > 2 ? words[2] : "";
@@ -116,6 +118,7 @@ static class Program
         var line = new StringBuilder(new string(' ', depth * 2) + t.name);
         foreach (Component c in t.gameObject.GetComponents<Component>())
         {
+            int length = line.Length;
             if (c is Text text) line.Append(" text=\"" + text.text + "\"");
             else if (c is Image image) line.Append(" sprite=" + (image.sprite ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill=" + image.fillAmount.ToString("0.00") : ""));
             else if (c is RawImage raw) line.Append(" texture=" + (raw.texture ? raw.texture.name : "none"));
@@ -124,6 +127,7 @@ static class Program
             else if (c is InputField input) line.Append(" input=\"" + input.text + "\"");
             else if (c is CanvasGroup group) line.Append(" alpha=" + group.alpha);
             else if (!(c is Transform) && c.GetType().Assembly != typeof(Engine).Assembly) line.Append(" [" + c.GetType().Name + "]");
+            if (line.Length > length && c is Behaviour b && !b.enabled) line.Append(" off");
         }
         Console.WriteLine(line);
         foreach (Transform child in t)

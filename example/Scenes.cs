@@ -1,6 +1,7 @@
 // The scene builders the host registers: each makes only the roots that code finds by name and adds
 // their main scripts; the rest comes from the engine stand-in's placeholders.
 using UnityEngine;
+using UnityEngine.UI;
 
 static class Scenes
 {
@@ -9,5 +10,70 @@ static class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Login", () => { });
+        LoadScene();
+        Engine.RegisterScene("Table", () => Engine.Root("TableEntry").AddComponent<TableEntry>());
+    }
+
+    /// <summary>
+    /// The table (Global.goToloadScene): the "GameSceneManager" root with the table's three managers,
+    /// the UI root "Canvas" with the game panel, and the bet bar, toolbar and activity objects the
+    /// managers reach through their singletons. Objects whose parent the code switches on and off get
+    /// a parent of their own.
+    /// </summary>
+    static void LoadScene()
+    {
+        Engine.RegisterScene("loadScene", () =>
+        {
+            GameObject canvas = Engine.Root("Canvas");
+            canvas.AddComponent<UGUI_RootHelper>();
+            Transform panel = canvas.transform.Find("GamePanel");
+            panel.Find("playersContralsPanel");
+            // The table's loading overlay carries the loading bar.
+            Resources.Load<GameObject>("FPLoading2").GetComponent<LoadingData>();
+            // Each poker set's flags sit under a panel that the set shows and hides.
+            BJGamePokersSet pokers = Resources.Load<GameObject>("GamePrefab/BJGamePokersSetPrefab").GetComponent<BJGamePokersSet>();
+            pokers.flag1 = pokers.transform.Find("flags/flag1").gameObject;
+            pokers.flag2 = pokers.transform.Find("flags/flag2").gameObject;
+            // The table menu: stand up and leave on the normal room's panel.
+            Transform menu = Resources.Load<GameObject>("GamePrefab/menuContrals").transform;
+            menu.GetComponent<BJGameMenuContral>();
+            menu.Find("NormRoompanel/standUpButt").GetComponent<BJStandUp>();
+            menu.Find("NormRoompanel/returnButt").GetComponent<BJReturnButton>();
+            // The blackjack knight is a child of its animation.
+            Resources.Load<GameObject>("BlackKnight").transform.Find("blackKnight_prefab");
+            // The bet bar: the slider and the +/- buttons on its panel; the bet button opens and sends it.
+            GameObject bar = panel.Find("BetBar").gameObject;
+            bar.SetActive(false);
+            BJGameBetController bet = bar.AddComponent<BJGameBetController>();
+            bet.Panel = bar.transform.Find("Panel").gameObject;
+            bet.sliderObj = bet.Panel.transform.Find("sliderObj").gameObject.AddComponent<Slider>();
+            bet.sliderObj.onValueChanged.AddListener(value => bet.ChangeValue());
+            bet.betValue = bet.Panel.transform.Find("betValue").gameObject.AddComponent<Text>();
+            bet.jiaButt = bet.Panel.transform.Find("jiaButt").gameObject.AddComponent<UUIEventListener>();
+            bet.jianButt = bet.Panel.transform.Find("jianButt").gameObject.AddComponent<UUIEventListener>();
+            bet.quickBetButt = bar.transform.Find("quickBetButt").gameObject;
+            bet.quickBetButt.AddComponent<Button>().onClick.AddListener(bet.clickedBetButton);
+            bar.SetActive(true);
+            panel.Find("Toolbar").gameObject.AddComponent<BJGameButtsContral>();
+            panel.Find("Activities").gameObject.AddComponent<BJGameActiveManger>();
+
+            GameObject manager = Engine.Root("GameSceneManager");
+            manager.SetActive(false);
+            BJGameSceneManager scene = manager.AddComponent<BJGameSceneManager>();
+            scene.sysGold_lab = panel.Find("sysGold/sysGold_lab").gameObject.AddComponent<Text>();
+            BJPlayerManager players = manager.AddComponent<BJPlayerManager>();
+            players.sitParent = panel.Find("sitParent").gameObject;
+            players.PlayerParent = panel.Find("PlayerParent");
+            players.pokerInfoParent = panel.Find("pokerInfoParent");
+            players.chipsParent = panel.Find("chipsParent");
+            players.BetButtParent = panel.Find("BetButtParent");
+            // The operate buttons, by the index their clicks pass on: double, stand, split, hit.
+            BJGameOperateButtonsManager operate = panel.Find("operateButtons").gameObject.AddComponent<BJGameOperateButtonsManager>();
+            string[] buttons = { "doubleButton", "stopButton", "splitButton", "givePokerButton" };
+            for (int i = 0; i < buttons.Length; i++)
+                panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
+            manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
+            manager.SetActive(true);
+        });
     }
 }
