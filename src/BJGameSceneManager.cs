@@ -665,8 +665,8 @@ public class BJGameSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// On result 0 the player is sent out of the game. The money field is read before that check,
-    /// so a message without it throws.
+    /// On result 0 the player is sent out of the game. The money field is read before that check
+    /// (a message without it reads 0).
     /// </summary>
     public void handleKick(string msgBody)
     {
@@ -675,7 +675,7 @@ public class BJGameSceneManager : MonoBehaviour
 
         int result = int.Parse(info["result"].ToString());
 
-        int gold = (int)info["nMoney"];
+        int gold = Convert.ToInt32(info["nMoney"]);
 
         if (result == 0)
         {

@@ -882,8 +882,8 @@ public class BJPlayerManager : MonoBehaviour
 		    playerTable.Remove(usernameTmp);
 		   
 		    // cleanSeat only destroys a seat when the uid matches, so the slot is destroyed again
-		    // here without that check.
-		    if (pos < 6 && pos >= 0)
+		    // here without that check. Slot 0 is left to cleanSeat, which puts the system banker back.
+		    if (pos < 6 && pos > 0)
 		    {
 				GameObject obj = (GameObject)seatList[pos];
 				DestroyImmediate(obj);
@@ -974,11 +974,10 @@ public class BJPlayerManager : MonoBehaviour
 		if (resultInfo.Contains("psafe"))
 		{
 			bSafeChip = resultInfo["psafe"] as ArrayList;
-			// psafe is indexed by seat, while later per-seat reads use pos-1. The two indexings
-			// differ by one.
-			if ((selfPlayer.pos < 6 & selfPlayer.pos > 0) && (bSafeChip.Count > selfPlayer.pos) )
+			// psafe holds seats 1 to 5, so a seat's entry is at pos-1, as in the per-seat reads below.
+			if ((selfPlayer.pos < 6 & selfPlayer.pos > 0) && (bSafeChip.Count >= selfPlayer.pos) )
 			{
-				base.gameObject.GetComponent<BJGameSelfManager>().record += long.Parse(bSafeChip[selfPlayer.pos].ToString());
+				base.gameObject.GetComponent<BJGameSelfManager>().record += long.Parse(bSafeChip[selfPlayer.pos - 1].ToString());
 			}
 		}
 		else
@@ -1036,27 +1035,6 @@ public class BJPlayerManager : MonoBehaviour
 					
 				}
 				
-				// The banker result is shown once per player entry in Info, not once per round.
-				if (BJGameSceneManager.intance.is_EnterBastRoom)
-				{
-					if (((GameObject)seatList[0]).name == "BJGamePokersSetPrefab_0")
-					{
-						((GameObject)seatList[0]).GetComponent<BJGamePlayer>().handleBossResult(bossGolds);
-						BJGameSceneManager.intance.sysGolds = addSysChips; //庄家剩下的金额
-						if (addSysChips <= 0)
-						{
-							// When the system banker runs out of chips, this blocks reconnecting.
-							BJGameSceneManager.intance.is_stopReconnect = true; //庄家的钱没了再连接socket，为了避免，庄家一直输，服务器会断连数据库
-						}
-					}
-				}
-				else
-				{
-					if (((GameObject)seatList[0]).name == "BJGamePlayerprefab0")
-					{
-						((GameObject)seatList[0]).GetComponent<BJGamePlayer>().handleBossResult(bossGolds);
-					}
-				}
 				
 				
 				if (pos > 0 && pos <= 5)
@@ -1080,6 +1058,27 @@ public class BJPlayerManager : MonoBehaviour
 				if (blink > 0)
 				{
 					AddShield(pos);
+				}
+			}
+			// The banker result is shown once per round, after the player entries of Info.
+			if (BJGameSceneManager.intance.is_EnterBastRoom)
+			{
+				if (((GameObject)seatList[0]).name == "BJGamePokersSetPrefab_0")
+				{
+					((GameObject)seatList[0]).GetComponent<BJGamePlayer>().handleBossResult(bossGolds);
+					BJGameSceneManager.intance.sysGolds = addSysChips; //庄家剩下的金额
+					if (addSysChips <= 0)
+					{
+						// When the system banker runs out of chips, this blocks reconnecting.
+						BJGameSceneManager.intance.is_stopReconnect = true; //庄家的钱没了再连接socket，为了避免，庄家一直输，服务器会断连数据库
+					}
+				}
+			}
+			else
+			{
+				if (((GameObject)seatList[0]).name == "BJGamePlayerprefab0")
+				{
+					((GameObject)seatList[0]).GetComponent<BJGamePlayer>().handleBossResult(bossGolds);
 				}
 			}
 		}

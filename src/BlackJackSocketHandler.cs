@@ -569,8 +569,7 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
             else if (DownloadGameResources.GamblersDuel)
             {//博斗初始化
                
-                if (BlackJackSocketHandler.onlyone != null)
-                    GamblersDuelSendPkey();
+                GamblersDuelSendPkey();
             }
             else
             {
