@@ -191,7 +191,9 @@ public class BJGameSelfManager : MonoBehaviour
     }
 
     /// <summary>
-    /// index is the chip's index in the room list of chips (RoomData.coinsList).
+    /// index is the chip's index in the room list of chips (RoomData.coinsList). The chip goes on
+    /// the seat through betCoins, which counts it into the round's bet (what a split stakes again
+    /// and a win gives back).
     /// </summary>
     public void chipButtonClicked(int index)
     {
@@ -199,7 +201,7 @@ public class BJGameSelfManager : MonoBehaviour
         if (!Self_WaitBet || seat == null)
             return;
         long before = seat.head.betGold;
-        seat.bet(index);
+        seat.betCoins(RoomData.coinsList[index]);
         addPendingBet(seat.head.betGold - before);
     }
 

@@ -46,8 +46,8 @@ public class LoginSceneManager : MonoBehaviour
         GameObject socket = new GameObject("Socket");
         DontDestroyOnLoad(socket);
         socket.AddComponent<ByteSocketHanler>();
+        // Adds its dispatcher (BlackJackGameDataSocketHandler) itself.
         socket.AddComponent<BlackJackSocketHandler>();
-        socket.AddComponent<BlackJackGameDataSocketHandler>();
         socket.AddComponent<BJTaskServerSocketHandler>();
         socket.AddComponent<ChatDataHandler>();
     }
