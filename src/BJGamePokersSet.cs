@@ -737,12 +737,13 @@ public class BJGamePokersSet : MonoBehaviour {
         bigCard(flag2);
         flag1.SetActive(false);
         flag2.SetActive(false);
-        // The pending deal queue and the animation flag are reset here, so that no card from the
-        // old round gets dealt into the next one.
+        // The pending deal queue, the animation flag and the face-down mark are reset here, so that
+        // no card from the old round gets dealt into the next one, nor its first card turned over one.
         dealPokerBuffer.Clear();
         splitIndexBuffer.Clear();
 
         isAnimation = false;
+        isLastBackground = false;
         currentPokerTypeIndex = 0;
 
         if (doubleSprite != null) {
