@@ -82,7 +82,12 @@ static class Program
             case "type":
                 Slider[] sliders = target == null ? new Slider[0] : target.GetComponents<Slider>();
                 InputField field = target == null || sliders.Length > 0 ? null : target.GetComponent<InputField>();
-                if (sliders.Length > 0) sliders[0].value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                if (sliders.Length > 0)
+                {
+                    // A slider is dragged to the value and let go.
+                    sliders[0].value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                    UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(), UnityEngine.EventSystems.ExecuteEvents.pointerUpHandler);
+                }
                 else if (field == null) Console.WriteLine("no input field at " + (words.Length > 1 ? words[1] : ""));
                 else
                 {

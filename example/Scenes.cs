@@ -1,9 +1,10 @@
 // The scene builders the host registers: each makes only the roots that code finds by name and adds
 // their main scripts; the rest comes from the engine stand-in's placeholders.
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-static class Scenes
+public static class Scenes
 {
     public const string First = "Login";
 
@@ -41,13 +42,16 @@ static class Scenes
             menu.Find("NormRoompanel/returnButt").GetComponent<BJReturnButton>();
             // The blackjack knight is a child of its animation.
             Resources.Load<GameObject>("BlackKnight").transform.Find("blackKnight_prefab");
-            // The bet bar: the slider and the +/- buttons on its panel; the bet button opens and sends it.
+            // The bet bar: the slider and the +/- buttons on its panel; the bet button opens it and bets.
             GameObject bar = panel.Find("BetBar").gameObject;
             bar.SetActive(false);
             BJGameBetController bet = bar.AddComponent<BJGameBetController>();
             bet.Panel = bar.transform.Find("Panel").gameObject;
             bet.sliderObj = bet.Panel.transform.Find("sliderObj").gameObject.AddComponent<Slider>();
-            bet.sliderObj.onValueChanged.AddListener(value => bet.ChangeValue());
+            // A drag of the slider ends as it is let go.
+            var release = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+            release.callback.AddListener(data => bet.ChangeValue());
+            bet.sliderObj.gameObject.AddComponent<EventTrigger>().triggers.Add(release);
             bet.betValue = bet.Panel.transform.Find("betValue").gameObject.AddComponent<Text>();
             bet.jiaButt = bet.Panel.transform.Find("jiaButt").gameObject.AddComponent<UUIEventListener>();
             bet.jianButt = bet.Panel.transform.Find("jianButt").gameObject.AddComponent<UUIEventListener>();

@@ -42,6 +42,9 @@ public sealed class ServerStandIn : IDisposable
         return new ServerStandIn(rulesFolder ?? throw new DirectoryNotFoundException("stubs/Server with its rules files"));
     }
 
+    /// <summary>Each command a socket client sends (socket name, command without its '\0').</summary>
+    public event Action<string, string> Received;
+
     public string HttpUrl { get { return "http://127.0.0.1:" + ((IPEndPoint)http.LocalEndpoint).Port; } }
 
     public int Port(string socket) { return ((IPEndPoint)listeners[socket].LocalEndpoint).Port; }
@@ -194,6 +197,7 @@ public sealed class ServerStandIn : IDisposable
     void Answer(string name, TcpClient c, string command, Dictionary<string, string> said)
     {
         Log(name + " <- " + command);
+        Received?.Invoke(name, command);
         if (command.Length >= 6 && command.Substring(2, 4) == "PING") { Send(c, "_pong"); return; }
         string args = command.Length > 6 ? command.Substring(6) : "";
         if (command.Length >= 6) lock (said) said[command.Substring(0, 6)] = args;
