@@ -176,11 +176,9 @@ public class BJGameBetController : MonoBehaviour
         {
             sliderObj.value += 0.01f;
         }
-        if (changeNum != 0)
-        {
-            long tmpCoin=currentBetTotal/ step * step;
-            betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
-        }
+        // The label shows the bet after each click, also one that brings the drift back to 0.
+        long tmpCoin=currentBetTotal/ step * step;
+        betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
         
     }
     //减号
@@ -203,11 +201,8 @@ public class BJGameBetController : MonoBehaviour
         {
             sliderObj.value += 0.01f;
         }
-        if (changeNum != 0)
-        {
-            long tmpCoin = currentBetTotal / step * step;
-            betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
-        }
+        long tmpCoin = currentBetTotal / step * step;
+        betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
 
     }
 

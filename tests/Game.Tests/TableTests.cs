@@ -159,18 +159,22 @@ public class TableTests : IDisposable
         Assert.Equal("2,500", BJGameBetController.intance.betValue.text);
         Click(Panel + "BetBar/Panel/jiaButt");
         Assert.Equal("2,600", BJGameBetController.intance.betValue.text);
+        Click(Panel + "BetBar/Panel/jianButt");
+        Click(Panel + "BetBar/Panel/jianButt");
+        Click(Panel + "BetBar/Panel/jiaButt");
+        Assert.Equal("2,500", BJGameBetController.intance.betValue.text);
         Click(Panel + "BetBar/quickBetButt");
         Assert.False(BJGameBetController.intance.Panel.activeSelf);
-        Assert.Equal(3600, Seat(3).head.betGold);
-        Assert.Equal(6, BJPlayerManager.instance.chipsParent.childCount);
+        Assert.Equal(3500, Seat(3).head.betGold);
+        Assert.Equal(5, BJPlayerManager.instance.chipsParent.childCount);
 
         Click(Panel + "pokerInfoParent/sureBetPrefab(Clone)");
-        Assert.Equal("05POPC3|3600", Command());
+        Assert.Equal("05POPC3|3500", Command());
         Assert.False(BJGameSelfManager.instance.Self_WaitBet);
     }
 
     [Fact]
-    public void DealtCardsShowTheirPointsAndTheTurnsButtonsSendInsuranceSplitHitAndStand()
+    public void DealtCardsShowTheirPointsAndTheTurnsButtonsSendInsuranceSplitHitStandAndDouble()
     {
         SitAt(3);
         Deal("d1", "b", "c9", "h9", "c1", "d5", "s8", "h8", "s5", "h6", "s1", "hK");
@@ -201,6 +205,11 @@ public class TableTests : IDisposable
         Push(BlackJackGameDataSocketHandler.GAME_OPERATE_BUTTONS, "{\"canDouble\":0,\"canSplit\":0,\"canSafe\":0}");
         Click(Panel + "operateButtons/stopButton");
         Assert.Equal("05STOP", Command());
+        Thread.Sleep(100);
+        Run(0.3f);
+        Push(BlackJackGameDataSocketHandler.GAME_OPERATE_BUTTONS, "{\"canDouble\":1,\"canSplit\":0,\"canSafe\":0}");
+        Click(Panel + "operateButtons/doubleButton");
+        Assert.Equal("05DBTM", Command());
     }
 
     static int Changes(int pos, string text)
@@ -216,29 +225,34 @@ public class TableTests : IDisposable
     {
         const int Msg = BlackJackGameDataSocketHandler.ROOM_GAME_MSG, NewCard = BlackJackGameDataSocketHandler.GAME_NEW_CARD, Stop = BlackJackGameDataSocketHandler.GAME_STOP_CARD;
         Push(Msg, "{\"type\":0,\"username\":\"carl\",\"nickname\":\"Carl\",\"nCoins\":500000,\"nPos\":0,\"nVip\":0,\"userid\":1004}");
+        Push(Msg, "{\"type\":0,\"username\":\"dora\",\"nickname\":\"Dora\",\"nCoins\":9000,\"nPos\":4,\"nVip\":0,\"userid\":1005}");
         SitAt(3);
-        Deal("d1", "sK", "c9", "h9", "c2", "d3", "s8", "h8", "s5", "h6", "s1", "hK");
+        Deal("d1", "sK", "c9", "h9", "c9", "h9", "s5", "h6", "c2", "d3", "s1", "hK");
         Push(BlackJackGameDataSocketHandler.GAME_BUY_INSURANCE, "{\"Result\":0,\"nPos\":3,\"username\":\"" + UserData.username + "\",\"nCoins\":500}");
+        Push(NewCard, "{\"Result\":0,\"nPos\":2,\"cardArr\":\"sK\",\"split\":0,\"CardType\":1}");
+        Push(BlackJackGameDataSocketHandler.GAME_SOMEBODY_DOUBLE, "{\"Result\":0,\"nPos\":3,\"cardArr\":\"dK\",\"nCoins\":1000}");
         foreach (string card in new[] { "h2", "s3", "d4" })
-            Push(NewCard, "{\"Result\":0,\"nPos\":2,\"cardArr\":\"" + card + "\",\"split\":0,\"CardType\":" + (card == "d4" ? 3 : 0) + "}");
-        Push(NewCard, "{\"Result\":0,\"nPos\":3,\"cardArr\":\"sK\",\"split\":0,\"CardType\":1}");
-        Push(BlackJackGameDataSocketHandler.GAME_SOMEBODY_DOUBLE, "{\"Result\":0,\"nPos\":4,\"cardArr\":\"dK\",\"nCoins\":1000}");
+            Push(NewCard, "{\"Result\":0,\"nPos\":4,\"cardArr\":\"" + card + "\",\"split\":0,\"CardType\":" + (card == "d4" ? 3 : 0) + "}");
         Run(1f);
-        Push(Stop, "{\"nPos\":2,\"split\":0}");
-        Push(Stop, "{\"nPos\":3,\"split\":0}");
+        Assert.Equal("21", Points(3));
+        Assert.NotNull(Seat(3).pokersSet.transform.Find("BJGameDoubleTitle(Clone)"));
+        Assert.Equal(1500, Seat(3).head.betGold);
+        foreach (int pos in new[] { 2, 3, 4 })
+            Push(Stop, "{\"nPos\":" + pos + ",\"split\":0}");
         Push(Stop, "{\"nPos\":5,\"split\":0,\"part\":1,\"cardType\":4}");
         Transform anims = BJPlayerManager.instance.anim_3dParent;
-        Assert.NotNull(anims.Find("FiveDragon(Clone)"));
         Assert.NotNull(anims.Find("Explosion(Clone)"));
+        Assert.NotNull(anims.Find("FiveDragon(Clone)"));
         Assert.NotNull(anims.Find("BlackKnight(Clone)"));
         Run(2f);
-        Assert.Equal("pokerFlag_3", Seat(2).pokersSet.flag1.GetComponent<Image>().sprite.name);
-        Assert.Equal("pokerFlag_1", Seat(3).pokersSet.flag1.GetComponent<Image>().sprite.name);
+        Assert.Equal("pokerFlag_1", Seat(2).pokersSet.flag1.GetComponent<Image>().sprite.name);
+        Assert.Equal("pokerFlag_3", Seat(4).pokersSet.flag1.GetComponent<Image>().sprite.name);
         Assert.Equal("pokerFlag_4", Seat(5).pokersSet.flag1.GetComponent<Image>().sprite.name);
 
         Push(BlackJackGameDataSocketHandler.GAME_RESULT, "{\"BossGolds\":-500,\"psafe\":[\"0\",\"0\",\"1000\",\"0\",\"0\"],\"Info\":[" +
-            "{\"nPos\":2,\"nPosGolds\":1500,\"split\":0,\"blink\":0},{\"nPos\":3,\"nPosGolds\":-1000,\"split\":0,\"blink\":0},{\"nPos\":5,\"nPosGolds\":0,\"split\":0,\"blink\":0}]}");
-        Assert.Equal(1, Changes(2, "+1,500"));
+            "{\"nPos\":2,\"nPosGolds\":-1000,\"split\":0,\"blink\":0},{\"nPos\":3,\"nPosGolds\":-1000,\"split\":0,\"blink\":0},{\"nPos\":4,\"nPosGolds\":1500,\"split\":0,\"blink\":0},{\"nPos\":5,\"nPosGolds\":0,\"split\":0,\"blink\":0}]}");
+        Assert.Equal(1, Changes(2, "-1,000"));
+        Assert.Equal(1, Changes(4, "+1,500"));
         Assert.Equal(1, Changes(3, "+1,000"));
         Assert.Equal("2,000", BJGameSelfManager.instance.recordText.text);
         Assert.Equal(1, Changes(0, "-500"));
