@@ -611,8 +611,8 @@ public class BJPlayerManager : MonoBehaviour
 			
 			}
 			InsuranceData.Clear();
-			 // Only a seated player banker, with that object name, gets the summed result.
-			 if (((GameObject)seatList[0]).name == "BJGamePlayer_0") {
+			 // Only a seated player banker, with that object name (playerSeat's), gets the summed result.
+			 if (((GameObject)seatList[0]).name == "BJGamePlayerprefab0") {
 				
 				((GameObject)seatList[0]).GetComponent<BJGamePlayer>().handleBossResult(bossGolds);
 			}

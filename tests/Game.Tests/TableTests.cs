@@ -229,6 +229,9 @@ public class TableTests : IDisposable
         SitAt(3);
         Deal("d1", "sK", "c9", "h9", "c9", "h9", "s5", "h6", "c2", "d3", "s1", "hK");
         Push(BlackJackGameDataSocketHandler.GAME_BUY_INSURANCE, "{\"Result\":0,\"nPos\":3,\"username\":\"" + UserData.username + "\",\"nCoins\":500}");
+        Push(BlackJackGameDataSocketHandler.GAME_GIVE_CARD, "{\"nPos\":2,\"pTime\":15,\"costTime\":0,\"split\":0}");
+        Assert.Equal(1, Changes(3, "-500"));
+        Assert.Equal(1, Changes(0, "+500"));
         Push(NewCard, "{\"Result\":0,\"nPos\":2,\"cardArr\":\"sK\",\"split\":0,\"CardType\":1}");
         Push(BlackJackGameDataSocketHandler.GAME_SOMEBODY_DOUBLE, "{\"Result\":0,\"nPos\":3,\"cardArr\":\"dK\",\"nCoins\":1000}");
         foreach (string card in new[] { "h2", "s3", "d4" })
@@ -236,7 +239,7 @@ public class TableTests : IDisposable
         Run(1f);
         Assert.Equal("21", Points(3));
         Assert.NotNull(Seat(3).pokersSet.transform.Find("BJGameDoubleTitle(Clone)"));
-        Assert.Equal(1500, Seat(3).head.betGold);
+        Assert.Equal(1000, Seat(3).head.betGold);
         foreach (int pos in new[] { 2, 3, 4 })
             Push(Stop, "{\"nPos\":" + pos + ",\"split\":0}");
         Push(Stop, "{\"nPos\":5,\"split\":0,\"part\":1,\"cardType\":4}");
@@ -256,7 +259,7 @@ public class TableTests : IDisposable
         Assert.Equal(1, Changes(3, "+1,000"));
         Assert.Equal("2,000", BJGameSelfManager.instance.recordText.text);
         Assert.Equal(1, Changes(0, "-500"));
-        Assert.Equal("499,500", Seat(0).head.goldText.text);
+        Assert.Equal("500,000", Seat(0).head.goldText.text);
 
         Push(Msg, "{\"type\":2,\"username\":\"carl\",\"nPos\":0}");
         Assert.True(Seat(0).isSystemBanker);
