@@ -31,6 +31,10 @@ public static class Scenes
             panel.Find("playersContralsPanel");
             // The table's loading overlay carries the loading bar.
             Resources.Load<GameObject>("FPLoading2").GetComponent<LoadingData>();
+            // A seat's head is its head object, which the system banker's seat hides.
+            BJGamePlayer seat = Resources.Load<GameObject>("GamePrefab/BJGamePlayerprefab").GetComponent<BJGamePlayer>();
+            seat.headObj = seat.transform.Find("head").gameObject;
+            seat.head = seat.headObj.GetComponent<BJGamePlayerHead>();
             // Each poker set's flags sit under a panel that the set shows and hides.
             BJGamePokersSet pokers = Resources.Load<GameObject>("GamePrefab/BJGamePokersSetPrefab").GetComponent<BJGamePokersSet>();
             pokers.flag1 = pokers.transform.Find("flags/flag1").gameObject;
