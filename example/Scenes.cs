@@ -2,6 +2,7 @@
 // their main scripts; the rest comes from the engine stand-in's placeholders.
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -12,7 +13,8 @@ public static class Scenes
     {
         Engine.RegisterScene("Login", Login);
         Engine.RegisterScene("Hall", Hall);
-        Engine.RegisterScene("loadScene", LoadScene);
+        LoadScene();
+        Engine.RegisterScene("Table", () => Engine.Root("TableEntry").AddComponent<TableEntry>());
         Engine.RegisterScene("empty", () => { });
     }
 
@@ -96,11 +98,72 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The table scene as far as entering a room needs it: its manager, which connects the table socket.
+    /// The table (Global.goToloadScene): the "GameSceneManager" root with the table's three managers,
+    /// the UI root "Canvas" with the game panel, and the bet bar, toolbar and activity objects the
+    /// managers reach through their singletons. Objects whose parent the code switches on and off get
+    /// a parent of their own.
     /// </summary>
     static void LoadScene()
     {
-        Engine.Root("Canvas/GamePanel/playersContralsPanel");
-        Add<BJGameSceneManager>("GameSceneManager");
+        Engine.RegisterScene("loadScene", () =>
+        {
+            GameObject canvas = Engine.Root("Canvas");
+            canvas.AddComponent<UGUI_RootHelper>();
+            Transform panel = canvas.transform.Find("GamePanel");
+            panel.Find("playersContralsPanel");
+            // The table's loading overlay carries the loading bar.
+            Resources.Load<GameObject>("FPLoading2").GetComponent<LoadingData>();
+            // A seat's head is its head object, which the system banker's seat hides.
+            BJGamePlayer seat = Resources.Load<GameObject>("GamePrefab/BJGamePlayerprefab").GetComponent<BJGamePlayer>();
+            seat.headObj = seat.transform.Find("head").gameObject;
+            seat.head = seat.headObj.GetComponent<BJGamePlayerHead>();
+            // Each poker set's flags sit under a panel that the set shows and hides.
+            BJGamePokersSet pokers = Resources.Load<GameObject>("GamePrefab/BJGamePokersSetPrefab").GetComponent<BJGamePokersSet>();
+            pokers.flag1 = pokers.transform.Find("flags/flag1").gameObject;
+            pokers.flag2 = pokers.transform.Find("flags/flag2").gameObject;
+            // The table menu: stand up and leave on the normal room's panel.
+            Transform menu = Resources.Load<GameObject>("GamePrefab/menuContrals").transform;
+            menu.GetComponent<BJGameMenuContral>();
+            menu.Find("NormRoompanel/standUpButt").GetComponent<BJStandUp>();
+            menu.Find("NormRoompanel/returnButt").GetComponent<BJReturnButton>();
+            // The blackjack knight is a child of its animation.
+            Resources.Load<GameObject>("BlackKnight").transform.Find("blackKnight_prefab");
+            // The bet bar: the slider and the +/- buttons on its panel; the bet button opens it and bets.
+            GameObject bar = panel.Find("BetBar").gameObject;
+            bar.SetActive(false);
+            BJGameBetController bet = bar.AddComponent<BJGameBetController>();
+            bet.Panel = bar.transform.Find("Panel").gameObject;
+            bet.sliderObj = bet.Panel.transform.Find("sliderObj").gameObject.AddComponent<Slider>();
+            // A drag of the slider ends as it is let go.
+            var release = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+            release.callback.AddListener(data => bet.ChangeValue());
+            bet.sliderObj.gameObject.AddComponent<EventTrigger>().triggers.Add(release);
+            bet.betValue = bet.Panel.transform.Find("betValue").gameObject.AddComponent<Text>();
+            bet.jiaButt = bet.Panel.transform.Find("jiaButt").gameObject.AddComponent<UUIEventListener>();
+            bet.jianButt = bet.Panel.transform.Find("jianButt").gameObject.AddComponent<UUIEventListener>();
+            bet.quickBetButt = bar.transform.Find("quickBetButt").gameObject;
+            bet.quickBetButt.AddComponent<Button>().onClick.AddListener(bet.clickedBetButton);
+            bar.SetActive(true);
+            panel.Find("Toolbar").gameObject.AddComponent<BJGameButtsContral>();
+            panel.Find("Activities").gameObject.AddComponent<BJGameActiveManger>();
+
+            GameObject manager = Engine.Root("GameSceneManager");
+            manager.SetActive(false);
+            BJGameSceneManager scene = manager.AddComponent<BJGameSceneManager>();
+            scene.sysGold_lab = panel.Find("sysGold/sysGold_lab").gameObject.AddComponent<Text>();
+            BJPlayerManager players = manager.AddComponent<BJPlayerManager>();
+            players.sitParent = panel.Find("sitParent").gameObject;
+            players.PlayerParent = panel.Find("PlayerParent");
+            players.pokerInfoParent = panel.Find("pokerInfoParent");
+            players.chipsParent = panel.Find("chipsParent");
+            players.BetButtParent = panel.Find("BetButtParent");
+            // The operate buttons, by the index their clicks pass on: double, stand, split, hit.
+            BJGameOperateButtonsManager operate = panel.Find("operateButtons").gameObject.AddComponent<BJGameOperateButtonsManager>();
+            string[] buttons = { "doubleButton", "stopButton", "splitButton", "givePokerButton" };
+            for (int i = 0; i < buttons.Length; i++)
+                panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
+            manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
+            manager.SetActive(true);
+        });
     }
 }

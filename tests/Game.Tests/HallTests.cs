@@ -69,7 +69,7 @@ public class HallTests : IDisposable
         Global.reloadUserInfo();
         Frames(() => UserData.configs != config);
         Assert.Equal(UserData.LoginType.GUEST, UserData.loginType);
-        Assert.StartsWith("pk-guest_", UserData.pkey);
+        Assert.StartsWith("guest_", UserData.pkey);
         Assert.Equal(4, HallInfo.instance.roomlist.Count);
         Assert.Equal(new[] { 100, 500, 1000, 5000, 10000, 50000, 100000 }, RoomData.coinsList);
         Assert.Equal(new[] { 500, 1000, 5000, 10000 }, ((ChannelInfo)RoomData.channelsInfo[1]).coinsList);
