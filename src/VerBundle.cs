@@ -12,14 +12,14 @@ public class VerBundle : MonoBehaviour
           GetComponent<UILabel>().Text = "Ver "+Configs.version;
           return;
 		}
-		// The language names TW, English and CN must match currentLanguage exactly; any other name
-		// leaves the text unchanged.
-		if (Localization.instance.currentLanguage=="TW") {
-			GetComponent<UILabel>().Text = "BlackJack(黑傑克的崛起) 當前版本:"+Configs.version;
-		}else if(Localization.instance.currentLanguage=="English"){
-			GetComponent<UILabel>().Text = "BlackJack Current Version:"+Configs.version;
-		}else if (Localization.instance.currentLanguage=="CN"){
-			GetComponent<UILabel>().Text = "BlackJack(黑杰克的崛起) 当前版本:"+Configs.version;
+		// Without a UILabel the text goes to the system-font label, in the language the game names
+		// (zh_TW, en_US, zh_CN); any other language leaves the text unchanged.
+		if (Localization.instance.currentLanguage=="zh_TW") {
+			GetComponent<UISysFontLabel>().Text = "BlackJack(黑傑克的崛起) 當前版本:"+Configs.version;
+		}else if(Localization.instance.currentLanguage=="en_US"){
+			GetComponent<UISysFontLabel>().Text = "BlackJack Current Version:"+Configs.version;
+		}else if (Localization.instance.currentLanguage=="zh_CN"){
+			GetComponent<UISysFontLabel>().Text = "BlackJack(黑杰克的崛起) 当前版本:"+Configs.version;
 		}
 	}
 	

@@ -1,6 +1,7 @@
 // Stand-in for NGUI 2.x's Localization: the strings of the current language, read from the text file
-// Resources/<language> ("key = value" lines) when one ships, else each key answers itself. Switching the
-// language broadcasts OnLocalize (and this project's UGUI_OnLocalize) to the scene.
+// Resources/<language> ("key = value" lines; a value in double quotes keeps its outer spaces) when one
+// ships, else each key answers itself. Switching the language broadcasts OnLocalize (and this project's
+// UGUI_OnLocalize) to the scene.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -66,7 +67,9 @@ public class Localization : MonoBehaviour
         {
             int eq = line.IndexOf('=');
             if (eq <= 0 || line.TrimStart().StartsWith("//")) continue;
-            mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
+            string val = line.Substring(eq + 1).Trim();
+            if (val.Length > 1 && val[0] == '"' && val[val.Length - 1] == '"') val = val.Substring(1, val.Length - 2);
+            mDictionary[line.Substring(0, eq).Trim()] = val.Replace("\\n", "\n");
         }
     }
 }
