@@ -9,8 +9,9 @@ public class FlotingTextDriver : MonoBehaviour
     public void OnClick()
     {
         
-         // Each click clones whatever _ft holds and stores the clone back, so later clicks copy
-         // the last spawned text.
+         // Each click clones the prefab in _ft: _ft names the clone while it is set up, then the
+         // prefab again (the clone goes when its tween ends).
+         FloatingText prefab = _ft;
          _ft = (FloatingText)FloatingText.Instantiate(_ft);
         var tempv3 = _ft.transform.localScale;
         _ft.SpawnAt(_target, tempv3, parent);
@@ -22,6 +23,7 @@ public class FlotingTextDriver : MonoBehaviour
         _ft.TPosition.duration = 10.0f;
         _ft.TPosition.from = new Vector3(0f,0f,0f);
         _ft.TPosition.to = Vector3.up*100;
+        _ft = prefab;
     }
     
     // Use this for initialization

@@ -10,9 +10,8 @@ public class GameEmoPanelControlButton : MonoBehaviour
     public GameObject parentPanel;
     public void OnClick()
     {
-        // Passes the current flag unchanged, so a click reapplies the current state rather than
-        // flipping it.
-        showPanel(isExpend);
+        // Each click flips the panel.
+        showPanel(!isExpend);
     }
     public void showPanel(bool isShow)
     {

@@ -13,8 +13,8 @@ public class LoginHomeFb : MonoBehaviour {
      * NotifyOnClick and achives the same effect.
      */
     void OnClick() {
-        // count advances twice per click: the first click logs 0 and 1, the next logs 2 and 3.
-        NGUIDebug.Log("OnClick facebook Button! count=" + count++);
+        // count advances once per click: both logs show the same count.
+        NGUIDebug.Log("OnClick facebook Button! count=" + count);
         Debug.Log("OnClick facebook Button! count=" + count++);
         Destroy(GameObject.Find("Label1"));
     }

@@ -25,8 +25,8 @@ public class WebCeShi : MonoBehaviour
 
     public void OnClick()
     {
-        // Changes the global Configs.HttpServerUrl; only requests made after the click use the new
-        // address.
+        // Changes the global Configs.HttpServerUrl and the URLs built from it; only requests made
+        // after the click use the new address.
         switch (webButton)
         {
             case tt.Neiweb:
@@ -36,6 +36,12 @@ public class WebCeShi : MonoBehaviour
                 Configs.HttpServerUrl = "http://live.gameserver.example";
                 break;
         }
+        Configs.HttpServerQQUrl = Configs.HttpServerUrl + "/tencent/mobile/mobile.php?";
+        Configs.HttpServerSinaWeiBoUrl = Configs.HttpServerUrl + "/weibo/mobile.php?";
+        Configs.HttpServerAvatarUrl1 = Configs.HttpServerUrl + "/main/avatar.php?id=";
+        Configs.HttpServerAvatarUrl = Configs.HttpServerUrl + "/main/avataragent.php?id=";
+        Configs.HttpServerAvatarUrlUid = Configs.HttpServerUrl + "/main/avatar.php?uid=";
+        Configs.UserInfo = Configs.HttpServerUrl + "/main/personal.php";
     }
 
        
