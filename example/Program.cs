@@ -1,7 +1,7 @@
 // The host's part, in place of the Unity player: registers the scene builders, loads the first scene,
 // runs frames in real time (30 a second) against the servers' stand-in and takes commands from standard
-// input: click <path>, type <path> <text or slider value>, wait <seconds>, dump [path],
-// server <socket> <head> <json>, lua <file>, quit.
+// input: click <path>, type <path> <text or slider value>, drag <path> <dx> <dy>, wait <seconds>,
+// dump [path], server <socket> <head> <json>, lua <file>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -81,6 +81,11 @@ static class Program
             case "click":
                 if (target == null) Console.WriteLine("no active object " + words[1]);
                 else Engine.Click(target);
+                break;
+            case "drag":
+                string[] d = words.Length > 2 ? words[2].Split(' ') : new string[0];
+                if (target == null || d.Length < 2) Console.WriteLine("usage: drag <active object> <dx> <dy>");
+                else UICamera.Drag(target, new Vector2(float.Parse(d[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture)));
                 break;
             case "type":
                 Slider[] sliders = target == null ? new Slider[0] : target.GetComponents<Slider>();
@@ -166,9 +171,11 @@ static class Program
             else if (c is Slider slider) line.Append(" value=" + slider.value);
             else if (c is InputField input) line.Append(" input=\"" + input.text + "\"");
             else if (c is CanvasGroup group) line.Append(" alpha=" + group.alpha);
-            else if (c is UILabel label) line.Append(" label=\"" + label.text + "\"");
+            else if (c is UILabel label) line.Append(" label=\"" + label.text + "\"" + (label.lineWidth > 0 ? " width=" + label.lineWidth : ""));
             else if (c is UISysFontLabel sysLabel) line.Append(" label=\"" + sysLabel.Text + "\"");
             else if (c is UISprite sprite) line.Append(" sprite=" + sprite.spriteName);
+            else if (c is UIPanel clip && clip.clipRange.w != 0) line.Append(" clip=" + clip.clipRange.z + "x" + clip.clipRange.w);
+            else if (c is Collider collider && !collider.enabled) line.Append(" collider off");
             else if (!(c is Transform) && c.GetType().Assembly != typeof(Engine).Assembly) line.Append(" [" + c.GetType().Name + "]");
             if (line.Length > length && c is Behaviour b && !b.enabled) line.Append(" off");
         }

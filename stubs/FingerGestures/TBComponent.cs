@@ -1,5 +1,6 @@
 // Stand-in for the FingerGestures toolbox's TBComponent, the base of its gesture components: it holds
-// the finger that raised the last gesture and sends the gesture's message to its object.
+// the finger that raised the last gesture and sends the gesture's message to its object. A host click
+// on the object is a one-finger tap, which a tap component (RaiseTap) raises.
 using UnityEngine;
 
 public class TBComponent : MonoBehaviour
@@ -17,6 +18,12 @@ public class TBComponent : MonoBehaviour
     public int FingerIndex { get; protected set; }
 
     public Vector2 FingerPos { get; protected set; }
+
+    void OnClick()
+    {
+        System.Reflection.MethodInfo tap = GetType().GetMethod("RaiseTap");
+        if (tap != null) tap.Invoke(this, new object[] { 0, (Vector2)Input.mousePosition, 1 });
+    }
 
     protected void Send(Message msg)
     {
