@@ -58,6 +58,7 @@ public static class Scenes
         Add<LoginHelpBtnClick>("Panel/HelpButton", b => b.helppanel = Prefab("helppanel"));
         Add<LoginProducerClick>("Panel/Producer").transform.localPosition = new Vector3(0, -730, 0);
         Add<UILabel>("Panel/Version").gameObject.AddComponent<VerBundle>();
+        LoginWidgets();
     }
 
     static void Hall()
@@ -95,6 +96,7 @@ public static class Scenes
         Add<OnLinePlayerScript>("OnlinePlayerButton");
         Engine.Root("Canvas");
         Engine.Root("Mouse Gestures");
+        HallWidgets();
     }
 
     /// <summary>
@@ -164,6 +166,158 @@ public static class Scenes
                 panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
             manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
             manager.SetActive(true);
+            TableWidgets();
         });
+    }
+
+    // ---- issue L: the older NGUI widgets and the test scripts, each on an object of the scene it
+    // belongs to, wired as the scene's inspector would.
+
+    /// <summary>
+    /// The login screen's debug and test buttons (Facebook and the Label1 it removes, settings, local,
+    /// the test and live server switch), the version on a system-font label and a title.
+    /// </summary>
+    static void LoginWidgets()
+    {
+        Add<UILabel>("Panel/Label1");
+        Add<LoginHomeFb>("Panel/HomeFb");
+        Add<LoginSetBtnClick>("Panel/SetButton");
+        Add<LocalButtonClick>("Panel/LocalButton");
+        Add<WebCeShi>("Panel/TestServer");
+        Add<WebCeShi>("Panel/LiveServer", b => b.webButton = WebCeShi.tt.Waiweb);
+        // A root of its own, not a placeholder: it has no UILabel.
+        var sysVersion = new GameObject("SysVersion");
+        sysVersion.AddComponent<UISysFontLabel>();
+        sysVersion.AddComponent<VerBundle>();
+        Add<PixelReflectFontScript>("Panel/Title");
+    }
+
+    /// <summary>
+    /// The hall's older pieces: a press-scale button, the pager (three pages, a click loads the hall
+    /// again), a scroll list clipped 200 high, a click listener, the finger gestures (a marker that
+    /// follows the finger, tap and long press), the duel room's test button, the touch test, the chat
+    /// item stacker and an empty button.
+    /// </summary>
+    static void HallWidgets()
+    {
+        const string hall = "SCGUI/HallPanel/";
+        Add<BJShowPanelButton>(hall + "ShowPanelButton");
+        Global.list_count = 3;
+        Global.list_go_name = "Hall";
+        Add<Move>(hall + "Pager");
+        Add<UIPanel>(hall + "List").clipRange = new Vector4(0, 0, 400, 200);
+        Add<childList>(hall + "List/item1");
+        Add<childList>(hall + "List/item2").transform.localPosition = new Vector3(0, 300, 0);
+        ButttonEventListener.ButtEvent(Engine.Root(hall + "EventButton")).click = go => Debug.Log(go.name + " clicked");
+        GameObject camera = Engine.Root("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        Add<MoveToFinger>("Mouse Gestures/FingerMarker");
+        Add<TBTap>(hall + "TapArea").OnTap += tap => Debug.Log("tap at " + tap.FingerPos.x + "," + tap.FingerPos.y);
+        Add<TBLongPress>(hall + "TapArea").OnLongPress += press => Debug.Log("long press");
+        Add<TestToomBut>(hall + "TestRoomButton");
+        Add<UIEaseTouchTest>(hall + "EaseTouchTest");
+        testRectTransform chat = Add<testRectTransform>(hall + "ChatTest", t => t.chatItem = Prefab("chatItem"));
+        chat.gameObject.AddComponent<Button>().onClick.AddListener(chat.AddChatItem);
+        Add<xxxxx>(hall + "xxxxx");
+    }
+
+    /// <summary>
+    /// The table's older NGUI pieces: the banker's localized name plate, the chat channels and a chat
+    /// line, the emote panel's button, touch area, type button and a sprite animation, the options panel
+    /// and the button that opens it, the item panel and its button, a popup closed by a click outside
+    /// its content, the bet trim and sure-bet buttons, floating text, a vital bar, the sit-down pulse,
+    /// the chat input's line width, the UI root's height, layout helpers and two empty test scripts.
+    /// </summary>
+    static void TableWidgets()
+    {
+        const string panel = "Canvas/GamePanel/";
+        GameObject banker = Add<UILabel>(panel + "banker").gameObject;
+        banker.AddComponent<myUILocalize>();
+
+        GameChatTextLine line = Add<GameChatTextLine>("ChatBPanel/line");
+        string[] channels = { "person", "public", "world" };
+        var tabs = new GameChatChannelButton[channels.Length];
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            int index = i;
+            tabs[i] = Add<GameChatChannelButton>("ChatBGameObject/" + channels[i], b => b.channelIndex = index);
+            tabs[i].clicked = c =>
+            {
+                foreach (GameChatChannelButton tab in tabs)
+                    if (tab.channelIndex == c) tab.toSelected(); else tab.toNormal();
+                line.setText("Anna", "hello", c);
+            };
+        }
+
+        GameEmoPanelControlButton emo = Add<GameEmoPanelControlButton>(panel + "EmoButton", b => b.parentPanel = Engine.Root(panel + "Toolbar/emoMangerPanel"));
+        Add<GameEmoTouch>(panel + "EmoTouch", t => t.button = emo);
+        Add<GameEmoTypeButton>(panel + "EmoType", b => b.index = 2).clicked = i => Debug.Log("emote type " + i);
+        UISprite frames = Add<UISprite>(panel + "EmoAnimation");
+        frames.atlas = Prefab("EmoAtlas").GetComponent<UIAtlas>();
+        foreach (string name in new[] { "emo_1", "emo_2", "emo_3" })
+            frames.atlas.spriteList.Add(new UIAtlas.Sprite { name = name });
+        GameEmoAnimation anim = frames.gameObject.AddComponent<GameEmoAnimation>();
+        anim.mPrefix = "emo_";
+        anim.mFPS = 10;
+        anim.loop = false;
+
+        GameObject openOptions = Engine.Root(panel + "TestLight");
+        BJGameOptionsController options = Add<BJGameOptionsController>(panel + "OptionsPanel", o => o.controllerButton = openOptions);
+        Add<TestLight>(panel + "TestLight", t => t.iPhoneOptionsController = options.gameObject);
+
+        BJShowItemSelectPanel items = Add<BJShowItemSelectPanel>(panel + "ItemSelect");
+        UIPanel itemsClip = items.GetComponent<UIPanel>();
+        itemsClip.clipRange = new Vector4(0, 0, 300, 40);
+        ButttonEventListener.ButtEvent(Engine.Root(panel + "ItemsButton")).click = go =>
+        {
+            if (itemsClip.clipRange.w < BJShowItemSelectPanel.MAX) items.show(); else items.hide();
+        };
+
+        Engine.Root("UIRoot/Camera").AddComponent<UICamera>();
+        Add<BJUIRootHelper>("UIRoot");
+        // A popup in a corner, 100 across, with its content just above it.
+        GameObject popup = Engine.Root(panel + "Popup");
+        popup.transform.localPosition = new Vector3(500, 250, 0);
+        popup.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+        GameObject content = Engine.Root(panel + "Popup/content");
+        content.transform.localPosition = new Vector3(0, 60, 0);
+        content.AddComponent<BoxCollider>();
+        ClickOutsideEvent outside = ClickOutsideEvent.AddClickEvent(popup);
+        outside.OnReceive = () => popup.SetActive(false);
+        outside.InReceive = () => Debug.Log("click in the popup's content");
+
+        GameObject bar = Engine.Root(panel + "BetBar");
+        foreach (bool add in new[] { true, false })
+            Add<BJGameBetTrimButton>(panel + "BetBar/Panel/" + (add ? "trimAdd" : "trimSub"), b => b.isAdd = add).clicked = isAdd => bar.SendMessage(isAdd ? "AddNumClick" : "JianNumClick", null);
+        Add<BJGameSureBetButton>(panel + "SureBet", b => b.GetComponent<UIButtonMessage>().functionName = "okBetButtonClicked");
+
+        FloatingText text = Prefab("FloatingText").GetComponent<FloatingText>();
+        text.label = text.GetComponent<UILabel>();
+        text.TPosition = text.GetComponent<TweenPosition>();
+        Add<FlotingTextDriver>(panel + "FloatingTextButton", d =>
+        {
+            d._ft = text;
+            d._target = banker;
+            d.parent = Engine.Root("Canvas/GamePanel").transform;
+        });
+        VitalBar vital = Add<VitalBar>(panel + "VitalBar");
+        Add<VitalBarDriver>(panel + "VitalBarButton", d =>
+        {
+            d.vbar = vital;
+            d.curValue = 25;
+            d.maxValue = 100;
+            d.isDisplayText = true;
+        });
+        Add<GameSitDownEffect>(panel + "SitDownEffect").showEffect(true);
+        UITextList list = Engine.Root(panel + "ChatInput/list").AddComponent<UITextList>();
+        list.textLabel = list.GetComponent<UILabel>();
+        list.maxWidth = 420.5f;
+        Add<InputLineWidthController>(panel + "ChatInput", c => c._uiTextList = list);
+        Engine.Root("Canvas/GamePanel").AddComponent<BJGameUIPanelAdjust>();
+        Add<BJGameUIPosition>("GameSceneManager/roomName", p => p.compName = BJGameUIPosition.ComponentName.RoomName);
+        Add<BJGameUIPosition>("GameSceneManager/recordText", p => p.compName = BJGameUIPosition.ComponentName.Record);
+        Add<BGFadeOut>(panel + "BGFadeOut");
+        Add<TestBoom>(panel + "TestBoom");
     }
 }
