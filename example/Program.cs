@@ -1,6 +1,6 @@
 // The host's part, in place of the Unity player: registers the scene builders, loads the first scene,
 // runs frames in real time (30 a second) against the servers' stand-in and takes commands from standard
-// input: click <path>, type <path> <text or slider value>, drag <path> <dx> <dy>, wait <seconds>,
+// input: click <path>, type <path> <text or slider value>, wait <seconds>,
 // dump [path], server <socket> <head> <json>, lua <file>, quit.
 using System;
 using System.Collections.Concurrent;
@@ -81,11 +81,6 @@ static class Program
             case "click":
                 if (target == null) Console.WriteLine("no active object " + words[1]);
                 else Engine.Click(target);
-                break;
-            case "drag":
-                string[] d = words.Length > 2 ? words[2].Split(' ') : new string[0];
-                if (target == null || d.Length < 2) Console.WriteLine("usage: drag <active object> <dx> <dy>");
-                else UICamera.Drag(target, new Vector2(float.Parse(d[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture)));
                 break;
             case "type":
                 Slider[] sliders = target == null ? new Slider[0] : target.GetComponents<Slider>();
