@@ -13,7 +13,7 @@ using System.Threading;
 public sealed class ServerStandIn : IDisposable
 {
     public static readonly string[] Sockets = { "table", "task", "chat" };
-    static readonly Regex Placeholder = new Regex(@"\{(@?\w+(?:[+-]\d+)?)\}");
+    static readonly Regex Placeholder = new Regex(@"\{(@?\w+(?:[+-]@?\w+)?)\}");
 
     readonly string folder;
     readonly TcpListener http = new TcpListener(IPAddress.Loopback, 0);
@@ -144,8 +144,10 @@ public sealed class ServerStandIn : IDisposable
             bool fits = true;
             for (int k = 1; k < rule.Length; k++)
             {
-                string[] cond = rule[k].Split('=', 2);
-                fits &= fields.TryGetValue(cond[0], out string v) && v == (cond.Length > 1 ? cond[1] : "");
+                // "field=value", or "field>N": a number above N.
+                string[] cond = rule[k].Split('=', 2), above = rule[k].Split('>', 2);
+                if (above.Length == 2) fits &= fields.TryGetValue(above[0], out string n) && long.TryParse(n, out long number) && number > long.Parse(above[1]);
+                else fits &= fields.TryGetValue(cond[0], out string v) && v == (cond.Length > 1 ? cond[1] : "");
             }
             if (!fits) continue;
             var reply = new List<string>();
@@ -160,11 +162,22 @@ public sealed class ServerStandIn : IDisposable
         return Encoding.UTF8.GetBytes("no rule for " + path);
     }
 
-    /// <summary>A request field, or with '@' the stand-in's own values: @host, @http, @table, @task, @chat, @time (@time+N: N s later).</summary>
+    /// <summary>
+    /// A request field, a number, or with '@' the stand-in's own values: @host, @http, @table, @task, @chat,
+    /// @time; "a+b" and "a-b" add or subtract two of them (@time+5: 5 s later).
+    /// </summary>
     string Value(string name, Dictionary<string, string> fields)
     {
+        int op = name.IndexOfAny(new[] { '+', '-' });
+        if (op > 0)
+        {
+            long.TryParse(Value(name.Substring(0, op), fields), out long a);
+            long.TryParse(Value(name.Substring(op + 1), fields), out long b);
+            return (name[op] == '+' ? a + b : a - b).ToString();
+        }
+        if (char.IsDigit(name[0])) return name;
         if (name == "@host") return "127.0.0.1";
-        if (name.StartsWith("@time")) return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (name.Length > 5 ? long.Parse(name.Substring(5)) : 0)).ToString();
+        if (name == "@time") return DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
         if (name == "@http") return HttpUrl;
         if (name.StartsWith("@")) return Port(name.Substring(1)).ToString();
         return fields.TryGetValue(name, out string v) ? v : "";

@@ -23,7 +23,8 @@ public class NetTests
             object reply = null;
             BJRequestURL.RequestTextUrl(server.HttpUrl + "/main/bank.php?ac=save&sessionKey=k1&amount=2500", data => reply = data);
             Frames(() => reply != null);
-            Assert.StartsWith("{\"ret\":0,\"msg\":\"\",\"bank\":\"2500\"", reply as string);
+            // The 50,000 the stand-in's bank holds, and the amount deposited.
+            Assert.StartsWith("{\"ret\":0,\"msg\":\"\",\"bank\":\"52500\"", reply as string);
         }
     }
 
