@@ -160,8 +160,8 @@ static class Program
         {
             int length = line.Length;
             if (c is Text text) line.Append(" text=\"" + text.text + "\"");
-            else if (c is Image image) line.Append(" sprite=" + (image.sprite ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill=" + image.fillAmount.ToString("0.00") : ""));
-            else if (c is RawImage raw) line.Append(" texture=" + (raw.texture ? raw.texture.name : "none"));
+            else if (c is Image image) line.Append(" sprite=" + (image.sprite ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill=" + image.fillAmount.ToString("0.00") : "") + (image.color.a < 1 ? " alpha=" + image.color.a.ToString("0.00") : ""));
+            else if (c is RawImage raw) line.Append(" texture=" + (!raw.texture ? "none" : raw.texture.name != "" ? raw.texture.name : raw.texture.width + "x" + raw.texture.height));
             else if (c is Toggle toggle) line.Append(toggle.isOn ? " on" : " off");
             else if (c is Slider slider) line.Append(" value=" + slider.value);
             else if (c is InputField input) line.Append(" input=\"" + input.text + "\"");

@@ -95,6 +95,7 @@ public static class Scenes
         Add<OnLinePlayerScript>("OnlinePlayerButton");
         Engine.Root("Canvas");
         Engine.Root("Mouse Gestures");
+        PersonalPanels();
     }
 
     /// <summary>
@@ -164,6 +165,83 @@ public static class Scenes
                 panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
             manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
             manager.SetActive(true);
+            ProfileCard();
         });
+    }
+
+    /// <summary>
+    /// The profile card's prefab (BJGameUserInfoPanel): its stats tabs named as changeInfoClick reads
+    /// them (side by side), four gift buttons for the first items of the config on the normal page, two
+    /// on the senior.
+    /// </summary>
+    static void ProfileCard()
+    {
+        Transform card = Prefab("GamePrefab/BJpersionalInfoPanel").transform;
+        BJGameUserInfoPanel info = card.GetComponent<BJGameUserInfoPanel>();
+        info.bjbutt = card.Find("bjTextbutt").gameObject;
+        info.baccbutt = card.Find("baccTextbutt").gameObject;
+        info.roubutt = card.Find("rouTextbutt").gameObject;
+        info.baccbutt.transform.localPosition = new Vector3(100, 0, 0);
+        info.roubutt.transform.localPosition = new Vector3(200, 0, 0);
+        info.normGiftParent = card.Find("openGiftButt/normGiftParent").gameObject;
+        info.SeniorGiftParent = card.Find("openGiftButt/SeniorGiftParent").gameObject;
+        for (int i = 0; i < 6; i++)
+            (i < 4 ? info.normGiftParent : info.SeniorGiftParent).transform.Find("item" + i).GetComponent<BJGameItemButton>().index = i;
+    }
+
+    /// <summary>
+    /// The hall's personal panel, opened by SCGUI/HallPanel/FPanelButt (FPanelMain's buttons): its left
+    /// tabs (FPanelLeft, each tab's second animation taking the previous tab's page), the base page with
+    /// the player's chips and bank (FPBaseValueDriver) and the bank, VIP and statistics screens, the
+    /// props page whose polishButt shows the polish-card reward, the friends page's two tabs; and the
+    /// profile card.
+    /// </summary>
+    static void PersonalPanels()
+    {
+        const string fp = "SCGUI/FPanel/";
+        ProfileCard();
+        GameObject panel = Hidden("SCGUI/FPanel");
+        Add<Button>("SCGUI/HallPanel/FPanelButt").onClick.AddListener(() => panel.SetActive(true));
+        panel.AddComponent<FPanelMain>();
+        foreach (string butt in new[] { "FPanel_use_bt", "FPanel_send_bt", "FPanel_close_bt" })
+            Add<UIButtonMessage>(fp + butt, m => { m.target = panel; m.functionName = butt + "OnClick"; });
+        FPanelLeft left = Add<FPanelLeft>(fp + "Left");
+        foreach (string page in new[] { "Base", "Prop", "Friend" })
+        {
+            GameObject tab = Engine.Root(fp + "Left/" + page + "Tab");
+            tab.AddComponent<UIButtonPlayAnimation>().target = Engine.Root(fp + page).GetComponent<Animation>();
+            tab.AddComponent<UIButtonPlayAnimation>();
+            FPanelLeftDriver driver = Add<FPanelLeftDriver>(fp + "Left/" + page + "Tab", d => d.fPanelLeft = left);
+            left.CurrentOne = left.CurrentOne ?? driver;
+        }
+        Add<FPBaseValueDriver>(fp + "Base");
+        Add<FpBase_bankInfo>(fp + "Base/bankInfo");
+        // Each VIP tip sits in a grid on its tab's page, the page the tab shows.
+        Add<FpBase_vipInfo>(fp + "Base/vipInfo", v =>
+        {
+            v.SeniorButt = Engine.Root(fp + "Base/vipInfo/seniorVipButt").AddComponent<EventTriggerListener>();
+            v.vipTipText = Engine.Root(fp + "Base/vipInfo/vipPage/grid/vipTipText").AddComponent<Text>();
+            v.SeniorVipTipText = Engine.Root(fp + "Base/vipInfo/seniorPage/grid/SeniorVipTipText").AddComponent<Text>();
+        });
+        Add<FpBase_playInfo>(fp + "Base/playInfo", p =>
+        {
+            p.bjbutt = Engine.Root(fp + "Base/playInfo/bjButt");
+            p.baccbutt = Engine.Root(fp + "Base/playInfo/baccButt");
+            p.roubut = Engine.Root(fp + "Base/playInfo/rouButt");
+        });
+        // The reward's close button shows when its animation is over.
+        GameObject polish = Hidden(fp + "Prop/PolishCard");
+        Add<Button>(fp + "Prop/polishButt").onClick.AddListener(() => polish.SetActive(true));
+        polish.AddComponent<FpProp_PolishCard>().butt = Hidden(fp + "Prop/PolishCard/butt").AddComponent<UUIEventListener>();
+        // Each tab's page carries its introduction.
+        FpFriendSelectEffect friend = Add<FpFriendSelectEffect>(fp + "Friend", f =>
+        {
+            f.checkmark = Engine.Root(fp + "Friend/checkmark");
+            f.Introduction = Engine.Root(fp + "Friend/DragPanel/Introduction").AddComponent<UILabel>();
+            f.Introduction1 = Engine.Root(fp + "Friend/DragPanel1/Introduction1").AddComponent<UILabel>();
+        });
+        friend.checkmark.transform.localPosition = new Vector3(200, 192, -1);
+        Add<UIButtonMessage>(fp + "Friend/friendTab", m => { m.target = friend.gameObject; m.functionName = "FirstSelect"; });
+        Add<UIButtonMessage>(fp + "Friend/topTab", m => { m.target = friend.gameObject; m.functionName = "SecondSelect"; });
     }
 }
