@@ -85,13 +85,13 @@ public class BJGameUserInfoPanel : MonoBehaviour
 
         // Pairs each child button with the item at the same index, so the item list must hold at
         // least as many entries as there are buttons. Price shown is the room multiplier times the
-        // chip price, for example 3 × 500 = 1500.
+        // chip price, for example 3 × 500 = 1500; in the hall before any room, the chip price.
         for (int i = 0; i < normGiftParent.transform.childCount; i++)
         {
             var btn = normGiftParent.transform.GetChild(i);
             var itemInfo = (GameItemInfo)UserData.itemsArrayList[i];
 
-            var num = HallInfo.instance.currentRoomInfo.prop_times;
+            var num = HallInfo.instance.currentRoomInfo == null ? 1 : HallInfo.instance.currentRoomInfo.prop_times;
             btn.GetComponent<BJGameItemButton>().setInfo((num * itemInfo.chipPrice).ToString());
         }
     }
@@ -241,8 +241,8 @@ public class BJGameUserInfoPanel : MonoBehaviour
 
     /// <summary>
     /// Button visibility depends on friendship, chat mode, the best room flag and whether the local
-    /// player is seated. Seats 0 to 5 count as seated, and an unseated player gets no gift or kick
-    /// button.
+    /// player is seated. Seats 0 to 5 count as seated, and an unseated player (or one in the hall,
+    /// with no table) gets no gift or kick button.
     /// </summary>
     public void updateShow()
     {
@@ -263,7 +263,7 @@ public class BJGameUserInfoPanel : MonoBehaviour
                     dismissButt.gameObject.SetActive(!BJGameSceneManager.intance.is_EnterBastRoom);
                 }
                 
-                if (BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
+                if (BJPlayerManager.selfPlayer != null && BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
                 {
                     
                 }
@@ -283,7 +283,7 @@ public class BJGameUserInfoPanel : MonoBehaviour
                     dismissButt.gameObject.SetActive(!BJGameSceneManager.intance.is_EnterBastRoom);
                 }
                 
-                if (BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
+                if (BJPlayerManager.selfPlayer != null && BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
                 {
                     
                 }

@@ -69,12 +69,13 @@ public class FpBase_bankInfo : MonoBehaviour {
     }
 
     /// <summary>
-    /// A null reply returns before deletLoading runs, so the loading overlay stays on screen.
+    /// A null (failed) reply only takes the loading overlay down.
     /// </summary>
     void bankCallBack(object data)
     {
         if (data == null)
         {
+            deletLoading();
             return;
         }
 

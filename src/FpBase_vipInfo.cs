@@ -125,6 +125,7 @@ public class FpBase_vipInfo :MonoBehaviour {
     {
         if (data == null)
         {
+            deletLoading();
             return;
         }
 

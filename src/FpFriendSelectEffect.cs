@@ -22,8 +22,8 @@ public class FpFriendSelectEffect : MonoBehaviour {
         if (Introduction != null)
         {
             Introduction.text = Localization.instance.Get("Blackjackquestion");
-            DragPanel.SetActive(false);
-            DragPanel1.SetActive(true);
+            DragPanel.SetActive(true);
+            DragPanel1.SetActive(false);
         }
 
         if (agentLabel!=null)
