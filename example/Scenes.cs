@@ -190,11 +190,11 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The hall's personal panel, opened by SCGUI/HallPanel/FPanelButt (FPanelMain's buttons): its left
-    /// tabs (FPanelLeft, each tab's second animation taking the previous tab's page), the base page with
-    /// the player's chips and bank (FPBaseValueDriver) and the bank, VIP and statistics screens, the
-    /// props page whose polishButt shows the polish-card reward, the friends page's two tabs; and the
-    /// profile card.
+    /// The hall's personal panel (FPanelMain with its use, send and close buttons), opened by
+    /// SCGUI/HallPanel/FPanelButt: its left tabs (FPanelLeft, each tab's second animation taking the
+    /// previous tab's page), the base page with the player's chips and bank (FPBaseValueDriver) and the
+    /// bank, VIP and statistics screens, the props page whose polishButt shows the polish-card reward,
+    /// the friends page's two tabs; and the profile card.
     /// </summary>
     static void PersonalPanels()
     {
