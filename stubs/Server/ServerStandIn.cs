@@ -13,7 +13,7 @@ using System.Threading;
 public sealed class ServerStandIn : IDisposable
 {
     public static readonly string[] Sockets = { "table", "task", "chat" };
-    static readonly Regex Placeholder = new Regex(@"\{(@?\w+(?:[+-]\d+)?)\}");
+    static readonly Regex Placeholder = new Regex(@"\{(@?\w+(?:[+-]\d+)?(?::\d+-\d*)?)\}");
 
     readonly string folder;
     readonly TcpListener http = new TcpListener(IPAddress.Loopback, 0);
@@ -164,10 +164,16 @@ public sealed class ServerStandIn : IDisposable
     string Value(string name, Dictionary<string, string> fields)
     {
         if (name == "@host") return "127.0.0.1";
-        if (name.StartsWith("@time")) return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (name.Length > 5 ? long.Parse(name.Substring(5)) : 0)).ToString();
+        if (name.StartsWith("@time")) return Time(name);
         if (name == "@http") return HttpUrl;
         if (name.StartsWith("@")) return Port(name.Substring(1)).ToString();
         return fields.TryGetValue(name, out string v) ? v : "";
+    }
+
+    /// <summary>@time: the time in Unix seconds; @time+N, @time-N: N seconds later or earlier.</summary>
+    static string Time(string name)
+    {
+        return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (name.Length > 5 ? long.Parse(name.Substring(5)) : 0)).ToString();
     }
 
     // ---- sockets
@@ -214,7 +220,7 @@ public sealed class ServerStandIn : IDisposable
         foreach (string line in File.ReadAllLines(Path.Combine(folder, name + ".rules")))
         {
             string[] rule = line.Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
-            if (rule.Length < 3 || line.StartsWith("#") || !command.StartsWith(rule[0])) continue;
+            if (rule.Length < 3 || line.StartsWith("#") || !Regex.IsMatch(command, "^" + Regex.Escape(rule[0]).Replace(@"\*", "[^|]*"))) continue;
             if (rules.Count > 0 && rule[0].Length > rules[0][0].Length) rules.Clear();
             if (rules.Count == 0 || rule[0].Length == rules[0][0].Length) rules.Add(rule);
         }
@@ -227,13 +233,23 @@ public sealed class ServerStandIn : IDisposable
         foreach (string[] rule in rules)
         {
             if (rule[1] == "wait") { Thread.Sleep(TimeSpan.FromSeconds(double.Parse(rule[2], System.Globalization.CultureInfo.InvariantCulture))); continue; }
-            Send(c, rule[1].PadLeft(9, '0') + Placeholder.Replace(rule[2], m => Part(m.Groups[1].Value, args, said) ?? m.Value));
+            Send(c, rule[1].PadLeft(9, '0') + Placeholder.Replace(rule[2], m => Part(m.Groups[1].Value, args, said) ?? (m.Value.StartsWith("{@time") ? Time(m.Groups[1].Value) : m.Value)));
         }
     }
 
-    /// <summary>{k}: part k of args (0 = all of them); {@XXXXXXk}: part k of the client's last command XXXXXX.</summary>
+    /// <summary>
+    /// {k}: part k of args (0 = all of them); {@XXXXXXk}: part k of the client's last command XXXXXX;
+    /// either with ":a-b" is its characters a to b-1 (":a-" to its end).
+    /// </summary>
     static string Part(string name, string args, Dictionary<string, string> said)
     {
+        string[] range = name.Split(':', '-');
+        if (range.Length == 3)
+        {
+            string whole = Part(range[0], args, said);
+            int a = int.Parse(range[1]), b = range[2] == "" ? whole?.Length ?? 0 : int.Parse(range[2]);
+            return whole == null || b > whole.Length ? null : whole.Substring(a, b - a);
+        }
         if (name.StartsWith("@") && name.Length >= 7)
         {
             lock (said) if (!said.TryGetValue(name.Substring(1, 6), out args)) return null;
