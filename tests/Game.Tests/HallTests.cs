@@ -70,7 +70,7 @@ public class HallTests : IDisposable
         Frames(() => UserData.configs != config);
         Assert.Equal(UserData.LoginType.GUEST, UserData.loginType);
         Assert.StartsWith("guest_", UserData.pkey);
-        Assert.Equal(4, HallInfo.instance.roomlist.Count);
+        Assert.Equal(5, HallInfo.instance.roomlist.Count);
         Assert.Equal(new[] { 100, 500, 1000, 5000, 10000, 50000, 100000 }, RoomData.coinsList);
         Assert.Equal(new[] { 500, 1000, 5000, 10000 }, ((ChannelInfo)RoomData.channelsInfo[1]).coinsList);
         Assert.Equal(server.Port("table"), ((RoomServiceInfo)RoomData.roomServices[0]).port);
