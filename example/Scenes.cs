@@ -15,6 +15,8 @@ public static class Scenes
         Engine.RegisterScene("Hall", Hall);
         LoadScene();
         Engine.RegisterScene("Table", () => Engine.Root("TableEntry").AddComponent<TableEntry>());
+        Engine.RegisterScene("BastTable", () => Engine.Root("TableEntry").AddComponent<TableEntry>().room = "bast");
+        Engine.RegisterScene("DuelTable", () => Engine.Root("TableEntry").AddComponent<TableEntry>().room = "duel");
         Engine.RegisterScene("empty", () => { });
     }
 
@@ -163,7 +165,70 @@ public static class Scenes
             for (int i = 0; i < buttons.Length; i++)
                 panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
             manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
+            SidePaths(panel, scene);
             manager.SetActive(true);
+            // The bankrupt offer's panel is made when the offer comes.
+            scene.PreferValuePanel = null;
         });
+    }
+
+    /// <summary>
+    /// The table's side paths: the emote panel (its tabs switch grids that sit under parents of their
+    /// own), the be-banker button, the jackpot's side-bet toggle and its help panel, the
+    /// bust-the-dealer countdown and bust image, the crazy task, the four-hour gift box, the small
+    /// button of the bankrupt offer, the shop panel, the settings and leave buttons of each room's
+    /// menu, and the profile card's gift buttons (normal items 1-6, senior ones 32-37).
+    /// </summary>
+    static void SidePaths(Transform panel, BJGameSceneManager scene)
+    {
+        GameObject emo = panel.Find("Toolbar/emoMangerPanel").gameObject;
+        emo.SetActive(false);
+        emo.transform.localPosition = new Vector3(0, 1000, 0);
+        GameEmoManager emotes = emo.AddComponent<GameEmoManager>();
+        emotes.EmoButt1 = emo.transform.Find("EmoButt_1").gameObject.AddComponent<UUIEventListener>();
+        emotes.EmoButt2 = emo.transform.Find("EmoButt_2").gameObject.AddComponent<UUIEventListener>();
+        emotes.EmoButt3 = emo.transform.Find("EmoButt_3").gameObject.AddComponent<UUIEventListener>();
+        emotes.EmoGrid1 = emo.transform.Find("EmoScroll_1/EmoGrid");
+        emotes.EmoGrid2 = emo.transform.Find("EmoScroll_2/EmoGrid");
+        emotes.EmoGrid3 = emo.transform.Find("EmoScroll_3/EmoGrid");
+        emotes.EmoGrid2.parent.gameObject.SetActive(false);
+        emotes.EmoGrid3.parent.gameObject.SetActive(false);
+        // The buttons of the hidden tabs are darkened before they wake.
+        foreach (string kind in new[] { "normEmoButt_", "moFaEmoButt_", "xuanWuEmoButt_" })
+            for (int i = 1; i <= 20; i++)
+            {
+                GameEmoButton button = Prefab("EmoAnimButtPrefab/" + kind + i).GetComponent<GameEmoButton>();
+                button.bgimage = button.transform.Find("bgimage").GetComponent<Image>();
+            }
+        emo.SetActive(true);
+        Hidden("Canvas/GamePanel/Toolbar/shopPanel").AddComponent<HallShopManger>();
+
+        scene.beDealer = panel.Find("beDealer").gameObject;
+        scene.beDealer.AddComponent<BJGameBeBankerButton>();
+        scene.LottoPanel2 = panel.Find("LottoPanel2").gameObject;
+        scene.LottoPanel2.transform.Find("buyLottoButt").gameObject.AddComponent<BJLottoBtn>();
+        Prefab("BJlottHelpPanel").GetComponent<BJLottoHelp>();
+        scene.BastCountdown = panel.Find("BastCountdown").gameObject;
+        scene.BastCountdown.AddComponent<BJBastGameTime>();
+        scene.BustSprite = panel.Find("BustSprite").gameObject.AddComponent<Image>();
+        scene.BustSprite.enabled = false;
+        Hidden("Canvas/GamePanel/CrazyTask/taskPanel");
+        panel.Find("CrazyTask").gameObject.AddComponent<BJCrazyTaskPanel>();
+        panel.Find("giftBox").gameObject.AddComponent<BJGiftController>();
+        scene.PreferChipButt = Hidden("Canvas/GamePanel/PreferChipButt");
+        scene.PreferChipButt.AddComponent<BJPreferChipInfo>();
+
+        Transform menu = Prefab("GamePrefab/menuContrals").transform;
+        foreach (string room in new[] { "NormRoompanel", "bastRoomPanel", "gamblerdulPanel" })
+        {
+            menu.Find(room + "/setButt").GetComponent<BJSetButt>();
+            menu.Find(room + "/returnButt").GetComponent<BJReturnButton>();
+        }
+        Transform card = Prefab("GamePrefab/BJpersionalInfoPanel").transform;
+        for (int i = 1; i <= 6; i++)
+        {
+            card.Find("normGiftParent/gift_" + i).GetComponent<BJGameItemButton>().index = i;
+            card.Find("SeniorGiftParent/gift_" + i).GetComponent<BJGameItemButton>().index = 31 + i;
+        }
     }
 }
