@@ -79,8 +79,13 @@ public class BJPreferentialValuePanel : MonoBehaviour
                 hsi.fpPayItem.golds = chip_2.ToString();                        // 设置筹码
             }
         }
-        ((FPPayItem)FPanelData.PayPalChipsItems[0]).golds = chip_1.ToString();
-        ((FPPayItem)FPanelData.PayPalChipsItems[1]).golds = chip_2.ToString();
+        // The two PayPal packs, like the shop's packs above, take the offer's chips only when the shop
+        // has them (a store with nothing on sale has none).
+        if (FPanelData.PayPalChipsItems.Count > 1)
+        {
+            ((FPPayItem)FPanelData.PayPalChipsItems[0]).golds = chip_1.ToString();
+            ((FPPayItem)FPanelData.PayPalChipsItems[1]).golds = chip_2.ToString();
+        }
 
         // The countdown runs only for a positive end time; zero or less clears the time text, and
         // lasttime stays 0, so a background click then destroys the panel.
