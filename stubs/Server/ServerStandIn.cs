@@ -73,9 +73,12 @@ public sealed class ServerStandIn : IDisposable
     {
         Run(() =>
         {
-            try { while (true) { TcpClient c = listener.AcceptTcpClient(); Run(() => serve(c)); } }
+            // A client may hang up before its answer is written (a request it cancelled).
+            try { while (true) { TcpClient c = listener.AcceptTcpClient(); Run(() => { try { serve(c); } catch (IOException) { } }); } }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            // Stopped (Dispose) between two accepts.
+            catch (InvalidOperationException) { }
         });
     }
 
@@ -248,7 +251,7 @@ public sealed class ServerStandIn : IDisposable
         {
             string whole = Part(range[0], args, said);
             int a = int.Parse(range[1]), b = range[2] == "" ? whole?.Length ?? 0 : int.Parse(range[2]);
-            return whole == null || b > whole.Length ? null : whole.Substring(a, b - a);
+            return whole == null || b > whole.Length || a > b ? null : whole.Substring(a, b - a);
         }
         if (name.StartsWith("@") && name.Length >= 7)
         {
