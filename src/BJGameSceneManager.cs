@@ -611,6 +611,8 @@ public class BJGameSceneManager : MonoBehaviour
             {
                 animResPath = "EmoAnimPrefab/BJNewEmoObJ_" + nSmillieID;
                 currEmoAnim = GameObject.Instantiate(Resources.Load(animResPath)) as GameObject;
+                // The timer below takes this emote away, not a newer one that replaced it.
+                GameObject emoAnim = currEmoAnim;
 
                 currEmoAnim.transform.DOScale(new Vector2(1.3f, 1.3f), 0.2f).OnComplete(delegate ()
                 {
@@ -618,7 +620,7 @@ public class BJGameSceneManager : MonoBehaviour
                     {
                         FrameDelayCall.AddTime(delegate ()
                         {
-                            if (currEmoAnim != null)
+                            if (currEmoAnim != null && currEmoAnim == emoAnim)
                             {
                                 GameObject.DestroyImmediate(currEmoAnim);
                                 currEmoAnim = null;

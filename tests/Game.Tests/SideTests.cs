@@ -134,10 +134,14 @@ public class SideTests : IDisposable
         Run(() => GameObject.Find(Panel + "BJNewEmoObJ_5(Clone)") != null);
         Assert.Equal(new Vector3(-35, -185, 0), GameObject.Find(Panel + "BJNewEmoObJ_5(Clone)").transform.localPosition);
 
+        // Another's emote replaces it and plays its whole time, though the first one's timer ends sooner.
+        Run(0.6f);
         Push(BlackJackGameDataSocketHandler.SOCIAL_EMO, "{\"nState\":0,\"username\":\"anna\",\"nSeat\":2,\"nSmillieType\":0,\"nSmillieID\":7}", () => GameObject.Find(Panel + "BJNewEmoObJ_7(Clone)") != null);
         Assert.Null(GameObject.Find(Panel + "BJNewEmoObJ_5(Clone)"));
         Assert.Equal(new Vector3(220, -130, 0), GameObject.Find(Panel + "BJNewEmoObJ_7(Clone)").transform.localPosition);
-        Run(1.5f);
+        Run(0.9f);
+        Assert.NotNull(GameObject.Find(Panel + "BJNewEmoObJ_7(Clone)"));
+        Run(0.6f);
         Assert.Null(GameObject.Find(Panel + "BJNewEmoObJ_7(Clone)"));
     }
 
