@@ -193,7 +193,7 @@ public static class Scenes
         emotes.EmoGrid3 = emo.transform.Find("EmoScroll_3/EmoGrid");
         emotes.EmoGrid2.parent.gameObject.SetActive(false);
         emotes.EmoGrid3.parent.gameObject.SetActive(false);
-        // The buttons of the hidden tabs are darkened before they wake.
+        // Each emote button's image is wired in its prefab: the hidden tabs' buttons are darkened before they wake.
         foreach (string kind in new[] { "normEmoButt_", "moFaEmoButt_", "xuanWuEmoButt_" })
             for (int i = 1; i <= 20; i++)
             {
