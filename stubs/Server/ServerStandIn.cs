@@ -208,8 +208,9 @@ public sealed class ServerStandIn : IDisposable
 
     /// <summary>
     /// A ping gets "_pong"; any other command gets the frames of the rules with the longest prefix it
-    /// starts with ("*" in a prefix: any text without '|'), {0} being its arguments (the text after the 6-character command) and {1}, {2}... their
-    /// '|'-separated parts, {@XXXXXX} and {@XXXXXX1}... those of the client's last command XXXXXX (said).
+    /// starts with ("*" in a prefix: any text without '|'), {0} being its arguments (the text after the
+    /// 6-character command) and {1}, {2}... their '|'-separated parts, {@XXXXXX} and {@XXXXXX1}... those
+    /// of the client's last command XXXXXX (said).
     /// A "wait" rule holds the frames after it back for its seconds.
     /// </summary>
     void Answer(string name, TcpClient c, string command, Dictionary<string, string> said)
