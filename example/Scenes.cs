@@ -15,6 +15,8 @@ public static class Scenes
         Engine.RegisterScene("Hall", Hall);
         LoadScene();
         Engine.RegisterScene("Table", () => Engine.Root("TableEntry").AddComponent<TableEntry>());
+        Engine.RegisterScene("BastTable", () => Engine.Root("TableEntry").AddComponent<TableEntry>().room = "bast");
+        Engine.RegisterScene("DuelTable", () => Engine.Root("TableEntry").AddComponent<TableEntry>().room = "duel");
         Engine.RegisterScene("empty", () => { });
     }
 
@@ -166,9 +168,12 @@ public static class Scenes
             for (int i = 0; i < buttons.Length; i++)
                 panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
             manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
+            SidePaths(panel, scene);
             manager.SetActive(true);
             TableWidgets();
             ProfileCard();
+            // The bankrupt offer's panel is made when the offer comes.
+            scene.PreferValuePanel = null;
         });
     }
 
@@ -325,8 +330,7 @@ public static class Scenes
 
     /// <summary>
     /// The profile card's prefab (BJGameUserInfoPanel): its stats tabs named as changeInfoClick reads
-    /// them (side by side), four gift buttons for the first items of the config on the normal page, two
-    /// on the senior.
+    /// them (side by side), and the gift buttons of its normal and senior pages.
     /// </summary>
     static void ProfileCard()
     {
@@ -339,8 +343,12 @@ public static class Scenes
         info.roubutt.transform.localPosition = new Vector3(200, 0, 0);
         info.normGiftParent = card.Find("openGiftButt/normGiftParent").gameObject;
         info.SeniorGiftParent = card.Find("openGiftButt/SeniorGiftParent").gameObject;
-        for (int i = 0; i < 6; i++)
-            (i < 4 ? info.normGiftParent : info.SeniorGiftParent).transform.Find("item" + i).GetComponent<BJGameItemButton>().index = i;
+        // Six gift buttons on each page: the normal items 1-6 and the senior ones 32-37.
+        for (int i = 1; i <= 6; i++)
+        {
+            info.normGiftParent.transform.Find("gift_" + i).GetComponent<BJGameItemButton>().index = i;
+            info.SeniorGiftParent.transform.Find("gift_" + i).GetComponent<BJGameItemButton>().index = 31 + i;
+        }
     }
 
     /// <summary>
@@ -397,5 +405,60 @@ public static class Scenes
         friend.checkmark.transform.localPosition = new Vector3(200, 192, -1);
         Add<UIButtonMessage>(fp + "Friend/friendTab", m => { m.target = friend.gameObject; m.functionName = "FirstSelect"; });
         Add<UIButtonMessage>(fp + "Friend/topTab", m => { m.target = friend.gameObject; m.functionName = "SecondSelect"; });
+    }
+
+
+    /// <summary>
+    /// The table's side paths: the emote panel (its tabs switch grids that sit under parents of their
+    /// own), the be-banker button, the jackpot's side-bet toggle and its help panel, the
+    /// bust-the-dealer countdown and bust image, the crazy task, the four-hour gift box, the small
+    /// button of the bankrupt offer, the shop panel, the settings and leave buttons of each room's
+    /// menu.
+    /// </summary>
+    static void SidePaths(Transform panel, BJGameSceneManager scene)
+    {
+        GameObject emo = panel.Find("Toolbar/emoMangerPanel").gameObject;
+        emo.SetActive(false);
+        emo.transform.localPosition = new Vector3(0, 1000, 0);
+        GameEmoManager emotes = emo.AddComponent<GameEmoManager>();
+        emotes.EmoButt1 = emo.transform.Find("EmoButt_1").gameObject.AddComponent<UUIEventListener>();
+        emotes.EmoButt2 = emo.transform.Find("EmoButt_2").gameObject.AddComponent<UUIEventListener>();
+        emotes.EmoButt3 = emo.transform.Find("EmoButt_3").gameObject.AddComponent<UUIEventListener>();
+        emotes.EmoGrid1 = emo.transform.Find("EmoScroll_1/EmoGrid");
+        emotes.EmoGrid2 = emo.transform.Find("EmoScroll_2/EmoGrid");
+        emotes.EmoGrid3 = emo.transform.Find("EmoScroll_3/EmoGrid");
+        emotes.EmoGrid2.parent.gameObject.SetActive(false);
+        emotes.EmoGrid3.parent.gameObject.SetActive(false);
+        // Each emote button's image is wired in its prefab: the hidden tabs' buttons are darkened before they wake.
+        foreach (string kind in new[] { "normEmoButt_", "moFaEmoButt_", "xuanWuEmoButt_" })
+            for (int i = 1; i <= 20; i++)
+            {
+                GameEmoButton button = Prefab("EmoAnimButtPrefab/" + kind + i).GetComponent<GameEmoButton>();
+                button.bgimage = button.transform.Find("bgimage").GetComponent<Image>();
+            }
+        emo.SetActive(true);
+        Hidden("Canvas/GamePanel/Toolbar/shopPanel").AddComponent<HallShopManger>();
+
+        scene.beDealer = panel.Find("beDealer").gameObject;
+        scene.beDealer.AddComponent<BJGameBeBankerButton>();
+        scene.LottoPanel2 = panel.Find("LottoPanel2").gameObject;
+        scene.LottoPanel2.transform.Find("buyLottoButt").gameObject.AddComponent<BJLottoBtn>();
+        Prefab("BJlottHelpPanel").GetComponent<BJLottoHelp>();
+        scene.BastCountdown = panel.Find("BastCountdown").gameObject;
+        scene.BastCountdown.AddComponent<BJBastGameTime>();
+        scene.BustSprite = panel.Find("BustSprite").gameObject.AddComponent<Image>();
+        scene.BustSprite.enabled = false;
+        Hidden("Canvas/GamePanel/CrazyTask/taskPanel");
+        panel.Find("CrazyTask").gameObject.AddComponent<BJCrazyTaskPanel>();
+        panel.Find("giftBox").gameObject.AddComponent<BJGiftController>();
+        scene.PreferChipButt = Hidden("Canvas/GamePanel/PreferChipButt");
+        scene.PreferChipButt.AddComponent<BJPreferChipInfo>();
+
+        Transform menu = Prefab("GamePrefab/menuContrals").transform;
+        foreach (string room in new[] { "NormRoompanel", "bastRoomPanel", "gamblerdulPanel" })
+        {
+            menu.Find(room + "/setButt").GetComponent<BJSetButt>();
+            menu.Find(room + "/returnButt").GetComponent<BJReturnButton>();
+        }
     }
 }

@@ -18,7 +18,11 @@ public static class FPanelData
     public static ArrayList friendRankLevel = new ArrayList();
     public static ArrayList friendRankWins = new ArrayList();
     public static ArrayList shopChipsItems = new ArrayList();
-    public static ArrayList PayPalChipsItems = new ArrayList();
+
+    /// <summary>
+    /// The bankrupt offer's two PayPal packs (the offer sets their chips).
+    /// </summary>
+    public static ArrayList PayPalChipsItems = new ArrayList { new FPPayItem(), new FPPayItem() };
 
     public static bool isMyFriend(string username)
     {

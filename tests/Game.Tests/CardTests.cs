@@ -81,7 +81,7 @@ public class CardTests : IDisposable
         Assert.Equal(Localization.instance.Get("topjackpot") + "5000", Text("MaxlottoValue"));
         Assert.True(card.vipSprite.enabled);
         Assert.False(card.SeniorVIPSprite.enabled);
-        Assert.Equal("1,000", Text("openGiftButt/normGiftParent/item1/textValue"));
+        Assert.Equal("200", Text("openGiftButt/normGiftParent/gift_2/textValue"));
         Assert.True(Shown("dismissButt") && !Shown("ChatSendButt"));
         Run(() => card.headImage.GetComponent<RawImage>().texture != null);
 
