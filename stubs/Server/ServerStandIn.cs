@@ -76,6 +76,7 @@ public sealed class ServerStandIn : IDisposable
             try { while (true) { TcpClient c = listener.AcceptTcpClient(); Run(() => serve(c)); } }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { } // stopped between two accepts
         });
     }
 
@@ -186,7 +187,11 @@ public sealed class ServerStandIn : IDisposable
                 for (int i = 0; i < n; i++)
                 {
                     if (buffer[i] != 0) { command.Add(buffer[i]); continue; }
-                    Answer(name, c, Encoding.UTF8.GetString(command.ToArray()), said);
+                    string text = Encoding.UTF8.GetString(command.ToArray());
+                    // The task server shares the table server's address: a client logging in there with 01TONN is a task client.
+                    if (name == "table" && text.StartsWith("01TONN"))
+                        lock (clients) clients[clients.FindIndex(p => p.Value == c)] = new KeyValuePair<string, TcpClient>(name = "task", c);
+                    Answer(name, c, text, said);
                     command.Clear();
                 }
         }
