@@ -95,6 +95,49 @@ public static class Scenes
         Add<OnLinePlayerScript>("OnlinePlayerButton");
         Engine.Root("Canvas");
         Engine.Root("Mouse Gestures");
+        HallChat();
+    }
+
+    /// <summary>
+    /// The chat panel (FloatChatManager) at "Panel/NewChatPanel", where the task server's chat finds
+    /// it, parked above the screen (y 540) as its close leaves it. Its grids have parents of their own
+    /// (the code shows and hides the parents), the quick phrases' drawer starts closed, and the row
+    /// prefabs carry their texts (rows are made under the hidden panel). In a game the short lines go
+    /// to outDisplay.
+    /// </summary>
+    static FloatChatManager ChatPanel(Transform outDisplay)
+    {
+        FloatChatLine line = Prefab("GamePrefab/chatlinePrefab").GetComponent<FloatChatLine>();
+        line.textLabel = line.GetComponent<Text>();
+        line.clickButt = line.GetComponent<Button>();
+        FloatChatQuickMsg quick = Prefab("GamePrefab/quickChatButtPrefab").GetComponent<FloatChatQuickMsg>();
+        quick.infoTxt = quick.GetComponent<Text>();
+        FloatChatOutLine outLine = Prefab("GamePrefab/outChatlinePrefab").GetComponent<FloatChatOutLine>();
+        outLine.textLabel = outLine.GetComponent<Text>();
+        outLine.GetComponent<RectTransform>().sizeDelta = new Vector2(280, 60);
+        Transform panel = Engine.Root("Panel/NewChatPanel").transform;
+        panel.localPosition = new Vector3(0, 540, 0);
+        Hidden("Panel/NewChatPanel/quickChatPanel");
+        FloatChatManager chat = Add<FloatChatManager>("Panel/NewChatPanel", m =>
+        {
+            m.publicChatGrid = panel.Find("PublicChatScroll/publicChatGrid");
+            m.privateChatGrid = panel.Find("PrivateChatScroll/privateChatGrid");
+            m.quickChatGrid = panel.Find("quickChatPanel/quickChatGrid");
+        });
+        chat.outDisplayGrid = outDisplay;
+        return chat;
+    }
+
+    /// <summary>The hall's chat button opens the panel as the table's toolbar does (BJGameButtsContral.ChatClick).</summary>
+    static void HallChat()
+    {
+        FloatChatManager chat = ChatPanel(null);
+        Add<Button>("SCGUI/HallPanel/ChatButton").onClick.AddListener(() =>
+        {
+            chat.gameObject.SetActive(true);
+            chat.boxMainImage.gameObject.SetActive(true);
+            SC_Tween.DOLocalMoveY(chat.transform, 0, 0.5f, false);
+        });
     }
 
     /// <summary>
@@ -164,6 +207,8 @@ public static class Scenes
                 panel.Find("operateButtons/" + buttons[i]).GetComponent<BJGameOperateButton>().index = i;
             manager.AddComponent<BJGameSelfManager>().operateButtonsManager = operate;
             manager.SetActive(true);
+            // The toolbar's chat button opens the chat panel; the short chat lines show on the table.
+            panel.Find("Toolbar").GetComponent<BJGameButtsContral>().chatMangerPanel = ChatPanel(panel.Find("chatLines")).transform;
         });
     }
 }
