@@ -263,7 +263,7 @@ public class BJGameUserInfoPanel : MonoBehaviour
                     dismissButt.gameObject.SetActive(!BJGameSceneManager.intance.is_EnterBastRoom);
                 }
                 
-                if (BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
+                if (BJPlayerManager.selfPlayer != null && BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
                 {
                     
                 }
@@ -283,7 +283,7 @@ public class BJGameUserInfoPanel : MonoBehaviour
                     dismissButt.gameObject.SetActive(!BJGameSceneManager.intance.is_EnterBastRoom);
                 }
                 
-                if (BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
+                if (BJPlayerManager.selfPlayer != null && BJPlayerManager.selfPlayer.pos < 6 && BJPlayerManager.selfPlayer.pos >= 0)
                 {
                     
                 }

@@ -326,7 +326,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             return;
         }
 
-        if (str.Length <= 9) return;
+        if (str.Length <= 9) { popMsgData(); return; }
         int head = 0;
         try
         {
@@ -336,6 +336,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         {
             Debuger.log("read head error");
             Debuger.log(e.ToString());
+            popMsgData();
             return;
         }
         if (OnReceive != null)
@@ -733,12 +734,12 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                 if (temp.Contains ("/")) {
                     int index = temp.IndexOf ("/");
                     string us = (string)temp.Substring (atname + 3, index - atname - 3);
-                    info = LangPack.getLang ("Diammond_Message", string.Empty) + "[FFFF72]" + uname + "[-]" + LangPack.getLang ("Diammond_Message1", string.Empty) 
-                           + "[FFFF72]" + us + "[-]" + LangPack.getLang ("Diammond_Message2", string.Empty);
+                    info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
+                           + "<color=#FFFF72>" + us + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
                     GameNotificationBoard.showBoard(info, GameNotificationBoard.MessageLevel.Normal_level);
                 } else {
-                    info = LangPack.getLang ("Diammond_Message", string.Empty) + "[FFFF72]" + uname + "[-]" + LangPack.getLang ("Diammond_Message1", string.Empty) 
-                           + "[FFFF72]" + LangPack.getLang ("Diammond_Message3", string.Empty) + "[-]";
+                    info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
+                           + "<color=#FFFF72>" + LangPack.getLang ("Diammond_Message3", string.Empty) + "</color>";
                     GameNotificationBoard.showBoard(info, GameNotificationBoard.MessageLevel.High_level);
                 }
             }

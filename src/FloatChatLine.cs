@@ -50,7 +50,8 @@ public class FloatChatLine :  MonoBehaviour {
         // Kept for OnClick, which reads fromid, toname and fromname from it.
         msg = body;
         string toNickName = "";
-        string words = WWW.UnEscapeURL(body.msg);
+        // Removes every <...> tag from the message body; the prefix and the notices keep their markup.
+        string words = Regex.Replace(WWW.UnEscapeURL(body.msg), "<\\/*[^<>]*>", string.Empty);
 
             // An offline or muted result replaces the text with a notice and clears fromid, so the
             // sender is treated as the system from then on; this changes the caller's object too.
@@ -110,10 +111,6 @@ public class FloatChatLine :  MonoBehaviour {
                 }
             }
 
-        // Removes every <...> tag from the message body, including the color tags just added for
-        // offline and muted notices; the prefix keeps its markup.
-        words = Regex.Replace(words, "<\\/*[^<>]*>", string.Empty);
-
         textLabel.text = toNickName + words;
         // Must come after the text is set, since preferredHeight is measured from the current
         // text.
@@ -138,11 +135,10 @@ public class FloatChatLine :  MonoBehaviour {
      
        string nickname=WWW.UnEscapeURL(hash["fnn"].ToString());//发送消息的昵称
        string words = Convert.ToString(hash["msg"].ToString());
-       // Prefix uses NGUI-style [RRGGBB]...[-] color codes, not rich-text tags as in setText.
-       var toNickName = "[7373C0]" + nickname + " : [-]";
+       var toNickName = "<color=#7373C0>" + nickname + " : </color>";
        int fuid= Convert.ToInt32(hash["fuid"].ToString());//发送者的ID
        int type = Convert.ToInt32(hash["type"].ToString());//聊天类型
-        string toColor = words;
+        string toColor = Regex.Replace(words, "<\\/*[^<>]*>", string.Empty);
         // Here type 0 means the receiver is offline; this differs from NChatMsg, where type 0 is
         // private.
         if (type == 0)//对方当前不在线
@@ -150,7 +146,7 @@ public class FloatChatLine :  MonoBehaviour {
 
             fuid = 0;
           
-            toColor = "[9EDE00]" + LangPack.getLang("chatOffline", "對方当前不在線，請稍後聯繫") + "[-]";
+            toColor = "<color=#9EDE00>" + LangPack.getLang("chatOffline", "對方当前不在線，請稍後聯繫") + "</color>";
 
         }              
         else if(type==1)//私聊
@@ -163,19 +159,16 @@ public class FloatChatLine :  MonoBehaviour {
             if (touid == HallInfo.instance.player.uid)
             {
 
-                toNickName = string.Format(LangPack.getLang("chat_toyou2", "[ACA044]{0}[ACA015]對你[-]說:"), nickname);
+                toNickName = string.Format(LangPack.getLang("chat_toyou2", "<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), nickname);
             }
             else if (fuid == HallInfo.instance.player.uid)
             {
 
-                toNickName = string.Format(LangPack.getLang("chat_tosome2", "[ACA015]你對[ACA044]{0}[-]說:"), toNickName2);
+                toNickName = string.Format(LangPack.getLang("chat_tosome2", "<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), toNickName2);
                 Debug.Log("2" + toNickName);
             }
         }
            
-
-        // Only angle-bracket tags are removed, so the [RRGGBB] codes in the notice survive.
-        toColor = Regex.Replace(toColor, "<\\/*[^<>]*>", string.Empty);
 
         textLabel.text = toNickName + toColor;
         countHeight();

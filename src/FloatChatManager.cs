@@ -53,7 +53,7 @@ public class FloatChatManager : MonoBehaviour {
     int maxChatline = 50;//最大数量
     float space = 10f;//聊天行之间的距离
     /// <summary>
-    /// Running heights of each list; once either passes 240 the rows scroll upward instead of
+    /// Running heights of each list; once a list's passes 240 its rows scroll upward instead of
     /// stacking down from startHight.
     /// </summary>
     float pubTotalHight, priTotalHight;
@@ -352,14 +352,13 @@ public class FloatChatManager : MonoBehaviour {
         if (pubMsglist.Count > maxChatline)
         {
 
-            // Leaves maxChatline + 1 entries, e.g. 80 down to 51; deleArangelist then removes one
-            // more once a row is added.
-            pubMsglist.RemoveRange(0, pubMsglist.Count - maxChatline - 1);
+            // Leaves the last maxChatline entries, e.g. 80 down to 50.
+            pubMsglist.RemoveRange(0, pubMsglist.Count - maxChatline);
         }
         if (priMsglist.Count > maxChatline)
         {
 
-            priMsglist.RemoveRange(0, priMsglist.Count - maxChatline - 1);
+            priMsglist.RemoveRange(0, priMsglist.Count - maxChatline);
         }
 
         for (int i = 0; i < pubMsglist.Count; i++)
@@ -430,7 +429,7 @@ public class FloatChatManager : MonoBehaviour {
 
        
         //整体向上弹起
-        if (pubTotalHight > 240||priTotalHight>240)
+        if ((gridtype.Equals("PublicChatScroll") ? pubTotalHight : priTotalHight) > 240)
         {
 
             for (int i = 0; i < list.Count; i++)
@@ -520,7 +519,7 @@ public class FloatChatManager : MonoBehaviour {
 
 
         //整体向上弹起
-        if (pubTotalHight > 240 || priTotalHight > 240)
+        if ((gridtype.Equals("PublicChatScroll") ? pubTotalHight : priTotalHight) > 240)
         {
 
             for (int i = 0; i < list.Count; i++)
@@ -735,7 +734,7 @@ public class FloatChatManager : MonoBehaviour {
             }
         }
 
-        GameObject temp_obj=null;
+        GameObject temp_obj = FPanelHelper.CloneObj(publicChatGrid, "GamePrefab/chatlinePrefab");
 
                 FloatChatLine line = temp_obj.GetComponent<FloatChatLine>();
 
@@ -803,7 +802,7 @@ public class FloatChatManager : MonoBehaviour {
     /// <param name="msg"></param>
     private void TaskpushTextOut(string msg)
     {
-        GameObject temp_obj=null;
+        GameObject temp_obj = FPanelHelper.CloneObj(outDisplayGrid, "GamePrefab/chatlinePrefab");
 
         FloatChatLine line = temp_obj.GetComponent<FloatChatLine>();
 

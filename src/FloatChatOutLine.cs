@@ -34,7 +34,7 @@ public class FloatChatOutLine : MonoBehaviour {
      
         msg = body;
         string toNickName = "";
-        string words = WWW.UnEscapeURL(body.msg);
+        string words = Regex.Replace(WWW.UnEscapeURL(body.msg), "<\\/*[^<>]*>", string.Empty);
 
         // Same prefix and notice rules as FloatChatLine.setText, including clearing fromid on the
         // shared message.
@@ -93,8 +93,6 @@ public class FloatChatOutLine : MonoBehaviour {
 
             }
         }
-
-        words = Regex.Replace(words, "<\\/*[^<>]*>", string.Empty);
 
         textLabel.text = toNickName + words;
 
