@@ -97,13 +97,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (c.GetType().Name == type) return c;
-            return null;
-        }
-
         public Component[] GetComponents(Type type)
         {
             return components.FindAll(c => type.IsInstanceOfType(c)).ToArray();
@@ -131,14 +124,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c)) add(c);
             foreach (Transform child in go.transform.children.ToArray())
                 Collect(child.gameObject, type, includeInactive, add);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                foreach (Component c in t.gameObject.components)
-                    if (c is T found) return found;
-            return default(T);
         }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -171,14 +156,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.SceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 }
