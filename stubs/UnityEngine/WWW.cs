@@ -12,6 +12,7 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
         readonly CancellationTokenSource cancel = new CancellationTokenSource();
         volatile bool done;
+        readonly int startFrame = Time.frameCount;
         byte[] data;
         string failure;
 
@@ -43,13 +44,14 @@ namespace UnityEngine
 
         public string url { get; private set; }
 
-        public bool isDone { get { return done; } }
+        /// <summary>As in Unity, a request is done at the earliest in the frame after the one it began in.</summary>
+        public bool isDone { get { return done && Time.frameCount > startFrame; } }
 
-        public override bool keepWaiting { get { return !done; } }
+        public override bool keepWaiting { get { return !isDone; } }
 
-        public string error { get { return done ? failure : null; } }
+        public string error { get { return isDone ? failure : null; } }
 
-        public byte[] bytes { get { return done && data != null ? data : new byte[0]; } }
+        public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
 
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 

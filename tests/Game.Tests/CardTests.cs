@@ -107,7 +107,9 @@ public class CardTests : IDisposable
     [Fact]
     public void SeatChatBubbleTakesTheVipSkinForAVipAndTheNormalOneElse()
     {
-        Run(() => GameObject.Find("Socket").GetComponent<ChatDataHandler>().connected == 1);
+        bool loggedIn = false;
+        server.Received += (socket, command) => loggedIn |= socket == "chat" && command.StartsWith("01CONN");
+        Run(() => loggedIn);
         server.Push("chat", ChatDataHandler.CHAT_MESSAGE.ToString(), "{\"type\":1,\"fromid\":1002,\"fromname\":\"anna\",\"fromnick\":\"Anna\",\"msg\":\"Good%20luck\"}");
         server.Push("chat", ChatDataHandler.CHAT_MESSAGE.ToString(), "{\"type\":1,\"fromid\":1003,\"fromname\":\"ben\",\"fromnick\":\"Ben\",\"msg\":\"Thanks\"}");
         Run(() => GameObject.Find("Canvas/GamePanel/PlayerParent/BJGamePlayerprefab5/BJGameChatBubble(Clone)"));

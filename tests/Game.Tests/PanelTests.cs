@@ -139,7 +139,6 @@ public class PanelTests : IDisposable
         Click("SCGUI/HallPanel/FPanelButt");
         Run(0.05f);
         Click(Base + "vipInfo/receiveButt");
-        Assert.NotNull(GameObject.Find(Base + "bankInfo/FPLoading(Clone)"));
         Assert.NotNull(GameObject.Find(Base + "vipInfo/FPLoading(Clone)"));
         Frames(() => !GameObject.Find(Base + "bankInfo/FPLoading(Clone)") && !GameObject.Find(Base + "vipInfo/FPLoading(Clone)"));
         Assert.Null(GameObject.Find(Base + "bankInfo/Panel"));

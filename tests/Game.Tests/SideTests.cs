@@ -347,6 +347,7 @@ public class SideTests : IDisposable
     public void TheBankruptOfferOpensWithItsPacksHidesToItsSmallButtonAndComesBackUnpaid()
     {
         Enter();
+        HallInfo.instance.player.bank = 0;
         Push(BlackJackGameDataSocketHandler.ROOM_PLAYERS_LIST, "[{\"username\":\"" + UserData.username + "\",\"nCoins\":500,\"nuid\":1001,\"nickname\":\"me\",\"nPos\":-1,\"nVip\":0}]", () => HallInfo.instance.player.golds == 500);
         SitAt(3);
         const string offer = Panel + "HallPreferentialValuePanel(Clone)";
