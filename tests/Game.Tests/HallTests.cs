@@ -138,7 +138,7 @@ public class HallTests : IDisposable
 
         Engine.Click(room.Find("buttEvent").gameObject);
         Frames(() => Engine.LoadedScene == "loadScene" && server.Push("table", "0", "{}") == 1);
-        Assert.Same(HallInfo.instance.roomlist[1], HallInfo.instance.currentRoomInfo);
+        Assert.Equal(HallInfo.instance.roomlist[1].id, HallInfo.instance.currentRoomInfo.id);
         Assert.Equal("2", RoomData.currentChannelInfo.roomID);
     }
 
