@@ -73,8 +73,9 @@ public sealed class ServerStandIn : IDisposable
     {
         Run(() =>
         {
-            // A client may hang up before its answer is written (a request it cancelled).
-            try { while (true) { TcpClient c = listener.AcceptTcpClient(); Run(() => { try { serve(c); } catch (IOException) { } }); } }
+            // A client may hang up before its answer is written (a request it cancelled); whatever ends one
+            // connection is logged and ends only that connection.
+            try { while (true) { TcpClient c = listener.AcceptTcpClient(); Run(() => { try { serve(c); } catch (IOException) { } catch (Exception e) { Log(e.Message); } }); } }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
             // Stopped (Dispose) between two accepts.
