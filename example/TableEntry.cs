@@ -11,12 +11,7 @@ public class TableEntry : MonoBehaviour
 
     void Start()
     {
-        GameObject socket = new GameObject("Socket");
-        DontDestroyOnLoad(socket);
-        socket.AddComponent<ByteSocketHanler>();
-        socket.AddComponent<BlackJackSocketHandler>();
-        socket.AddComponent<BJTaskServerSocketHandler>();
-        socket.AddComponent<ChatDataHandler>();
+        LoginSceneManager.createSocket();
         UserData.configs = new System.Collections.Hashtable();
         WebLoginManager.instance.guestHttpLogin();
     }

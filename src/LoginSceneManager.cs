@@ -41,7 +41,10 @@ public class LoginSceneManager : MonoBehaviour
             login(WebLoginManager.instance.getServerXML);
     }
 
-    void createSocket()
+    /// <summary>
+    /// The persistent "Socket" object with the socket services.
+    /// </summary>
+    public static void createSocket()
     {
         GameObject socket = new GameObject("Socket");
         DontDestroyOnLoad(socket);
