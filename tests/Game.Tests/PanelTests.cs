@@ -17,10 +17,18 @@ public class PanelTests : IDisposable
 
     public void Dispose() { Engine.Reset(); }
 
+    /// <summary>
+    /// Runs frames until done holds (at most 10 s), the game's clock no faster than the real one: the
+    /// bank's loading overlay gives up on its request after 10 s of game time.
+    /// </summary>
     static void Frames(Func<bool> done)
     {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(2))
-            Engine.Frame(1 / 30f);
+        {
+            Engine.Frame(Math.Min(1 / 30f, (float)clock.Elapsed.TotalSeconds));
+            clock.Restart();
+        }
         Assert.True(done());
     }
 
