@@ -796,6 +796,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             int rel = System.Convert.ToInt32(i1["rel"]);
             int total = System.Convert.ToInt32(i1["total"]);
             int num = System.Convert.ToInt32(i1["num"]);
+            ReportProgress(tid.ToString(), num * 100.0 / total);
         }
     }
 
