@@ -1,7 +1,7 @@
 // Enters a table without the hall ("dotnet run --project example -- Table"), as the game does when a
 // room button is clicked after a guest login: the login scene's "Socket" services, the guest login
-// and the server config, then the first room (or, as the hall's Lua buttons enter them, its
-// bust-the-dealer room or the gamblers' duel: "-- BastTable", "-- DuelTable").
+// and the server config (the chat connected with it), then the first room (or, as the hall's Lua
+// buttons enter them, its bust-the-dealer room or the gamblers' duel: "-- BastTable", "-- DuelTable").
 using UnityEngine;
 
 public class TableEntry : MonoBehaviour
@@ -21,6 +21,7 @@ public class TableEntry : MonoBehaviour
         if (UserData.configs.Count == 0)
             return;
         enabled = false;
+        GameObject.Find("Socket").GetComponent<ChatDataHandler>().connectServer();
         GameTypeScript._gameType = GameTypeScript.GameType.blackjack;
         RoomData.selectRoom(0);
         HallRoomManger.BastRoomHash["isBastRoom"] = room == "bast";

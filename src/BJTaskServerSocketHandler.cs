@@ -135,7 +135,9 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
     void Start()
     {
-        renewBGSocket();
+        // sendPkey may have connected already.
+        if (bgSocket == null)
+            renewBGSocket();
     }
 
     public void testBreak()

@@ -787,6 +787,10 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     {
         string pemStr = "02FRID" + toName + '\0';
         Debuger.Log("Send Data:" + pemStr);
+        if (bgSocket == null)
+        {
+            return;
+        }
         bgSocket.sendString(pemStr);
     }
 
@@ -918,8 +922,7 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     {
         string pemStr = "02LTBL" + '\0';
         Debuger.Log("Send Data:" + pemStr);
-        // The only sender that returns quietly when there is no socket, so leaving a room after a
-        // drop does not throw.
+        // Returns quietly when there is no socket, so leaving a room after a drop does not throw.
         if (bgSocket == null)
         {
             return;

@@ -44,20 +44,30 @@ public class ChatDataHandler : MonoBehaviour, BGISocket
     {
         taskSocket = GetComponent<BJTaskServerSocketHandler>();
         taskSocket.OnReceive += routeTask;
-        connectServer();
     }
 
     /// <summary>
-    /// Waits for the config: with the task server on, logs chat in through it (sendPkey sets
-    /// connected to 2); else connects to a chat server of the config.
+    /// Made anew by each login that opens the hall, with its config: with the task server on, logs
+    /// chat in through it (sendPkey sets connected to 2); else stops the task server and connects to
+    /// a chat server of the config, waiting for one.
     /// </summary>
-    void connectServer()
+    public void connectServer()
     {
+        if (bgSocket != null)
+            bgSocket.release();
+        bgSocket = null;
+        buffer.Clear();
+        connected = 0;
         if (LoginSceneManager.IsTaskSever)
         {
             taskSocket.enabled = true;
             taskSocket.sendPkey();
             return;
+        }
+        if (taskSocket.enabled)
+        {
+            taskSocket.disconnect();
+            taskSocket.enabled = false;
         }
         if (RoomData.chatServices.Count == 0)
         {
@@ -65,9 +75,6 @@ public class ChatDataHandler : MonoBehaviour, BGISocket
             return;
         }
         RoomServiceInfo service = (RoomServiceInfo)RoomData.chatServices[UnityEngine.Random.Range(0, RoomData.chatServices.Count)];
-        if (bgSocket != null)
-            bgSocket.release();
-        buffer.Clear();
         bgSocket = new BGSocketNew(this);
         bgSocket.socketName = "chatSocket";
         bgSocket.connect(service.ipAddress, service.port);

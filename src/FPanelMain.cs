@@ -18,6 +18,7 @@ public class FPanelMain : MonoBehaviour
 
     private void FPanel_close_btOnClick()
     {
+        gameObject.SetActive(false);
     }
 	// Use this for initialization
 	void Start () {

@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The first scene's script. It makes the persistent "Socket" object with the socket services,
 /// listens to the scene events of the game, logs in (as a guest, or with Facebook once its sign-in
-/// answers; back from a table the session goes on) and opens the hall once the server config has
-/// arrived.
+/// answers; back from a table the session goes on) and, once the server config has arrived, connects
+/// the chat with it and opens the hall.
 /// </summary>
 public class LoginSceneManager : MonoBehaviour
 {
@@ -26,6 +26,7 @@ public class LoginSceneManager : MonoBehaviour
 
     void Start()
     {
+        Configs.version = Application.version;
         if (GameObject.Find("Socket") == null)
             createSocket();
         listenGameEvents();
@@ -111,6 +112,7 @@ public class LoginSceneManager : MonoBehaviour
         if (logining && UserData.configs.Count > 0)
         {
             logining = false;
+            GameObject.Find("Socket").GetComponent<ChatDataHandler>().connectServer();
             Global.goToHall();
         }
     }

@@ -12,6 +12,9 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
+        /// <summary>The version of the game's assembly ("Game").</summary>
+        public static string version { get { return System.Reflection.Assembly.Load("Game").GetName().Version.ToString(); } }
+
         public static string loadedLevelName { get { return Engine.LoadedScene; } }
 
         public static string persistentDataPath { get { return Folder("persistent"); } }

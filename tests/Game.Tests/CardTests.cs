@@ -14,11 +14,12 @@ public class CardTests : IDisposable
     const string Card = "Canvas/BJpersionalInfoPanel(Clone)/";
     readonly ServerStandIn server = ServerStandIn.Start();
     readonly ConcurrentQueue<string> sent = new ConcurrentQueue<string>();
+    bool chatLoggedIn;
 
     public CardTests()
     {
         Engine.Reset();
-        server.Received += (socket, command) => { if (socket == "table" && !command.StartsWith("01PING")) sent.Enqueue(command); };
+        server.Received += (socket, command) => { if (socket == "table" && !command.StartsWith("01PING")) sent.Enqueue(command); chatLoggedIn |= socket == "chat" && command.StartsWith("01CONN"); };
         Configs.HttpServerUrl = server.HttpUrl;
         Configs.HttpServerAvatarUrl = server.HttpUrl + "/main/avataragent.php?id=";
         Scenes.Register();
@@ -107,9 +108,7 @@ public class CardTests : IDisposable
     [Fact]
     public void SeatChatBubbleTakesTheVipSkinForAVipAndTheNormalOneElse()
     {
-        bool loggedIn = false;
-        server.Received += (socket, command) => loggedIn |= socket == "chat" && command.StartsWith("01CONN");
-        Run(() => loggedIn);
+        Run(() => chatLoggedIn);
         server.Push("chat", ChatDataHandler.CHAT_MESSAGE.ToString(), "{\"type\":1,\"fromid\":1002,\"fromname\":\"anna\",\"fromnick\":\"Anna\",\"msg\":\"Good%20luck\"}");
         server.Push("chat", ChatDataHandler.CHAT_MESSAGE.ToString(), "{\"type\":1,\"fromid\":1003,\"fromname\":\"ben\",\"fromnick\":\"Ben\",\"msg\":\"Thanks\"}");
         Run(() => GameObject.Find("Canvas/GamePanel/PlayerParent/BJGamePlayerprefab5/BJGameChatBubble(Clone)"));

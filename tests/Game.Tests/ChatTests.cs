@@ -116,6 +116,21 @@ public class ChatTests : IDisposable
     }
 
     [Fact]
+    public void ChatAndTaskServerFollowTheLoginThatOpensTheHall()
+    {
+        UserData.sessionKey = string.Empty;
+        Application.LoadLevel("Login");
+        Run(0.05f);
+        Click("LoginSceneManager/loadingPanel/LoginCancel");
+        Run(() => UserData.configs.Count > 0);
+        Run(2f);
+        Click("Panel/FacebookButton");
+        // Not the guest's chat login: the Facebook config's task server.
+        Assert.Equal("task 01TONNfb_facebook-localuser", Command());
+        Run(() => Shows("OnlinePlayerButton/numTxt", "3"));
+    }
+
+    [Fact]
     public void TaskServerLogsInListsWhoIsOnlineAndCarriesWorldChat()
     {
         TaskHall();

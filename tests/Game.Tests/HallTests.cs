@@ -122,7 +122,7 @@ public class HallTests : IDisposable
         Assert.Null(Find("Panel/LoginNotice"));
         Assert.NotNull(Find("Panel/helppanel(Clone)"));
         Assert.Equal(-110f, Find("Panel/Producer").transform.localPosition.y, 1);
-        Assert.Equal("Ver " + Configs.version, Find("Panel/Version").GetComponent<UILabel>().text);
+        Assert.Equal("Ver " + Application.version, Find("Panel/Version").GetComponent<UILabel>().text);
         Click("Panel/HelpButton");
         Run(0.1f);
         Assert.Null(Find("Panel/helppanel(Clone)"));

@@ -96,6 +96,10 @@ public class PanelTests : IDisposable
         Assert.Null(GameObject.Find("Canvas/BJpersionalInfoPanel(Clone)/openGiftButt"));
         Assert.Null(GameObject.Find("Canvas/BJpersionalInfoPanel(Clone)/dismissButt"));
         Assert.Equal("LV:12", Text("Canvas/BJpersionalInfoPanel(Clone)/levelvalue"));
+        // No table socket in the hall: the request goes over HTTP alone and the card closes.
+        Click("Canvas/BJpersionalInfoPanel(Clone)/addFriendButt");
+        Frames(() => !GameObject.Find("Canvas/BJpersionalInfoPanel(Clone)/levelvalue"));
+        Assert.DoesNotContain(Engine.Errors, e => e is NullReferenceException);
     }
 
     [Fact]
@@ -103,6 +107,7 @@ public class PanelTests : IDisposable
     {
         Hall();
         Frames(() => Text(Base + "bankInfo/bankerChip") == "50,000");
+        Assert.Equal("50,000", Text(Base + "bankTxt"));
         Assert.Single(GameObject.Find(Base + "bankInfo/recordParent").GetComponentsInChildren<BankRecordInfo>());
         Bank("5000", "InButt");
         Frames(() => Text(Base + "bankInfo/bankerChip") == "55,000");
@@ -137,8 +142,7 @@ public class PanelTests : IDisposable
     [Fact]
     public void FailedBankAndRebateRepliesTakeTheLoadingOverlayDown()
     {
-        Hall(false);
-        HallInfo.instance.player.vip = 1;
+        Hall(false, true);
         using (var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0))
         {
             closed.Start();
@@ -212,5 +216,7 @@ public class PanelTests : IDisposable
         Click("SCGUI/FPanel/Left/PropTab");
         Assert.Same(prop, prop.fPanelLeft.CurrentOne);
         Assert.Same(basic.uiAnimal[0].target, prop.uiAnimal[1].target);
+        Click("SCGUI/FPanel/FPanel_close_bt");
+        Assert.Null(GameObject.Find("SCGUI/FPanel"));
     }
 }
