@@ -1,5 +1,6 @@
 // Stand-in for SLua's LuaDelegate: a Lua function held by C#, with the C# delegate made for it (d).
 using System;
+using System.Collections.Generic;
 using KeraLua;
 
 namespace SLua
@@ -8,6 +9,8 @@ namespace SLua
     {
         /// <summary>The C# delegate that calls this function, kept so the same function always gives the same delegate.</summary>
         public Delegate d;
+        /// <summary>The delegates made for it by type where reflected members ask for one, so removing a listener finds it.</summary>
+        internal readonly Dictionary<Type, Delegate> made = new Dictionary<Type, Delegate>();
         readonly LuaState state;
         internal readonly int reference;
 

@@ -147,10 +147,10 @@ namespace SLua
             L.SetField(-2, name);
         }
 
-        /// <summary>Closes the type: its objects get its metatable; calling the type table calls ctor(typeTable, args...).</summary>
+        /// <summary>Closes the type: its objects get its metatable; calling the type table calls ctor(typeTable, args...); a parent named is registered now.</summary>
         public static void createTypeMetatable(IntPtr l, LuaCSFunction ctor, Type self, Type parent = null)
         {
-            createTypeMetatable(l, ctor, LuaState.luaName(self), parent == null ? null : LuaState.luaName(parent));
+            createTypeMetatable(l, ctor, LuaState.luaName(self), parent == null ? null : LuaState.get(l).metaName(lua(l), parent));
         }
 
         internal static void createTypeMetatable(IntPtr l, LuaCSFunction ctor, string self, string parent)

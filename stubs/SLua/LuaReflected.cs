@@ -1,6 +1,6 @@
-// Stand-in for SLua's reach to classes without a generated wrapper ([CustomLuaClass] ones, and the plain
-// classes whose objects Lua gets): public static and instance members by reflection; a Lua function
-// passed where a delegate is asked for becomes that delegate.
+// Stand-in for SLua's reach to classes without a generated wrapper ([CustomLuaClass] ones, the engine glue,
+// the plain classes whose objects Lua gets): public static and instance members by reflection; a Lua
+// function passed where a delegate is asked for becomes that delegate (the same one each time for a type).
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -101,9 +101,14 @@ namespace SLua
             if (t.IsInstanceOfType(v)) return true;
             if (v is LuaDelegate && typeof(Delegate).IsAssignableFrom(t))
             {
-                ParameterExpression[] ps = t.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
-                Expression args = Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))));
-                r = Expression.Lambda(t, Expression.Call(Expression.Constant(v), typeof(LuaDelegate).GetMethod("call", BindingFlags.NonPublic | BindingFlags.Instance), args), ps).Compile();
+                Delegate d;
+                if (!((LuaDelegate)v).made.TryGetValue(t, out d))
+                {
+                    ParameterExpression[] ps = t.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
+                    Expression args = Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))));
+                    ((LuaDelegate)v).made[t] = d = Expression.Lambda(t, Expression.Call(Expression.Constant(v), typeof(LuaDelegate).GetMethod("call", BindingFlags.NonPublic | BindingFlags.Instance), args), ps).Compile();
+                }
+                r = d;
                 return true;
             }
             if ((v is long || v is double) && (t.IsPrimitive || t.IsEnum) && t != typeof(bool))

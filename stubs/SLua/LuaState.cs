@@ -55,7 +55,6 @@ local function meta(name, parent)
 	metas[name] = M
 	return M
 end
-meta('System.Object')
 
 reg.SLua_build = function(path, b, name, parent, ctor)
 	local T = _G
@@ -65,6 +64,7 @@ reg.SLua_build = function(path, b, name, parent, ctor)
 		T = t
 	end
 	local M = meta(name, parent)
+	M.bare = next(b) == nil or nil
 	for k, v in pairs(b) do
 		if type(v) == 'table' then
 			local s = v.inst and '' or 's'
@@ -189,24 +189,21 @@ end
         }
 
         /// <summary>
-        /// The registered metatable for a C# type: its own, else its nearest base type's; a class with
-        /// neither gets one by reflection. A type registered without a parent (the engine glue, the
-        /// reflected classes) gets the next registered base type as one.
+        /// The metatable for a C# type: its wrapper's, else (also in place of a type registered without
+        /// members, as the engine glue) one by reflection. A type registered without a parent gets its
+        /// base type's as one.
         /// </summary>
-        string metaName(Lua L, Type t)
+        internal string metaName(Lua L, Type t)
         {
             string n;
             if (metaNames.TryGetValue(t, out n)) return n;
             int top = L.GetTop();
             n = luaName(t);
             L.GetField(LuaRegistry.Index, "SLua_metas");
-            if (L.GetField(-1, n) != LuaType.Table)
-            {
-                n = metaName(L, t.BaseType);
-                L.SetTop(top);
-                if (n == "System.Object") return reflect(L, t);
-            }
-            else if (t.BaseType != null && L.GetField(-1, "parent") == LuaType.Nil)
+            if (L.GetField(-1, n) != LuaType.Table || L.GetField(-1, "bare") != LuaType.Nil) LuaReflected.reg(L.Handle, t);
+            L.SetTop(top + 1);
+            L.GetField(-1, n);
+            if (t.BaseType != null && L.GetField(-1, "parent") == LuaType.Nil)
             {
                 L.PushString(metaName(L, t.BaseType));
                 L.SetField(-3, "parent");
@@ -226,17 +223,6 @@ end
                 n += "_" + (aliases.TryGetValue(a, out s) ? s : a.Name);
             }
             return n;
-        }
-
-        /// <summary>Registers the type by reflection unless it has a metatable of its own; answers its metatable's name.</summary>
-        internal string reflect(Lua L, Type t)
-        {
-            L.GetField(LuaRegistry.Index, "SLua_metas");
-            bool own = L.GetField(-1, luaName(t)) == LuaType.Table;
-            L.Pop(2);
-            if (!own) LuaReflected.reg(L.Handle, t);
-            metaNames.Remove(t);
-            return metaName(L, t);
         }
 
         internal object toObject(Lua L, int i)

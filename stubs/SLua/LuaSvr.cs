@@ -22,7 +22,7 @@ namespace SLua
                 foreach (Action<IntPtr> reg in (Action<IntPtr>[])t.GetMethod("GetBindList").Invoke(null, null))
                     reg(luaState.L);
             foreach (Type t in from a in AppDomain.CurrentDomain.GetAssemblies() from t in a.GetTypes() where t.IsDefined(typeof(CustomLuaClassAttribute), false) select t)
-                luaState.reflect(luaState.lua, t);
+                luaState.metaName(luaState.lua, t);
         }
 
         /// <summary>Runs a chunk of Lua source and answers its first result.</summary>

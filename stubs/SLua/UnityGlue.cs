@@ -1,5 +1,6 @@
 // Stand-in for SLua's generated wrappers of the engine types SLua/Binder.cs lists: glue that only registers an
-// empty type table named after the class (Lua_A_B_C: A.B.C), needing no engine type; their objects get its metatable.
+// empty type table named after the class (Lua_A_B_C: A.B.C), needing no engine type; the first of
+// their objects to reach Lua fills it by reflection.
 using System;
 
 namespace SLua

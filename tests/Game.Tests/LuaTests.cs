@@ -45,4 +45,25 @@ public class LuaTests
 
         Assert.True(HallInfo.instance.isChatLogin);
     }
+
+    [Fact]
+    public void ObjectsWithoutAWrapperGetTheirMembersAndARemovedListenerIsNotCalled()
+    {
+        var svr = new LuaSvr();
+        var toggle = new UnityEngine.GameObject().AddComponent<Toggle>();
+        svr.luaState["toggle"] = toggle;
+        svr.doString(@"
+            local hi = Cyrador.Game.HallInfo.instance
+            seen = hi:ToString():sub(1, 22)
+            local function f(e) seen = seen .. ' ' .. e.newValue end
+            hi.player:addEventListener('nickname', f)
+            hi.player.nickname = 'Ann'
+            hi.player:removeEventListener('nickname', f)
+            hi.player.nickname = 'Bob'
+            toggle.onValueChanged:AddListener(function(on) seen = seen .. ' ' .. tostring(on) .. ' ' .. hi.player.nickname end)");
+
+        toggle.isOn = true;
+
+        Assert.Equal("Cyrador.Game.HallInfo: Ann true Bob", svr.luaState["seen"]);
+    }
 }
