@@ -477,7 +477,7 @@ public class SC_API : API
             string configStr = System.IO.File.ReadAllText(configPath, System.Text.Encoding.UTF8);
             configStr = configStr.Replace(" ", string.Empty);
             System.Collections.Hashtable configsHt = MiniJSON.jsonDecode(configStr) as System.Collections.Hashtable;
-            if (configsHt.ContainsKey("module"))
+            if (configsHt != null && configsHt.ContainsKey("module"))
             {
                 configStr = MiniJSON.jsonEncode(configsHt["module"]);
             }
@@ -582,7 +582,7 @@ public class SC_API : API
             {
                 try
                 {
-                    ICSharpCode.SharpZipLib.Zip.ZipInputStream zis = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(System.IO.File.OpenRead(file));
+                    using ICSharpCode.SharpZipLib.Zip.ZipInputStream zis = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(System.IO.File.OpenRead(file));
                     ICSharpCode.SharpZipLib.Zip.ZipEntry ze;
                     while ((ze = zis.GetNextEntry()) != null)
                     {
@@ -599,7 +599,7 @@ public class SC_API : API
                         Debug.Log(fileName);
                         if (fileName != string.Empty)
                         {
-                            System.IO.FileStream FS = System.IO.File.Create(dir + ze.Name);
+                            using System.IO.FileStream FS = System.IO.File.Create(dir + ze.Name);
                             byte[] data = new byte[2048];
                             while (true)
                             {
@@ -690,7 +690,7 @@ public class SC_API : API
             {
                 try
                 {
-                    ICSharpCode.SharpZipLib.Zip.ZipInputStream zis = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(System.IO.File.OpenRead(file));
+                    using ICSharpCode.SharpZipLib.Zip.ZipInputStream zis = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(System.IO.File.OpenRead(file));
                     ICSharpCode.SharpZipLib.Zip.ZipEntry ze;
                     string ASSET = SC_LuaDefine.getAssetSubPath;
                     string LUA = SC_LuaDefine.getLuaSubPath;
@@ -731,7 +731,7 @@ public class SC_API : API
                             {
                                 System.IO.File.Delete(dir + localName);
                             }
-                            System.IO.FileStream FS = System.IO.File.Create(dir + localName);
+                            using System.IO.FileStream FS = System.IO.File.Create(dir + localName);
 
 
                             int size = 2048;
@@ -1009,7 +1009,8 @@ public class SC_API : API
             //创建文件夹
             string dstPath = UpdateTargetFilePath + pair.key;
             string dir = System.IO.Path.GetDirectoryName(dstPath);
-            if (System.IO.File.Exists(dstPath))
+            // A file is only replaced by the one moved in.
+            if (System.IO.File.Exists(dstPath) && System.IO.File.Exists(SourceDir + pair.key))
             {
                 System.IO.File.Delete(dstPath);
             }

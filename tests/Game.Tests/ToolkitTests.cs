@@ -306,6 +306,18 @@ public class ToolkitTests
     }
 
     [Fact]
+    public void Md5CheckOfAnEntryWithoutItsKeyEndsWithTheError()
+    {
+        Write("lua/a.lua", "a");
+
+        Run("SC_API.CheckFilesMD5({['lua/a.lua'] = {size = 1}}, 'hall', 'md5', function(json) done = true end)", () => Engine.Errors.Count > 0);
+        Engine.Frame(0.02f);
+
+        Assert.NotEmpty(Engine.Errors);
+        Assert.Null(lua.luaState["done"]);
+    }
+
+    [Fact]
     public void FailedDownloadsAnswerFalseAndKeepNoErrorPageAsTheFile()
     {
         using (ServerStandIn server = ServerStandIn.Start())
