@@ -135,9 +135,10 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
     void Start()
     {
-        // sendPkey may have connected already.
-        if (bgSocket == null)
-            renewBGSocket();
+        // sendPkey may have connected already; else it makes the login key and connects. A second
+        // instance (the scene's copy beside the kept one) connects nothing.
+        if (bgSocket == null && onlyone == this)
+            sendPkey();
     }
 
     public void testBreak()
@@ -383,8 +384,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             TableInfoItem.currentIndex=-1;
 
             Application.LoadLevel("empty");
-            new WaitForSeconds(1);
-            autoSendPkey();
+            FrameDelayCall.AddTime(autoSendPkey, 1f, this);
         }
         
     }
@@ -733,8 +733,8 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                 atname = temp.IndexOf ("*^*");
 
                 uname = temp.Substring (0, atname);
-                if (temp.Contains ("/")) {
-                    int index = temp.IndexOf ("/");
+                if (temp.IndexOf ("/", atname) >= 0) {
+                    int index = temp.IndexOf ("/", atname);
                     string us = (string)temp.Substring (atname + 3, index - atname - 3);
                     info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
                            + "<color=#FFFF72>" + us + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
@@ -756,7 +756,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
         UnityEngine.Debug.Log("解析聊天=" + msg);
 
-         GameObject  panelJec = GameObject.Find("Panel").transform.FindChild("NewChatPanel").gameObject;
+         Transform  panelJec = GameObject.Find("Panel") == null ? null : GameObject.Find("Panel").transform.FindChild("NewChatPanel");
         if (panelJec != null)
         {
             panelJec.GetComponent<FloatChatManager>().TaskpushText(msg);

@@ -154,7 +154,9 @@ public class FloatChatManager : MonoBehaviour {
             BGTools.MoveYPanel(gridRect, showPos, hidePos, 0.3f);
             // Hides the drawer only once the 0.3 s slide has finished, so the slide is seen.
             FrameDelayCall.AddTime(delegate() {
-                 quickChatGrid.parent.gameObject.SetActive(false);
+                 // Reopened meanwhile: stays shown.
+                 if (!isOpenQuickChat)
+                     quickChatGrid.parent.gameObject.SetActive(false);
             }, 0.3f);
         }
     
@@ -278,9 +280,8 @@ public class FloatChatManager : MonoBehaviour {
                 if (HallInfo.instance.player.state == (int)Cyrador.PlayerState.JOKEROOM && chatmsg.IndexOf("H") == 0)
                 {
                     // In the joke room a public message starting with "H" then a digit 1 to 9,
-                    // e.g. "H3", is not sent; "H0", "Hx" or a bare "H" is. A bare "H" makes
-                    // Substring throw.
-                    string post = chatmsg.Substring(1, 1);
+                    // e.g. "H3", is not sent; "H0", "Hx" or a bare "H" is.
+                    string post = chatmsg.Length > 1 ? chatmsg.Substring(1, 1) : string.Empty;
                     int intpost = 0;
                     try
                     {

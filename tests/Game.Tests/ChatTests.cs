@@ -148,6 +148,19 @@ public class ChatTests : IDisposable
     }
 
     [Fact]
+    public void TaskServerChatAtTheTableShowsARowAnInGameLineAndABubble()
+    {
+        Table();
+        LoginSceneManager.IsTaskSever = true;
+        GameObject.Find("Socket").GetComponent<ChatDataHandler>().connectServer();
+        Assert.Equal("task 01TONN" + UserData.pkey, Command());
+        server.Push("task", "301000004", "{\"type\":2,\"fun\":\"ben\",\"fnn\":\"Ben\",\"fuid\":1003,\"msg\":\"Hi\"}");
+        Run(() => Shows("Canvas/GamePanel/PlayerParent/BJGamePlayerprefab5/BJGameChatBubble(Clone)/msgTxt", "Hi"));
+        Assert.Equal("<color=#7373C0>Ben : </color>Hi", LastRow(Rows(true)));
+        Assert.Equal("<color=#7373C0>Ben : </color>Hi", LastRow(GameObject.Find("Canvas/GamePanel/chatLines").transform));
+    }
+
+    [Fact]
     public void TaskServerLoudspeakerNoticeAndDiamondBroadcastScrollOnTheBoard()
     {
         TaskHall();
@@ -181,6 +194,23 @@ public class ChatTests : IDisposable
         FloatChatManager.intance.sendMessageChat("H3");
         FloatChatManager.intance.sendMessageChat("Hx");
         Assert.Equal("chat 02CHAT1|Hx", Command());
+        FloatChatManager.intance.sendMessageChat("H");
+        Assert.Equal("chat 02CHAT1|H", Command());
+    }
+
+    [Fact]
+    public void SocketServicesMadeWhileTheTaskServerIsOnLogInToItWithTheKeyOnce()
+    {
+        TaskHall();
+        // Made anew after the config turned the task server on: its own start logs in.
+        UnityEngine.Object.Destroy(GameObject.Find("Socket"));
+        Run(0.1f);
+        LoginSceneManager.createSocket();
+        Assert.Equal("task 01TONNfb_facebook-localuser", Command());
+        // A copy beside the kept one (a scene carrying them loads again) connects nothing.
+        LoginSceneManager.createSocket();
+        Run(1f);
+        Assert.DoesNotContain(sent, c => c.StartsWith("task 01TONN"));
     }
 
     [Fact]
