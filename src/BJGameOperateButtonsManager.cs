@@ -207,6 +207,8 @@ public class BJGameOperateButtonsManager : MonoBehaviour
             if (perOptID != -1)
             {
                 sendPerDone();
+                // The buttons stay locked until the server's reply enables them.
+                return;
             }
             else
             {
@@ -214,8 +216,7 @@ public class BJGameOperateButtonsManager : MonoBehaviour
             }
         }
 
-        // Runs after any queued send, so these flags override the disable applied by split or hit
-        // and restore the server's allowed actions.
+        // With no queued send, these flags restore the server's allowed actions.
         doubleButton.isActive = canDouble;
         splitButton.isActive = canPart;
         givePokerButton.isActive = true;

@@ -128,9 +128,7 @@ public class BJGameOptionsController : MonoBehaviour
         tween.to = showPos;
         tween.eventReceiver = null;
         tween.enabled = true;
-        // GetComponent returns the first TweenPosition, which may be an older one, not the one
-        // just added.
-        Destroy(this.gameObject.GetComponent<TweenPosition>(), 0.5f);
+        Destroy(tween, 0.5f);
     }
 
     public void hide()
@@ -175,7 +173,7 @@ public class BJGameOptionsController : MonoBehaviour
         tween.callWhenFinished = "hideDone";
         tween.eventReceiver = this.gameObject;
         tween.enabled = true;
-        Destroy(this.gameObject.GetComponent<TweenPosition>(), 0.5f);
+        Destroy(tween, 0.5f);
     }
 
     public void hideDone()

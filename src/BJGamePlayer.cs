@@ -723,11 +723,11 @@ public class BJGamePlayer : MonoBehaviour,BGIRequestResult
         {
             ShowChipsChange(golds);
         }
-        if (golds > 0)
+        if (golds >= 0)
         {//该玩家赢钱  加上赢得的金币，以及自己的下注金币
             head.playerInfo.golds += golds;
-            // On a win the stake is returned too: the gold gains the net win plus roundBetCoins,
-            // because the stake was taken off the gold when the chips were placed.
+            // On a win or a tie the stake is returned too: the gold gains the net win plus
+            // roundBetCoins, because the stake was taken off the gold when the chips were placed.
             head.playerInfo.golds += roundBetCoins;
             head.updateGold();
         }

@@ -219,7 +219,7 @@ public class BJGameSceneManager : MonoBehaviour
             // Codes 0 to 5 each have their own "switchSeatResult" text. For success (0), the text
             // is shown only to the mover, and only when the new seat is 0 to 5. Code 6 is a
             // stand-up, and anything else gets a generic message.
-            if (result <= 5)
+            if (result >= 0 && result <= 5)
             {
 
                 if (result == 0)
@@ -640,6 +640,11 @@ public class BJGameSceneManager : MonoBehaviour
                 animResPath = "EmoAnimPrefab/MoFaEmo_" + nSmillieID;
                 currEmoAnim = GameObject.Instantiate(Resources.Load(animResPath)) as GameObject;
             }
+            else
+            {
+                // No animation of another type.
+                return;
+            }
 
             // The emote is placed at the sibling index of the emote manager, so it draws at the
             // same depth as the other emotes.
@@ -1011,7 +1016,7 @@ public class BJGameSceneManager : MonoBehaviour
                 roomName.text = (SwitchRoomName(tablenum))+" "+ HallInfo.instance.currentRoomInfo.tableid;
             }
 
-            HallInfo.instance.currentRoomInfo.lchip= Convert.ToInt32(info["lchip"]);
+            HallInfo.instance.currentRoomInfo.lchip= Convert.ToInt64(info["lchip"]);
             BJGameSelfManager.instance.lotteryValue = HallInfo.instance.currentRoomInfo.lchip;
             sysGolds = Convert.ToInt64(info["bosschip"]);         
             ChangeBastOrNormalUI(is_EnterBastRoom);

@@ -151,8 +151,9 @@ public class BJGameUserInfoPanel : MonoBehaviour
     public void sendButtonClick(GameObject obj)
     {
         SoundsManager.Tap();
-        // Sends the last item index chosen through itemButtonClick; this stays -1 if no item was
-        // picked.
+        // Sends the last item index chosen through itemButtonClick; with no item picked (-1) nothing
+        // is sent and the card stays.
+        if (currentItemIndex == -1) return;
         GameObject.Find("Socket").GetComponent<BlackJackSocketHandler>().sendUseItem(currentItemIndex, player.username);
 		
 		disappear (null);
@@ -336,8 +337,8 @@ public class BJGameUserInfoPanel : MonoBehaviour
             deletLoading();
         }
         
-        // The card may have been closed while the request was pending.
-        if (Instance == null)
+        // The card may have been closed, or replaced by a newer one, while the request was pending.
+        if (Instance == null || Instance != this)
         {
             return;
         }

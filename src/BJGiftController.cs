@@ -65,6 +65,8 @@ public class BJGiftController : MonoBehaviour, BGIRequestResult
 
     void BGIRequestResult.requestFail(int requestTag)
     {
+        // The claim did not reach the server: the gift can be claimed again.
+        enableClick = true;
     }
 
     void BGIRequestResult.requestSuccessedTexture(Texture texure, int requestTag)

@@ -882,8 +882,9 @@ public class BJPlayerManager : MonoBehaviour
 		    playerTable.Remove(usernameTmp);
 		   
 		    // cleanSeat only destroys a seat when the uid matches, so the slot is destroyed again
-		    // here without that check. Slot 0 is left to cleanSeat, which puts the system banker back.
-		    if (pos < 6 && pos > 0)
+		    // here while it still holds this player (another who took the seat keeps it). Slot 0 is
+		    // left to cleanSeat, which puts the system banker back.
+		    if (pos < 6 && pos > 0 && (GameObject)seatList[pos] != null && ((GameObject)seatList[pos]).GetComponent<BJGamePlayer>().player.username == usernameTmp)
 		    {
 				GameObject obj = (GameObject)seatList[pos];
 				DestroyImmediate(obj);

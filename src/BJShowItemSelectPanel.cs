@@ -40,6 +40,7 @@ public class BJShowItemSelectPanel : MonoBehaviour
     public void hide()
     {
         pm = PanelMove.PM_HIDE;
+        activeSons(false);
     }
 
     void Update()
@@ -53,7 +54,7 @@ public class BJShowItemSelectPanel : MonoBehaviour
             if (panel.clipRange.w < MIN)
             {
                 pm = PanelMove.PM_NONE;
-                // Colliders are switched off as the panel finishes hiding.
+                // Colliders were switched off as the panel began hiding.
                 activeSons(false);
             }
 

@@ -74,7 +74,7 @@ public class GameEmoAnimation : MonoBehaviour {
 				{
 					mSprite.spriteName = mSpriteNames[mIndex];
 				}
-				// frameCount never resets, so after mMaxFrame ticks the callback fires on every
+				// frameCount resets only in Reset, so after mMaxFrame ticks the callback fires on every
 				// later tick; animationDone must be set first through initListener, or this
 				// throws.
 				if( frameCount >= mMaxFrame ){
@@ -116,6 +116,7 @@ public class GameEmoAnimation : MonoBehaviour {
 	{
 		mActive = true;
 		mIndex = 0;
+		frameCount = 0;
 	}
 
     public void  initListener(GameEmoManager gameEmoManager,int posIndex)

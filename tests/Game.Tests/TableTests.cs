@@ -266,6 +266,47 @@ public class TableTests : IDisposable
     }
 
     [Fact]
+    public void AQueuedSplitSentOnTheTurnLeavesTheButtonsLockedUntilTheServerAnswers()
+    {
+        SitAt(3);
+        Deal("d1", "b", "c9", "h9", "c1", "d5", "s8", "h8", "s5", "h6", "s1", "hK");
+        Push(BlackJackGameDataSocketHandler.GAME_OPERATE_BUTTONS, "{\"canDouble\":1,\"canSplit\":1,\"canSafe\":0}");
+        BJGameOperateButtonsManager buttons = BJGameSelfManager.instance.operateButtonsManager;
+        Click(Panel + "operateButtons/splitButton");
+        Assert.Equal(2, buttons.perOptID);
+        // One frame is handled a frame, so the server's answer to the split comes after this check.
+        server.Push("table", BlackJackGameDataSocketHandler.GAME_OPERATE_BUTTONS.ToString(), "{\"canDouble\":1,\"canSplit\":1,\"canSafe\":0}");
+        Run(() => buttons.perOptID == -1);
+        Assert.Equal("05PTCS3", Command());
+        Assert.False(buttons.givePokerButton.isActive);
+        Assert.False(buttons.splitButton.isActive);
+    }
+
+    [Fact]
+    public void ATieGivesTheStakeBackAndAnotherWhoTookALeaversSeatKeepsIt()
+    {
+        SitAt(3);
+        Click(Panel + "BetButtParent/BJGameChipButton_3(Clone)/butt");
+        Click(Panel + "pokerInfoParent/sureBetPrefab(Clone)");
+        Assert.Equal("05POPC3|1000", Command());
+        Run(() => Seat(5).pokersSet.line1Pokers.Count == 2);
+        Assert.Equal("99,000", Seat(3).head.goldText.text);
+        Push(BlackJackGameDataSocketHandler.GAME_RESULT, "{\"BossGolds\":0,\"psafe\":[\"0\",\"0\",\"0\",\"0\",\"0\"],\"Info\":[{\"nPos\":3,\"nPosGolds\":0,\"split\":0,\"blink\":0}]}");
+        Assert.Equal("100,000", Seat(3).head.goldText.text);
+
+        Push(BlackJackGameDataSocketHandler.ROOM_GAME_MSG, "{\"type\":0,\"username\":\"carl\",\"nickname\":\"Carl\",\"nCoins\":9000,\"nPos\":2,\"nVip\":0,\"userid\":1004}");
+        Push(BlackJackGameDataSocketHandler.ROOM_GAME_MSG, "{\"type\":2,\"username\":\"anna\",\"nPos\":2}");
+        Assert.Equal("carl", Seat(2).player.username);
+    }
+
+    [Fact]
+    public void AJackpotAboveTheIntRangeIsShown()
+    {
+        Push(BlackJackGameDataSocketHandler.ROOM_INFO, "{\"lottery\":100,\"nRoomId\":\"1\",\"nRoomIdx\":1,\"nTableId\":3,\"lchip\":3000000000,\"bosschip\":0,\"nNowTime\":0,\"nCloseTime\":0,\"open\":0,\"opentime\":0,\"closetime\":0}");
+        Assert.Equal(3000000000L, BJGameSelfManager.instance.lotteryValue);
+    }
+
+    [Fact]
     public void PingIsAnsweredAndTheReturnButtonLeavesTheTableForTheLogin()
     {
         bool pinged = false;
