@@ -22,9 +22,10 @@ public class GameAlertPanel : MonoBehaviour {
 	}
 	
 	public void OnOkButtonClick() {
+		// Cleared first, so an alert that the callback opens stays tracked.
+		gameAlertPanel = null;
 		okButtonCallBack();
 		DestroyImmediate(this.gameObject);
-		gameAlertPanel = null;
 	}
 	
 	public static void showAlertBox(string messageStr,OkButtonCallBack callback) {

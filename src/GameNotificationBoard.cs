@@ -112,7 +112,8 @@ public class GameNotificationBoard : MonoBehaviour
 
     public void getMessageShow()
     {
-        // With nothing left, the board fades out and AlphaTolight destroys it after one second.
+        // With nothing left, the board fades out and AlphaTolight destroys it after one second,
+        // unless a new message is showing by then.
         if (messageslevel.Count == 0)
         {
             AlphaTolight(1f,0);
@@ -208,9 +209,9 @@ public class GameNotificationBoard : MonoBehaviour
         UGUI_TweenAlpha.Begin(bgimage.gameObject, 1, endalpha, startAlpha);
         FrameDelayCall.AddTime(()=>
         {
-            // Destroys the shared board only when fading to zero; the static field then compares
-            // as destroyed, so the next showBoard creates a new one.
-            if(endalpha == 0 && gameNotificationBoard)
+            // Destroys the shared board only when fading to zero and no message came in meanwhile;
+            // the static field then compares as destroyed, so the next showBoard creates a new one.
+            if(endalpha == 0 && gameNotificationBoard && !isShowing)
             {
                 Destroy(gameNotificationBoard);
             }

@@ -213,16 +213,15 @@ public class HallRedPackInfo : MonoBehaviour {
         }
         else
         {
-            // Above one hour the hours are unpadded and minutes wrap at 60, e.g. 3725 gives
-            // "1:02:05".
-            if (lasttime > 60 * 60)
+            // From one hour the hours are unpadded and minutes wrap at 60, e.g. 3725 gives
+            // "1:02:05" and exactly 3600 gives "1:00:00".
+            if (lasttime >= 60 * 60)
             {
                 redPackTime.text = "" + lasttime / 60 / 60 + ":" + (lasttime / 60 % 60).ToString("00") + ":" + (lasttime % 60).ToString("00");
             }
             else
             {
-                // At or under an hour, hours are always "00" and minutes are not wrapped, e.g. 125
-                // gives "00:02:05" and exactly 3600 gives "00:60:00".
+                // Under an hour, hours are always "00", e.g. 125 gives "00:02:05".
                 redPackTime.text = "" + (lasttime / 60 / 60).ToString("00") + ":" + (lasttime / 60).ToString("00") + ":" + (lasttime % 60).ToString("00");
             }
             buttTimeVale.text = redPackTime.text;
@@ -277,12 +276,13 @@ public class HallRedPackInfo : MonoBehaviour {
         {
             open_time = System.Convert.ToInt32(data1["stime"]);
             // A missing "my_redpack" with can_total not zero means the player has not claimed yet
-            // and envelopes remain, so a future opening starts the countdown.
+            // and envelopes remain, so an opening already past offers the claim and a future one
+            // starts the countdown.
             if (data2 == null && state_can != 0)
             {
                 if (open_time - HallInfo.instance.systime <= 0)
                 {
-                    SetReceiveButtState(false);
+                    SetReceiveButtState(true);
                 }
                 else
                 {

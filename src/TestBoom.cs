@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class TestBoom : MonoBehaviour {
 
-	private readonly Transform explosion;
-	private readonly Transform tnt;
+	public Transform explosion;
+	public Transform tnt;
 	private Collider[] collidedObj;
 	private Transform trigObj;
 

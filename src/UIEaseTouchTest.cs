@@ -12,8 +12,7 @@ public class UIEaseTouchTest : MonoBehaviour {
 		// A bitmask, not a layer index: 8 selects only layer 3.
 		EasyTouch.instance.pickableLayers2D = 8;
 
-		// Handlers are added to static events, so they stay registered for as long as the program
-		// runs.
+		// Handlers are added to static events; OnDestroy removes them.
 		EasyTouch.On_TouchStart +=new EasyTouch.TouchStartHandler(On_TouchStartClick);
 		EasyTouch.On_DragStart +=new EasyTouch.DragStartHandler(On_DragStartClick);
 		EasyTouch.On_Swipe += new EasyTouch.SwipeHandler(On_SwipeClick);
@@ -22,6 +21,15 @@ public class UIEaseTouchTest : MonoBehaviour {
 		EasyTouch.On_OverUIElement += new EasyTouch.OverUIElementHandler(On_OverUIElementClick);
 
 		_image.onClick += onClick;
+	}
+
+	void OnDestroy () {
+		EasyTouch.On_TouchStart -= On_TouchStartClick;
+		EasyTouch.On_DragStart -= On_DragStartClick;
+		EasyTouch.On_Swipe -= On_SwipeClick;
+		EasyTouch.On_SwipeStart -= On_SwipeStartClick;
+		EasyTouch.On_SwipeEnd -= On_SwipeEndClick;
+		EasyTouch.On_OverUIElement -= On_OverUIElementClick;
 	}
 
 	public void On_OverUIElementClick(Gesture gesture)

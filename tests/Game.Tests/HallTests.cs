@@ -149,6 +149,14 @@ public class HallTests : IDisposable
         string packet = "SCGUI/HallPanel/ActiveButtPanel/redPackInfo/";
         Frames(() => Find(packet + "redPackTime").GetComponent<Text>().text.StartsWith("00:00:0"));
         Frames(() => Find(packet + "redpackTimeTips").GetComponent<Text>().text == "active_redpack");
+        // Asked again a minute after the opening, not yet claimed: the claim stays offered.
+        HallRedPackInfo info = Find(packet.TrimEnd('/')).GetComponent<HallRedPackInfo>();
+        HallInfo.instance.systime += 60;
+        info.redpackTimeTips.text = "asked";
+        info.RequireRedPackTimeUrl();
+        Frames(() => info.redpackTimeTips.text != "asked");
+        Assert.Equal("active_redpack", info.redpackTimeTips.text);
+        Assert.True(info.hotImage.enabled);
         long golds = HallInfo.instance.player.golds;
         Click(packet + "receiveButt");
         Frames(() => Find("SCGUI/FPAlertDialog(Clone)") != null);
@@ -168,6 +176,11 @@ public class HallTests : IDisposable
         Frames(() => text.text != "first");
         Assert.Equal("urgent", text.text);
         Frames(() => text.text == "normal");
+        // A notice that comes while the emptied board fades out keeps the board until it has scrolled.
+        Frames(() => text.text == "");
+        GameNotificationBoard.showBoard("late notice", GameNotificationBoard.MessageLevel.Normal_level);
+        Run(1.1f);
+        Assert.True(text && text.text == "late notice");
     }
 
     [Fact]

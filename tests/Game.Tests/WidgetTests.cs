@@ -102,6 +102,42 @@ public class WidgetTests : IDisposable
     }
 
     [Fact]
+    public void TouchTestHearsTouchesUntilItIsDestroyed()
+    {
+        var log = new StringWriter();
+        TextWriter error = Console.Error;
+        Console.SetError(log);
+        try
+        {
+            GameObject touch = Engine.Root("EaseTouchTest");
+            touch.AddComponent<UIEaseTouchTest>();
+            Run(0.05f);
+            Engine.Click(touch);
+            Run(0.05f);
+            UnityEngine.Object.Destroy(touch);
+            Run(0.05f);
+            Engine.Click(Engine.Root("Other"));
+            Run(0.05f);
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        Assert.Single(log.ToString().Split('\n'), line => line.Contains("On_TouchStartClick"));
+    }
+
+    [Fact]
+    public void BoomBlowsUpWhatLiesAtItsTntAndLeavesAnExplosionThere()
+    {
+        Engine.Root("Table/TestBoom").AddComponent<TestBoom>();
+        GameObject crate = Engine.Root("Table/Crate");
+        crate.AddComponent<BoxCollider>();
+        Run(0.05f);
+        Assert.True(crate == null);
+        Assert.NotNull(GameObject.Find("explosion(Clone)"));
+    }
+
+    [Fact]
     public void OptionsPanelSlidesInFromItsButtonAndOutOnAClick()
     {
         GameObject button = Engine.Root("GamePanel/OptionsButton");
