@@ -127,6 +127,19 @@ public class WidgetTests : IDisposable
     }
 
     [Fact]
+    public void EmotePanelButtonOpensThePanelAndClosesItAgain()
+    {
+        GameObject face = Engine.Root("Toolbar/emoMangerPanel/face");
+        GameEmoPanelControlButton button = Engine.Root("EmoButton").AddComponent<GameEmoPanelControlButton>();
+        button.parentPanel = face.transform.parent.gameObject;
+        face.SetActive(false);
+        Engine.Click(button.gameObject);
+        Assert.True(face.activeSelf);
+        Engine.Click(button.gameObject);
+        Assert.False(face.activeSelf);
+    }
+
+    [Fact]
     public void BoomBlowsUpWhatLiesAtItsTntAndLeavesAnExplosionThere()
     {
         Engine.Root("Table/TestBoom").AddComponent<TestBoom>();
