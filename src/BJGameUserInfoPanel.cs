@@ -338,7 +338,7 @@ public class BJGameUserInfoPanel : MonoBehaviour
         }
         
         // The card may have been closed, or replaced by a newer one, while the request was pending.
-        if (Instance == null || Instance != this)
+        if (Instance != this)
         {
             return;
         }
