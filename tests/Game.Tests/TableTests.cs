@@ -96,6 +96,16 @@ public class TableTests : IDisposable
         Run(0.1f);
     }
 
+    /// <summary>A seat at 3, a chip of 1,000 bet and confirmed, and the server's deal waited out.</summary>
+    void SitAtThreeAndBetAThousand()
+    {
+        SitAt(3);
+        Click(Panel + "BetButtParent/BJGameChipButton_3(Clone)/butt");
+        Click(Panel + "pokerInfoParent/sureBetPrefab(Clone)");
+        Assert.Equal("05POPC3|1000", Command());
+        Run(() => Seat(5).pokersSet.line1Pokers.Count == 2);
+    }
+
     /// <summary>A deal of two cards a slot (banker first), waited out.</summary>
     void Deal(params string[] cards)
     {
@@ -285,11 +295,7 @@ public class TableTests : IDisposable
     [Fact]
     public void ATieGivesTheStakeBackAndAnotherWhoTookALeaversSeatKeepsIt()
     {
-        SitAt(3);
-        Click(Panel + "BetButtParent/BJGameChipButton_3(Clone)/butt");
-        Click(Panel + "pokerInfoParent/sureBetPrefab(Clone)");
-        Assert.Equal("05POPC3|1000", Command());
-        Run(() => Seat(5).pokersSet.line1Pokers.Count == 2);
+        SitAtThreeAndBetAThousand();
         Assert.Equal("99,000", Seat(3).head.goldText.text);
         Push(BlackJackGameDataSocketHandler.GAME_RESULT, "{\"BossGolds\":0,\"psafe\":[\"0\",\"0\",\"0\",\"0\",\"0\"],\"Info\":[{\"nPos\":3,\"nPosGolds\":0,\"split\":0,\"blink\":0}]}");
         Assert.Equal("100,000", Seat(3).head.goldText.text);
@@ -342,11 +348,7 @@ public class TableTests : IDisposable
     [Fact]
     public void SplitMakesTwoRowsWithTheirOwnPointsStakesTheBetAgainAndPlaysTheFirstRow()
     {
-        SitAt(3);
-        Click(Panel + "BetButtParent/BJGameChipButton_3(Clone)/butt");
-        Click(Panel + "pokerInfoParent/sureBetPrefab(Clone)");
-        Assert.Equal("05POPC3|1000", Command());
-        Run(() => Seat(5).pokersSet.line1Pokers.Count == 2);
+        SitAtThreeAndBetAThousand();
         Push(BlackJackGameDataSocketHandler.GAME_OPERATE_BUTTONS, "{\"canDouble\":1,\"canSplit\":1,\"canSafe\":0}");
         Push(BlackJackGameDataSocketHandler.GAME_OPERATE_BUTTONS, "{\"canDouble\":1,\"canSplit\":1,\"canSafe\":0}");
         Click(Panel + "operateButtons/splitButton");
