@@ -279,7 +279,8 @@ public static class Scenes
     /// line, the emote panel's button, touch area, type button and a sprite animation, the options panel
     /// and the button that opens it, the item panel and its button, a popup closed by a click outside
     /// its content, the bet trim and sure-bet buttons, floating text, a vital bar, the sit-down pulse,
-    /// the chat input's line width, the UI root's height, layout helpers and two empty test scripts.
+    /// the chat input's line width, the UI root's height, layout helpers, an empty test script and a boom
+    /// whose tnt lies below the table.
     /// </summary>
     static void TableWidgets()
     {
@@ -370,7 +371,8 @@ public static class Scenes
         Add<BJGameUIPosition>("GameSceneManager/roomName", p => p.compName = BJGameUIPosition.ComponentName.RoomName);
         Add<BJGameUIPosition>("GameSceneManager/recordText", p => p.compName = BJGameUIPosition.ComponentName.Record);
         Add<BGFadeOut>(panel + "BGFadeOut");
-        Add<TestBoom>(panel + "TestBoom");
+        // Its tnt (a child) lies below the table, where no widget lies.
+        Add<TestBoom>(panel + "TestBoom").transform.localPosition = new Vector3(0, -2000, 0);
     }
 
     /// <summary>

@@ -131,6 +131,10 @@ public class TableTests : IDisposable
         foreach (int pos in new[] { 1, 3, 4 })
             Assert.NotNull(GameObject.Find(Panel + "sitParent/BJGameSitButt_" + pos + "(Clone)"));
         Assert.Null(GameObject.Find(Panel + "sitParent/BJGameSitButt_2(Clone)"));
+        // The scene's boom lies where no widget lies: the options panel's button shows the panel.
+        Click(Panel + "TestLight");
+        Run(0.6f);
+        Assert.NotNull(GameObject.Find(Panel + "OptionsPanel"));
     }
 
     [Fact]
