@@ -124,6 +124,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         this.GetComponent<BJTaskServerSocketHandler>().enabled = LoginSceneManager.IsTaskSever;
         if (onlyone != null)
         {
+            Destroy(this);
             return;
         }
         clearData();
@@ -421,7 +422,9 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         {
             bgSocket.disconnect();
         }
-        onlyone = null;
+        // A copy going (see Awake) leaves the kept one in place.
+        if (onlyone == this)
+            onlyone = null;
 
         clearData();
     }

@@ -625,7 +625,9 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
             bgSocket.disconnect();
         }
 
-        onlyone = null;
+        // A copy going (see Awake) leaves the kept one in place.
+        if (onlyone == this)
+            onlyone = null;
         
         clearData();
     }

@@ -207,9 +207,19 @@ public class ChatTests : IDisposable
         Run(0.1f);
         LoginSceneManager.createSocket();
         Assert.Equal("task 01TONNfb_facebook-localuser", Command());
-        // A copy beside the kept one (a scene carrying them loads again) connects nothing.
+        // A copy beside the kept one (a scene carrying them loads again) connects nothing, its task
+        // service is destroyed, and the copy going leaves the kept services in place: a later copy logs in
+        // nothing either.
+        BlackJackSocketHandler kept = BlackJackSocketHandler.onlyone;
         LoginSceneManager.createSocket();
         Run(1f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(BJTaskServerSocketHandler)));
+        foreach (BlackJackSocketHandler copy in UnityEngine.Object.FindObjectsOfType(typeof(BlackJackSocketHandler)))
+            if (copy != kept) UnityEngine.Object.Destroy(copy.gameObject);
+        Run(0.1f);
+        LoginSceneManager.createSocket();
+        Run(1f);
+        Assert.Same(kept, BlackJackSocketHandler.onlyone);
         Assert.DoesNotContain(sent, c => c.StartsWith("task 01TONN"));
     }
 
