@@ -133,9 +133,9 @@ namespace Cyrador.Game{
 		/// </summary>
 		public void handleCoinsList(){
 			coinsList = new List<int>();
-			string[] array = coinsListStr.Split ('|');
-			for(int i = 0; i < array.Length; i++){
-				coinsList.Add(int.Parse(array[i]));
+			string[] coins = coinsListStr.Split ('|');
+			for(int i = 0; i < coins.Length; i++){
+				coinsList.Add(int.Parse(coins[i]));
 			}
 		}
 		
