@@ -401,7 +401,7 @@ public class SC_API : API
                 {
                     path = UnityEngine.Application.streamingAssetsPath + "/" + name;
                 }
-                System.Collections.Hashtable temp = null;
+                System.Collections.Hashtable entry = null;
                 LuaTable table = pair.value as LuaTable;
                 if (!System.IO.File.Exists(path))
                 {
@@ -411,16 +411,16 @@ public class SC_API : API
                 {
                     if (localHt.ContainsKey(name))
                     {
-                        temp = localHt[name] as System.Collections.Hashtable;
+                        entry = localHt[name] as System.Collections.Hashtable;
                     }
-                    if (temp == null)
+                    if (entry == null)
                     {
                         needRefresh = true;
                     }
                     else
                     {
                         string serverMd5 = System.Convert.ToString(table[md5Key]);
-                        string loMd5 = System.Convert.ToString(temp[md5Key]);
+                        string loMd5 = System.Convert.ToString(entry[md5Key]);
                         if (!serverMd5.Equals(loMd5))
                         {
                             needRefresh = true;
@@ -429,15 +429,15 @@ public class SC_API : API
                 }
                 if (needRefresh)
                 {
-                    temp = new System.Collections.Hashtable();
+                    entry = new System.Collections.Hashtable();
                     if (table != null)
                     {
                         foreach (LuaTable.TablePair tablePair in table)
                         {
-                            temp[tablePair.key] = tablePair.value.ToString();
+                            entry[tablePair.key] = tablePair.value.ToString();
                         }
                     }
-                    needRefreshHt[name] = temp;
+                    needRefreshHt[name] = entry;
                 }
             }
         }
@@ -522,20 +522,20 @@ public class SC_API : API
         {
             string key = pair.key.ToString();
             LuaTable value = pair.value as LuaTable;
-            System.Collections.Hashtable temp = null;
+            System.Collections.Hashtable entry = null;
             if (localHt.ContainsKey(key))
             {
-                temp = localHt[key] as System.Collections.Hashtable;
+                entry = localHt[key] as System.Collections.Hashtable;
             }
-            if (temp == null)
+            if (entry == null)
             {
-                temp = new System.Collections.Hashtable();
+                entry = new System.Collections.Hashtable();
             }
             foreach (LuaTable.TablePair tablePair in value)
             {
-                temp[tablePair.key.ToString()] = tablePair.value.ToString();
+                entry[tablePair.key.ToString()] = tablePair.value.ToString();
             }
-            localHt[key] = temp;
+            localHt[key] = entry;
         }
         configHt[moduleKey] = localHt;
         configsHt = configHt;
@@ -960,17 +960,17 @@ public class SC_API : API
             }
             if(postForm.Fields != null)
             {
-                var temp= string.Empty;
-                var uri1= new Uri(url);
-                if(uri1.Query.Length==0)
+                var separator= string.Empty;
+                var uri= new Uri(url);
+                if(uri.Query.Length==0)
                 {
-                    temp = "?";
+                    separator = "?";
                 }
                 else
                 {
-                    temp = "&";
+                    separator = "&";
                 }
-                url = string.Format("{0}{1}{2}", uri1.AbsoluteUri, temp, System.Text.Encoding.UTF8.GetString(postForm.GetData()));
+                url = string.Format("{0}{1}{2}", uri.AbsoluteUri, separator, System.Text.Encoding.UTF8.GetString(postForm.GetData()));
                 data = null;
             }
         }
