@@ -16,8 +16,7 @@ public class SC_API : API
 
     public static long getTimeTick()
     {
-        DateTime dt = DateTime.Now;
-        return dt.Ticks;
+        return DateTime.Now.Ticks;
     }
 
     public static void ClearMemory()
@@ -452,8 +451,7 @@ public class SC_API : API
     {
         if (configsHt == null)
         {
-            string tempStr = GetConfigs();
-            configsHt = MiniJSON.jsonDecode(tempStr) as System.Collections.Hashtable;
+            configsHt = MiniJSON.jsonDecode(GetConfigs()) as System.Collections.Hashtable;
         }
         if (configsHt == null)
         {
@@ -629,7 +627,6 @@ public class SC_API : API
                 }
             }
         );
-        int readyBreak = 0;
         while (true)
         {
             if (error != null)
