@@ -29,7 +29,6 @@ public static class Global{
 	/// The server XML request is made only when UserData.new_user_login is 0.
 	/// </summary>
 	public static void goToHall(){
-        float startTime = Time.realtimeSinceStartup;
         Debuger.LogError("goToHall*******************");
 
         Application.LoadLevel ("Hall");
@@ -64,7 +63,6 @@ public static class Global{
 		if(GameObject.Find("Mouse Gestures")!=null)
 			UnityEngine.Object.Destroy(GameObject.Find("Mouse Gestures"));
 
-		float startTime = Time.realtimeSinceStartup;
 		Debuger.Log ("goToGame");
 		System.GC.Collect();
 		HallFloatChatMsg._currGameScene = HallFloatChatMsg.GameScene.game;
@@ -75,7 +73,6 @@ public static class Global{
 		if(GameObject.Find("Mouse Gestures")!=null)
 			UnityEngine.Object.Destroy(GameObject.Find("Mouse Gestures"));
 
-		float startTime = Time.realtimeSinceStartup;
 		Debuger.LogError ("进入游戏场景中");
 		System.GC.Collect();
 		
@@ -94,7 +91,6 @@ public static class Global{
 		 if(GameObject.Find("Mouse Gestures")!=null)
 		     UnityEngine.Object.Destroy(GameObject.Find("Mouse Gestures"));
 
-		float startTime = Time.realtimeSinceStartup;
 
 
 		Debuger.Log ("goToBastGame");
