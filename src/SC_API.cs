@@ -195,10 +195,10 @@ public class SC_API : API
         }
         else if (type == 2)
         {
-            System.IO.FileInfo uri = new System.IO.FileInfo(@path);
-            if (!uri.Extension.Equals(".meta"))
+            System.IO.FileInfo file = new System.IO.FileInfo(@path);
+            if (!file.Extension.Equals(".meta"))
             {
-                fileList.Add(uri);
+                fileList.Add(file);
             }
         }
     }
@@ -282,33 +282,33 @@ public class SC_API : API
                 {
                     foreach (DictionaryEntry de in newList)
                     {
-                        string n = de.Key.ToString();
-                        Hashtable f = de.Value as Hashtable;
-                        if (f == null)
+                        string name = de.Key.ToString();
+                        Hashtable entry = de.Value as Hashtable;
+                        if (entry == null)
                             continue;
-                        if (n.EndsWith(".ab"))
+                        if (name.EndsWith(".ab"))
                         {
                             #region //根据平台去掉不匹配的包 如果是Android平台不下载win平台的包
-                            if (n.IndexOf(GetTargetPlatform) == -1)
+                            if (name.IndexOf(GetTargetPlatform) == -1)
                                 continue;
                             #endregion
                         }
-                        if (n.StartsWith("/"))
+                        if (name.StartsWith("/"))
                         {
-                            n = n.Substring(1);
+                            name = name.Substring(1);
                         }
-                        string sourcePath = asstRoot + n;
+                        string sourcePath = asstRoot + name;
                         if (!System.IO.File.Exists(sourcePath))
                         {
-                            sourcePath = streamingAssetsPath + "/" + n;
+                            sourcePath = streamingAssetsPath + "/" + name;
                         }
                         if (System.IO.File.Exists(sourcePath))
                         {
-                            string svrCode = f[md5Key].ToString();
+                            string svrCode = entry[md5Key].ToString();
                             string locCode = Util.md5file(sourcePath);
                             if (!svrCode.Equals(locCode))
                             {
-                                changeMd5Data[n] = f;
+                                changeMd5Data[name] = entry;
                             }
                         }
                     }
