@@ -182,8 +182,7 @@ public class BJGiftController : MonoBehaviour, BGIRequestResult
 
     public void getGift()
     {
-		string richUrl = Configs.HttpServerUrl + "/main/purpose.php?ac=fourhour&gametype=10&" + "sessionKey=" + UserData.sessionKey;
-		BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, richUrl, 1, 20);
+		BGHttpRequest.newRequest(this, BGHttpRequest.RequestType.TEXT, Configs.HttpServerUrl + "/main/purpose.php?ac=fourhour&gametype=10&" + "sessionKey=" + UserData.sessionKey, 1, 20);
 		Debug.LogError ("getGiftUrl--" + Configs.HttpServerUrl + "/main/purpose.php?ac=fourhour&gametype=10");
     }
 }

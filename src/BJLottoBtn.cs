@@ -42,11 +42,9 @@ public class BJLottoBtn: MonoBehaviour
     }
 
     void lottoHelpClick(GameObject obj){
-        Transform tran = GameObject.Find ("Canvas").transform;
         // Opens a new help panel under the object named "Canvas" on every click; find fails if no
         // such object exists.
-        GameObject tempObj = FPanelHelper.CloneObj (tran, "BJlottHelpPanel");
-        FPanelHelper.OpenPanelAnim (tempObj);
+        FPanelHelper.OpenPanelAnim (FPanelHelper.CloneObj (GameObject.Find ("Canvas").transform, "BJlottHelpPanel"));
 
         
         

@@ -12,9 +12,8 @@ public class FlotingTextDriver : MonoBehaviour
          // Each click clones the prefab in _ft: _ft names the clone while it is set up, then the
          // prefab again (the clone goes when its tween ends).
          FloatingText prefab = _ft;
-         _ft = (FloatingText)FloatingText.Instantiate(_ft);
-        var tempv3 = _ft.transform.localScale;
-        _ft.SpawnAt(_target, tempv3, parent);
+         _ft = FloatingText.Instantiate(_ft);
+        _ft.SpawnAt(_target, _ft.transform.localScale, parent);
         _ft.Init("Evil II",Color.black, _target);
         _ft.FollowTarget = false;
         

@@ -33,8 +33,7 @@ public class GameEmoButton : MonoBehaviour
         }
         else
         {
-            string str =  Localization.instance.Get("emo_tip");
-            FPAlertDialog.showDialog(gameObject, null,FPAlertDialog.AlertStyle.Warnning, str, true);
+            FPAlertDialog.showDialog(gameObject, null,FPAlertDialog.AlertStyle.Warnning, Localization.instance.Get("emo_tip"), true);
         }
     }
     public void toDark(){

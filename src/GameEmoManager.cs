@@ -151,10 +151,9 @@ public class GameEmoManager : MonoBehaviour
         //普通表情按钮16个
         for (int i = 0; i < 16; i++)
         {
-            string str = "EmoAnimButtPrefab/normEmoButt_" + (i + 1);
             // Normal emoticons are always usable, so none are darkened and isBuyEmo is forced
             // true.
-            GameObject obj = FPanelHelper.CloneObj(EmoGrid1, str);
+            GameObject obj = FPanelHelper.CloneObj(EmoGrid1, "EmoAnimButtPrefab/normEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
             obj.GetComponent<GameEmoButton>().isBuyEmo = true;
@@ -170,8 +169,7 @@ public class GameEmoManager : MonoBehaviour
         //魔法表情
         for (int i = 0; i < 20; i++)
         {
-            string str = "EmoAnimButtPrefab/moFaEmoButt_" + (i + 1);
-            GameObject obj = FPanelHelper.CloneObj(EmoGrid2, str);
+            GameObject obj = FPanelHelper.CloneObj(EmoGrid2, "EmoAnimButtPrefab/moFaEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
             obj.GetComponent<GameEmoButton>().isBuyEmo = isB2;
@@ -182,8 +180,7 @@ public class GameEmoManager : MonoBehaviour
         //玄武表情
         for (int i = 0; i < 20; i++)
         {
-            string str = "EmoAnimButtPrefab/xuanWuEmoButt_" + (i + 1);
-            GameObject obj = FPanelHelper.CloneObj(EmoGrid3, str);
+            GameObject obj = FPanelHelper.CloneObj(EmoGrid3, "EmoAnimButtPrefab/xuanWuEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
             obj.GetComponent<GameEmoButton>().isBuyEmo = isB1;

@@ -19,8 +19,7 @@ public class GameEmoPanelControlButton : MonoBehaviour
         if (isShow)
         {
             backgroundSprite.spriteName = "gameScene_chatEmoOpen_button";
-            var transfroms = parentPanel.GetComponent<Transform>();
-            foreach (Transform transfrom in transfroms)
+            foreach (Transform transfrom in parentPanel.GetComponent<Transform>())
             {
                 transfrom.gameObject.SetActive(true);
             }
@@ -32,8 +31,7 @@ public class GameEmoPanelControlButton : MonoBehaviour
         else
         {
             backgroundSprite.spriteName = "gameScene_chatEmoClose_button";
-            var transfroms = parentPanel.GetComponent<Transform>();
-            foreach (Transform transfrom in transfroms)
+            foreach (Transform transfrom in parentPanel.GetComponent<Transform>())
             {
                 transfrom.gameObject.SetActive(false);
             }

@@ -54,7 +54,6 @@ public class TurnTableAnim : MonoBehaviour {
 	}
 
 	public void stoneAnim(Vector3 endpos){
-		Vector3 tempVector =   target.transform.localScale;
 		SC_Tween.DORotate(target.transform, Vector3.zero,0.05f, RotateMode.Fast); 
 		SC_Tween.DOScale(target.transform,new Vector3(1,1,1),0.05f).OnComplete(() => {     
 			// The object may be destroyed while the tween runs, so this is checked again after

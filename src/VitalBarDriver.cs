@@ -20,7 +20,7 @@ public class VitalBarDriver : MonoBehaviour {
     {
         // Each click adds curValue/maxValue, so 25 and 100 add 0.25; VitalBar clamps what it shows
         // at 1.
-        tempTest += (float)curValue / (float)maxValue ;
+        tempTest += (float)curValue / maxValue ;
             vbar.UpdateDisplay(tempTest, isDisplayText);
     }
     
