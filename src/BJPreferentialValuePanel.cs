@@ -56,9 +56,9 @@ public class BJPreferentialValuePanel : MonoBehaviour
         }
 
         // 给购买按钮增加数据
-        ArrayList tempChips = FPanelData.shopChipsItems;
-        for (int i = 0; i < tempChips.Count; i++){
-            FPPayItem item = (FPPayItem)tempChips[i];
+        ArrayList shopChips = FPanelData.shopChipsItems;
+        for (int i = 0; i < shopChips.Count; i++){
+            FPPayItem item = (FPPayItem)shopChips[i];
             // bankrupt 1 feeds the first buy button and bankrupt 2 the second; if several items
             // share a value, the last one wins.
             if (item.bankrupt == 1)

@@ -164,16 +164,16 @@ public class GameEmoManager : MonoBehaviour
 
         // Ownership is checked once at build time; a purchase or expiry later does not relight or
         // darken buttons already created.
-        bool isB1 = checkBuyButton((int)TYPE.GOD_POKER);
-        bool isB2 = checkBuyButton((int)TYPE.SPECIAL);
+        bool isBuyGodPoker = checkBuyButton((int)TYPE.GOD_POKER);
+        bool isBuySpecial = checkBuyButton((int)TYPE.SPECIAL);
         //魔法表情
         for (int i = 0; i < 20; i++)
         {
             GameObject obj = FPanelHelper.CloneObj(EmoGrid2, "EmoAnimButtPrefab/moFaEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
-            obj.GetComponent<GameEmoButton>().isBuyEmo = isB2;
-            if (!isB2) obj.GetComponent<GameEmoButton>().toDark();
+            obj.GetComponent<GameEmoButton>().isBuyEmo = isBuySpecial;
+            if (!isBuySpecial) obj.GetComponent<GameEmoButton>().toDark();
         }
         EmoGrid2.GetComponent<UpdateGrid_WidthOrHight>().gridlayoutGroup();
 
@@ -183,8 +183,8 @@ public class GameEmoManager : MonoBehaviour
             GameObject obj = FPanelHelper.CloneObj(EmoGrid3, "EmoAnimButtPrefab/xuanWuEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
-            obj.GetComponent<GameEmoButton>().isBuyEmo = isB1;
-            if (!isB1)
+            obj.GetComponent<GameEmoButton>().isBuyEmo = isBuyGodPoker;
+            if (!isBuyGodPoker)
                 obj.GetComponent<GameEmoButton>().toDark();
         }
         EmoGrid3.GetComponent<UpdateGrid_WidthOrHight>().gridlayoutGroup();

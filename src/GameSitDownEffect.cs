@@ -22,8 +22,8 @@ public class GameSitDownEffect : MonoBehaviour {
 	
 	}
 	
-	public void showEffect(bool tp){
-		if(tp){
+	public void showEffect(bool isShow){
+		if(isShow){
 			showEffect();
 		}else{
 			hideEffect();

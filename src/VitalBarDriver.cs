@@ -6,7 +6,7 @@ public class VitalBarDriver : MonoBehaviour {
     public int maxValue;
     public bool isDisplayText;
     public string str;
-	float tempTest;
+	float barValue;
 	// Use this for initialization
 	void Start () {
 	}
@@ -20,8 +20,8 @@ public class VitalBarDriver : MonoBehaviour {
     {
         // Each click adds curValue/maxValue, so 25 and 100 add 0.25; VitalBar clamps what it shows
         // at 1.
-        tempTest += (float)curValue / maxValue ;
-            vbar.UpdateDisplay(tempTest, isDisplayText);
+        barValue += (float)curValue / maxValue ;
+            vbar.UpdateDisplay(barValue, isDisplayText);
     }
     
 }
