@@ -86,7 +86,7 @@ public class GameEmoManager : MonoBehaviour
             case "EmoButt_1":
                 {
                     // The normal tab sends type 0, the value of TYPE.NORMAL.
-                    currentType = 0;
+                    currentType = (int)TYPE.NORMAL;
                     EmoGrid1.transform.parent.gameObject.SetActive(true);
                     selectEmoGrid = EmoGrid1.gameObject;
                 }
