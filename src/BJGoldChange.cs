@@ -74,8 +74,7 @@ public class BJGoldChange : MonoBehaviour {
         // The float starts at the given seat and ends 90 units above it, so pos must be a seat
         // index getSeatPos accepts.
         transform.localPosition =BJGameConfigs. getSeatPos(pos);
-        Vector3 to  = BJGameConfigs. getSeatPos(pos) + new Vector3(0, 90f, 0);
-        transform.DOLocalMove(to,0.8f,false).OnComplete(()=>{
+        transform.DOLocalMove(BJGameConfigs. getSeatPos(pos) + new Vector3(0, 90f, 0),0.8f,false).OnComplete(()=>{
             hideDone1();//动画完成
         });
         
@@ -109,8 +108,7 @@ public class BJGoldChange : MonoBehaviour {
             tween.method = UGUI_UITweener.Method.EaseIn;
         }
         transform.localPosition = Vector3.zero;
-        Vector3 to  = new Vector3(0,45,0);
-        transform.DOLocalMove(to,0.8f,false).OnComplete(()=>{
+        transform.DOLocalMove(new Vector3(0,45,0),0.8f,false).OnComplete(()=>{
             hideDone();//动画完成
         });
         
