@@ -86,7 +86,7 @@ public class GameEmoManager : MonoBehaviour
             case "EmoButt_1":
                 {
                     // The normal tab sends type 0, the value of TYPE.NORMAL.
-                    currentType = 0;
+                    currentType = (int)TYPE.NORMAL;
                     EmoGrid1.transform.parent.gameObject.SetActive(true);
                     selectEmoGrid = EmoGrid1.gameObject;
                 }
@@ -151,10 +151,9 @@ public class GameEmoManager : MonoBehaviour
         //普通表情按钮16个
         for (int i = 0; i < 16; i++)
         {
-            string str = "EmoAnimButtPrefab/normEmoButt_" + (i + 1);
             // Normal emoticons are always usable, so none are darkened and isBuyEmo is forced
             // true.
-            GameObject obj = FPanelHelper.CloneObj(EmoGrid1, str);
+            GameObject obj = FPanelHelper.CloneObj(EmoGrid1, "EmoAnimButtPrefab/normEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
             obj.GetComponent<GameEmoButton>().isBuyEmo = true;
@@ -165,29 +164,27 @@ public class GameEmoManager : MonoBehaviour
 
         // Ownership is checked once at build time; a purchase or expiry later does not relight or
         // darken buttons already created.
-        bool isB1 = checkBuyButton((int)TYPE.GOD_POKER);
-        bool isB2 = checkBuyButton((int)TYPE.SPECIAL);
+        bool isBuyGodPoker = checkBuyButton((int)TYPE.GOD_POKER);
+        bool isBuySpecial = checkBuyButton((int)TYPE.SPECIAL);
         //魔法表情
         for (int i = 0; i < 20; i++)
         {
-            string str = "EmoAnimButtPrefab/moFaEmoButt_" + (i + 1);
-            GameObject obj = FPanelHelper.CloneObj(EmoGrid2, str);
+            GameObject obj = FPanelHelper.CloneObj(EmoGrid2, "EmoAnimButtPrefab/moFaEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
-            obj.GetComponent<GameEmoButton>().isBuyEmo = isB2;
-            if (!isB2) obj.GetComponent<GameEmoButton>().toDark();
+            obj.GetComponent<GameEmoButton>().isBuyEmo = isBuySpecial;
+            if (!isBuySpecial) obj.GetComponent<GameEmoButton>().toDark();
         }
         EmoGrid2.GetComponent<UpdateGrid_WidthOrHight>().gridlayoutGroup();
 
         //玄武表情
         for (int i = 0; i < 20; i++)
         {
-            string str = "EmoAnimButtPrefab/xuanWuEmoButt_" + (i + 1);
-            GameObject obj = FPanelHelper.CloneObj(EmoGrid3, str);
+            GameObject obj = FPanelHelper.CloneObj(EmoGrid3, "EmoAnimButtPrefab/xuanWuEmoButt_" + (i + 1));
 
             obj.GetComponent<GameEmoButton>().index = i + 1;
-            obj.GetComponent<GameEmoButton>().isBuyEmo = isB1;
-            if (!isB1)
+            obj.GetComponent<GameEmoButton>().isBuyEmo = isBuyGodPoker;
+            if (!isBuyGodPoker)
                 obj.GetComponent<GameEmoButton>().toDark();
         }
         EmoGrid3.GetComponent<UpdateGrid_WidthOrHight>().gridlayoutGroup();
