@@ -738,7 +738,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                 uname = temp.Substring (0, atname);
                 if (temp.IndexOf ("/", atname) >= 0) {
                     int index = temp.IndexOf ("/", atname);
-                    string us = (string)temp.Substring (atname + 3, index - atname - 3);
+                    string us = temp.Substring (atname + 3, index - atname - 3);
                     info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
                            + "<color=#FFFF72>" + us + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
                     GameNotificationBoard.showBoard(info, GameNotificationBoard.MessageLevel.Normal_level);

@@ -323,12 +323,12 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
             }
             if (length == bufferData.Count - 4)
             {
-                content = ((List<byte>)bufferData.GetRange(4, length)).ToArray();
+                content = bufferData.GetRange(4, length).ToArray();
                 msgData.Add(content);
                 bufferData.RemoveRange(0, length + 4);
                 break;
             }
-            content = ((List<byte>)bufferData.GetRange(4, length)).ToArray();
+            content = bufferData.GetRange(4, length).ToArray();
             msgData.Add(content);
             bufferData.RemoveRange(0, length + 4);
 

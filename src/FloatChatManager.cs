@@ -264,8 +264,7 @@ public class FloatChatManager : MonoBehaviour {
             // and nothing is sent.
             if (string.IsNullOrEmpty(this.toUsername) || string.IsNullOrEmpty(toNickname) || toUid == 0)
             {
-                string tiptext = Localization.instance.Get("privateTip");
-                GameIPHONEMessageShowBoard.showBoard(tiptext);
+                GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get("privateTip"));
                 return;
             }
            
@@ -826,8 +825,7 @@ public class FloatChatManager : MonoBehaviour {
             string ltype = grid.transform.parent.name;
 
             RectTransform gridrect = grid.GetComponent<RectTransform>();
-            float heig = ((GameObject)list[0]).GetComponent<FloatChatLine>().lineHeight;
-            float height = heig + space;
+            float height = ((GameObject)list[0]).GetComponent<FloatChatLine>().lineHeight + space;
             Destroy(((GameObject)list[0]).gameObject);
             list.RemoveAt(0);
 

@@ -406,8 +406,7 @@ public class WebLoginManager : BGIRequestResult
             // Only the entry with pid 39 is used. If it appears more than once, the last one wins.
             if(pid==39)
             {
-                int num = Convert.ToInt32(item["amount"]);
-                HallInfo.instance.player.TcardNum = num;
+                HallInfo.instance.player.TcardNum = Convert.ToInt32(item["amount"]);
             }
         }
     }
