@@ -459,10 +459,10 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             for ( int i = 0; i < 9 - uid.Length; i = -1, i++)
                 uid = uid.Insert(0, "0");
         }
-        string uidStr = "02SCRT" + uid + "|" + msg + (char)0;
-        UnityEngine.Debug.Log("Send Bet Total:" + uidStr);
+        string command = "02SCRT" + uid + "|" + msg + (char)0;
+        UnityEngine.Debug.Log("Send Bet Total:" + command);
         
-        bgSocket.sendString(uidStr);
+        bgSocket.sendString(command);
     }
 
 
@@ -495,9 +495,9 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             string nickName = WWW.UnEscapeURL(he["nn"].ToString());
             int ng = System.Convert.ToInt32(he["nGameId"].ToString());
 
-            ChatLogin ml = new ChatLogin(null);
-            ml.nickname = nickName;
-            ml.username = un;
+            ChatLogin login = new ChatLogin(null);
+            login.nickname = nickName;
+            login.username = un;
         }
     }
 
@@ -549,7 +549,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
         if (HallInfo.instance.onlineListSort.ContainsKey(info.uid))
         {
-            NChatInfo ii = HallInfo.instance.onlineListSort[info.uid];
+            NChatInfo listed = HallInfo.instance.onlineListSort[info.uid];
             if (!info.online)
             {
                 if (type == 1)
@@ -571,41 +571,41 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                     if (RoomData.FindRoomByID(info.id.ToString()) != null)
                     {
                         RoomData.FindRoomByID(info.id.ToString()).onlineNum++;
-                        ii.id = info.id;
+                        listed.id = info.id;
 
-                          RoomData.FindRoomByID(ii.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
-                          RoomData.FindRoomByID(ii.id.ToString()).tableid = info.tableid;
-                          RoomData.FindRoomByID(ii.id.ToString()).roomid = info.roomid;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
+                          RoomData.FindRoomByID(listed.id.ToString()).tableid = info.tableid;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomid = info.roomid;
                     }
                 }
                 else if (type == 3)
                 {
-                    if (RoomData.FindRoomByID(ii.id.ToString()) != null)
+                    if (RoomData.FindRoomByID(listed.id.ToString()) != null)
                     {
-                        RoomData.FindRoomByID(ii.id.ToString()).onlineNum--;
+                        RoomData.FindRoomByID(listed.id.ToString()).onlineNum--;
                     }
                     if (RoomData.FindRoomByID(info.id.ToString()) != null)
                     {
                         RoomData.FindRoomByID(info.id.ToString()).onlineNum++;
-                        ii.id = info.id;
-                          RoomData.FindRoomByID(ii.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
-                          RoomData.FindRoomByID(ii.id.ToString()).tableid = info.tableid;
-                          RoomData.FindRoomByID(ii.id.ToString()).roomid = info.roomid;
+                        listed.id = info.id;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
+                          RoomData.FindRoomByID(listed.id.ToString()).tableid = info.tableid;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomid = info.roomid;
                     }
                 }
                 else if (type == 4)
                 {
 
-                    if (RoomData.FindRoomByID(ii.id.ToString()) != null)
+                    if (RoomData.FindRoomByID(listed.id.ToString()) != null)
                     {
-                        RoomData.FindRoomByID(ii.id.ToString()).onlineNum--;
-                        ii.id = info.id;
-                        RoomData.FindRoomByID(ii.id.ToString()).roomid = info.roomid;
+                        RoomData.FindRoomByID(listed.id.ToString()).onlineNum--;
+                        listed.id = info.id;
+                        RoomData.FindRoomByID(listed.id.ToString()).roomid = info.roomid;
                     }
-                    ii.uid = uid;
-                    ii.tableid = tableid;
-                    ii.roomid = roomid;
-                    ii.online = (online == 1) ? true : false;
+                    listed.uid = uid;
+                    listed.tableid = tableid;
+                    listed.roomid = roomid;
+                    listed.online = (online == 1) ? true : false;
                 }
             }
 
@@ -643,14 +643,14 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
         for (int i = 0; i < linesHeList.Count; i++)
         {
-            Hashtable lnete = linesHeList[i] as Hashtable;
+            Hashtable line = linesHeList[i] as Hashtable;
             NChatInfo item = new NChatInfo();
             RoomInfo ri = new RoomInfo();
-            int roomid =  System.Convert.ToInt32(lnete["roomtype"].ToString());
-            int uid = System.Convert.ToInt32(lnete["uid"].ToString());
-            int tableid = System.Convert.ToInt32(lnete["tableid"].ToString());
-            int srcroomidx = System.Convert.ToInt32(lnete["roomidx"].ToString());
-            string srcroomid = System.Convert.ToString(lnete["roomid"]);
+            int roomid =  System.Convert.ToInt32(line["roomtype"].ToString());
+            int uid = System.Convert.ToInt32(line["uid"].ToString());
+            int tableid = System.Convert.ToInt32(line["tableid"].ToString());
+            int srcroomidx = System.Convert.ToInt32(line["roomidx"].ToString());
+            string srcroomid = System.Convert.ToString(line["roomid"]);
             int tableidTempInt = tableid;
             string tableidTempStr = ( "00" + tableidTempInt);
 
@@ -738,9 +738,9 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                 uname = temp.Substring (0, atname);
                 if (temp.IndexOf ("/", atname) >= 0) {
                     int index = temp.IndexOf ("/", atname);
-                    string us = temp.Substring (atname + 3, index - atname - 3);
+                    string golds = temp.Substring (atname + 3, index - atname - 3);
                     info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
-                           + "<color=#FFFF72>" + us + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
+                           + "<color=#FFFF72>" + golds + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
                     GameNotificationBoard.showBoard(info, GameNotificationBoard.MessageLevel.Normal_level);
                 } else {
                     info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
@@ -759,10 +759,10 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
         UnityEngine.Debug.Log("解析聊天=" + msg);
 
-         Transform  panelJec = GameObject.Find("Panel") == null ? null : GameObject.Find("Panel").transform.FindChild("NewChatPanel");
-        if (panelJec != null)
+         Transform  chatPanel = GameObject.Find("Panel") == null ? null : GameObject.Find("Panel").transform.FindChild("NewChatPanel");
+        if (chatPanel != null)
         {
-            panelJec.GetComponent<FloatChatManager>().TaskpushText(msg);
+            chatPanel.GetComponent<FloatChatManager>().TaskpushText(msg);
         }
                
         Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
@@ -770,14 +770,14 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         string fname = System.Convert.ToString(he["fun"].ToString());
         string str = System.Convert.ToString(he["msg"].ToString());
         int type = System.Convert.ToInt32(he["type"].ToString());
-        NChatMsg mg = new NChatMsg(null);
-        mg.fromname = fname;
-        mg.msg = str;
+        NChatMsg chatMsg = new NChatMsg(null);
+        chatMsg.fromname = fname;
+        chatMsg.msg = str;
 
 
         if (Global.isInGame()&&type == 2)
         {
-            GetComponent<ChatDataHandler>().ShowDialogOnSeat(mg);
+            GetComponent<ChatDataHandler>().ShowDialogOnSeat(chatMsg);
         }
 
     }
@@ -788,19 +788,19 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         UnityEngine.Debug.Log("msgBody="+msgBody);
         Hashtable he = MiniJSON.jsonDecode(msgBody) as Hashtable;
         if (he == null) return;
-        int nt = System.Convert.ToInt32(he["count"]);
-        ArrayList baa = he["task"] as ArrayList;
-        for (int i = 0; i < nt; i++)
+        int count = System.Convert.ToInt32(he["count"]);
+        ArrayList tasks = he["task"] as ArrayList;
+        for (int i = 0; i < count; i++)
         {
-            Hashtable i1 = baa[i] as Hashtable;
-            int tid = System.Convert.ToInt32(i1["tid"]);
-            int state = System.Convert.ToInt32(i1["state"]);
-            int ctype = System.Convert.ToInt32(i1["ctype"]);
-            int btype = System.Convert.ToInt32(i1["btype"]);
-            string bonus = System.Convert.ToString(i1["bonus"]);
-            int rel = System.Convert.ToInt32(i1["rel"]);
-            int total = System.Convert.ToInt32(i1["total"]);
-            int num = System.Convert.ToInt32(i1["num"]);
+            Hashtable task = tasks[i] as Hashtable;
+            int tid = System.Convert.ToInt32(task["tid"]);
+            int state = System.Convert.ToInt32(task["state"]);
+            int ctype = System.Convert.ToInt32(task["ctype"]);
+            int btype = System.Convert.ToInt32(task["btype"]);
+            string bonus = System.Convert.ToString(task["bonus"]);
+            int rel = System.Convert.ToInt32(task["rel"]);
+            int total = System.Convert.ToInt32(task["total"]);
+            int num = System.Convert.ToInt32(task["num"]);
             ReportProgress(tid.ToString(), num * 100.0 / total);
         }
     }
