@@ -201,10 +201,10 @@ public class ChatDataHandler : MonoBehaviour, BGISocket
     /// <summary>
     /// Shows a message in the chat bubble over its sender's seat for 3 seconds.
     /// </summary>
-    public void ShowDialogOnSeat(NChatMsg mg)
+    public void ShowDialogOnSeat(NChatMsg msg)
     {
         BJPlayerManager manager = BJPlayerManager.instance;
-        Player player = manager == null ? null : manager.getPlayer(mg.fromname);
+        Player player = manager == null ? null : manager.getPlayer(msg.fromname);
         if (player == null || player.pos < 0 || player.pos >= manager.seatList.Count || manager.seatList[player.pos] == null)
             return;
         GameObject seat = (GameObject)manager.seatList[player.pos];
@@ -212,7 +212,7 @@ public class ChatDataHandler : MonoBehaviour, BGISocket
         if (bubble == null)
             bubble = FPanelHelper.CloneObj(seat.transform, "GamePrefab/BJGameChatBubble").GetComponent<BJGameChatBubble>();
         bubble.player = player;
-        bubble.msgTxt.text = WWW.UnEscapeURL(mg.msg);
+        bubble.msgTxt.text = WWW.UnEscapeURL(msg.msg);
         FrameDelayCall.AddTime(() => bubble.player = null, 3f, bubble);
     }
 

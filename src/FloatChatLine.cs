@@ -49,7 +49,7 @@ public class FloatChatLine :  MonoBehaviour {
      
         // Kept for OnClick, which reads fromid, toname and fromname from it.
         msg = body;
-        string toNickName = "";
+        string prefix = "";
         // Removes every <...> tag from the message body; the prefix and the notices keep their markup.
         string words = Regex.Replace(WWW.UnEscapeURL(body.msg), "<\\/*[^<>]*>", string.Empty);
 
@@ -78,7 +78,7 @@ public class FloatChatLine :  MonoBehaviour {
                 // built up rather than replaced.
                 if (body.type==0&&body.result == 5) {
 
-                    toNickName = "<color=#9EDE00>" + LangPack.getLang("chatOfflineSign"," [離線信息] ") + "</color>" + toNickName;
+                    prefix = "<color=#9EDE00>" + LangPack.getLang("chatOfflineSign"," [離線信息] ") + "</color>" + prefix;
 
                 }
 
@@ -89,29 +89,29 @@ public class FloatChatLine :  MonoBehaviour {
                     if (body.toid == HallInfo.instance.player .uid )
                     {
 
-                        toNickName = string.Format(LangPack.getLang("chat_toyou2", "<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), WWW.UnEscapeURL(body.fromnick));
+                        prefix = string.Format(LangPack.getLang("chat_toyou2", "<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), WWW.UnEscapeURL(body.fromnick));
                     }
                     else if (body.fromid == HallInfo.instance.player.uid)
                     {
 
-                        toNickName = string.Format(LangPack.getLang("chat_tosome2", "<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), WWW.UnEscapeURL(body.tonick));
+                        prefix = string.Format(LangPack.getLang("chat_tosome2", "<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), WWW.UnEscapeURL(body.tonick));
                         Debug.Log("2");
                     }
 
                 } else if (body.type == 2 || body.fromid == 0) {//是系统消息
 
-                    toNickName = LangPack.getLang("chat_system2", "<color=#9EDE00>系統:</color>");
+                    prefix = LangPack.getLang("chat_system2", "<color=#9EDE00>系統:</color>");
 
                }else if (body.type == 1)
                 {
                     
-                    toNickName = "<color=#7373C0>" +WWW.UnEscapeURL(body.fromnick)+ " : </color>";
+                    prefix = "<color=#7373C0>" +WWW.UnEscapeURL(body.fromnick)+ " : </color>";
                    
 
                 }
             }
 
-        textLabel.text = toNickName + words;
+        textLabel.text = prefix + words;
         // Must come after the text is set, since preferredHeight is measured from the current
         // text.
         countHeight();
@@ -135,10 +135,10 @@ public class FloatChatLine :  MonoBehaviour {
      
        string nickname=WWW.UnEscapeURL(hash["fnn"].ToString());//发送消息的昵称
        string words = Convert.ToString(hash["msg"].ToString());
-       var toNickName = "<color=#7373C0>" + nickname + " : </color>";
+       var prefix = "<color=#7373C0>" + nickname + " : </color>";
        int fuid= Convert.ToInt32(hash["fuid"].ToString());//发送者的ID
        int type = Convert.ToInt32(hash["type"].ToString());//聊天类型
-        string toColor = Regex.Replace(words, "<\\/*[^<>]*>", string.Empty);
+        string shownText = Regex.Replace(words, "<\\/*[^<>]*>", string.Empty);
         // Here type 0 means the receiver is offline; this differs from NChatMsg, where type 0 is
         // private.
         if (type == 0)//对方当前不在线
@@ -146,7 +146,7 @@ public class FloatChatLine :  MonoBehaviour {
 
             fuid = 0;
           
-            toColor = "<color=#9EDE00>" + LangPack.getLang("chatOffline", "對方当前不在線，請稍後聯繫") + "</color>";
+            shownText = "<color=#9EDE00>" + LangPack.getLang("chatOffline", "對方当前不在線，請稍後聯繫") + "</color>";
 
         }              
         else if(type==1)//私聊
@@ -159,18 +159,18 @@ public class FloatChatLine :  MonoBehaviour {
             if (touid == HallInfo.instance.player.uid)
             {
 
-                toNickName = string.Format(LangPack.getLang("chat_toyou2", "<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), nickname);
+                prefix = string.Format(LangPack.getLang("chat_toyou2", "<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), nickname);
             }
             else if (fuid == HallInfo.instance.player.uid)
             {
 
-                toNickName = string.Format(LangPack.getLang("chat_tosome2", "<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), toNickName2);
-                Debug.Log("2" + toNickName);
+                prefix = string.Format(LangPack.getLang("chat_tosome2", "<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), toNickName2);
+                Debug.Log("2" + prefix);
             }
         }
            
 
-        textLabel.text = toNickName + toColor;
+        textLabel.text = prefix + shownText;
         countHeight();
     }
    

@@ -444,10 +444,10 @@ public class FloatChatManager : MonoBehaviour {
                 }
                 else
                 {
-                    FloatChatLine tlin = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
-                    float hi = ((GameObject)list[i - 1]).transform.localPosition.y;
+                    FloatChatLine aboveLine = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
+                    float aboveY = ((GameObject)list[i - 1]).transform.localPosition.y;
 
-                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
                 }
 
@@ -471,10 +471,10 @@ public class FloatChatManager : MonoBehaviour {
             }
             else if (list.Count > 1)
             {
-                FloatChatLine tlin = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
-                float hi = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
+                FloatChatLine aboveLine = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
+                float aboveY = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
 
-                obj.transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                obj.transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
 
 
@@ -531,10 +531,10 @@ public class FloatChatManager : MonoBehaviour {
                 }
                 else
                 {
-                    FloatChatLine tlin = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
-                    float hi = ((GameObject)list[i - 1]).transform.localPosition.y;
+                    FloatChatLine aboveLine = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
+                    float aboveY = ((GameObject)list[i - 1]).transform.localPosition.y;
 
-                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
                 }
             }
@@ -554,10 +554,10 @@ public class FloatChatManager : MonoBehaviour {
             }
             else if (list.Count > 1)
             {
-                FloatChatLine tlin = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
-                float hi = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
+                FloatChatLine aboveLine = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
+                float aboveY = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
 
-                obj.transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                obj.transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
             }
         }

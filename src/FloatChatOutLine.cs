@@ -33,7 +33,7 @@ public class FloatChatOutLine : MonoBehaviour {
     public void setText(NChatMsg body) {
      
         msg = body;
-        string toNickName = "";
+        string prefix = "";
         string words = Regex.Replace(WWW.UnEscapeURL(body.msg), "<\\/*[^<>]*>", string.Empty);
 
         // Same prefix and notice rules as FloatChatLine.setText, including clearing fromid on the
@@ -60,7 +60,7 @@ public class FloatChatOutLine : MonoBehaviour {
             if (body.type == 0 && body.result == 5)
             {
 
-                toNickName = "<color=#9EDE00>" + LangPack.getLang("chatOfflineSign", " [離線信息] ") + "</color>" + toNickName;
+                prefix = "<color=#9EDE00>" + LangPack.getLang("chatOfflineSign", " [離線信息] ") + "</color>" + prefix;
 
             }
 
@@ -69,12 +69,12 @@ public class FloatChatOutLine : MonoBehaviour {
                 if (body.toid == HallInfo.instance.player.uid)
                 {
 
-                    toNickName = string.Format(LangPack.getLang("chat_toyou2","<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), WWW.UnEscapeURL(body.fromnick));
+                    prefix = string.Format(LangPack.getLang("chat_toyou2","<color=#ACA044>{0}</color><color=#ACA015>對你</color>說:"), WWW.UnEscapeURL(body.fromnick));
                 }
                 else if (body.fromid == HallInfo.instance.player.uid)
                 {
 
-                    toNickName = string.Format(LangPack.getLang("chat_tosome2","<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), WWW.UnEscapeURL(body.tonick));
+                    prefix = string.Format(LangPack.getLang("chat_tosome2","<color=#ACA015>你對</color><color=#ACA044>{0}</color>說:"), WWW.UnEscapeURL(body.tonick));
                     Debug.Log("2");
                 }
 
@@ -82,19 +82,19 @@ public class FloatChatOutLine : MonoBehaviour {
             else if (body.type == 2 || body.fromid == 0)
             {//是系统消息
 
-                toNickName = LangPack.getLang("chat_system2", "<color=#9EDE00>系統:</color>");
+                prefix = LangPack.getLang("chat_system2", "<color=#9EDE00>系統:</color>");
 
             }
             else if(body.type==1)
             {
 
-                toNickName = "<color=#7373C0>" +WWW.UnEscapeURL(body.fromnick)+ " : </color>";
+                prefix = "<color=#7373C0>" +WWW.UnEscapeURL(body.fromnick)+ " : </color>";
 
 
             }
         }
 
-        textLabel.text = toNickName + words;
+        textLabel.text = prefix + words;
 
         countHeight();
 
