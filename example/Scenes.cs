@@ -236,7 +236,7 @@ public static class Scenes
         Add<LoginSetBtnClick>("Panel/SetButton");
         Add<LocalButtonClick>("Panel/LocalButton");
         Add<WebCeShi>("Panel/TestServer");
-        Add<WebCeShi>("Panel/LiveServer", b => b.webButton = WebCeShi.tt.Waiweb);
+        Add<WebCeShi>("Panel/LiveServer", b => b.webButton = WebCeShi.WebServer.Waiweb);
         // A root of its own, not a placeholder: it has no UILabel.
         var sysVersion = new GameObject("SysVersion");
         sysVersion.AddComponent<UISysFontLabel>();

@@ -481,11 +481,11 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
         {
             if (BJPlayerManager.gameloadObj != null)
                 GameObject.Destroy(BJPlayerManager.gameloadObj);
-            System.Collections.Hashtable ht1 = new System.Collections.Hashtable();
-            ht1["cmd"] = msgHead;
-            ht1["body"] = strData.Substring(9, strData.Length - 9);
+            System.Collections.Hashtable message = new System.Collections.Hashtable();
+            message["cmd"] = msgHead;
+            message["body"] = strData.Substring(9, strData.Length - 9);
 
-            API.Broadcast("ComEvent::GAME_SOCKET_RECIVE_MESSAGE", ht1);
+            API.Broadcast("ComEvent::GAME_SOCKET_RECIVE_MESSAGE", message);
 
             popMsgData();
         }

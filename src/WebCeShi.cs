@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class WebCeShi : MonoBehaviour
 {
-    public enum tt
+    public enum WebServer
     {
         Neiweb,
         Waiweb
     }
-    public tt webButton;
+    public WebServer webButton;
 
 
 	// Use this for initialization
@@ -29,10 +29,10 @@ public class WebCeShi : MonoBehaviour
         // after the click use the new address.
         switch (webButton)
         {
-            case tt.Neiweb:
+            case WebServer.Neiweb:
         Configs.HttpServerUrl = "http://test.gameserver.example";
                 break;
-            case tt.Waiweb:
+            case WebServer.Waiweb:
                 Configs.HttpServerUrl = "http://live.gameserver.example";
                 break;
         }

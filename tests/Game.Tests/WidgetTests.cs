@@ -88,7 +88,7 @@ public class WidgetTests : IDisposable
         {
             WebCeShi test = Engine.Root("Test").AddComponent<WebCeShi>();
             WebCeShi live = Engine.Root("Live").AddComponent<WebCeShi>();
-            live.webButton = WebCeShi.tt.Waiweb;
+            live.webButton = WebCeShi.WebServer.Waiweb;
             Engine.Click(test.gameObject);
             Assert.Equal("http://test.gameserver.example/tencent/mobile/mobile.php?", Configs.HttpServerQQUrl);
             Engine.Click(live.gameObject);
