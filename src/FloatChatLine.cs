@@ -55,7 +55,7 @@ public class FloatChatLine :  MonoBehaviour {
 
             // An offline or muted result replaces the text with a notice and clears fromid, so the
             // sender is treated as the system from then on; this changes the caller's object too.
-            if (body.result == 1)//不在线
+            if (body.result == (int)ChatMsgResult.OFFLINE_RESULT)//不在线
             {
 
                 body.fromid = 0;
@@ -76,7 +76,7 @@ public class FloatChatLine :  MonoBehaviour {
             {
                 // A private line with result 5 gets the offline tag; it is the only prefix that is
                 // built up rather than replaced.
-                if (body.type==0&&body.result == 5) {
+                if (body.type==(byte)ChatMsgType.PRIVATE&&body.result == 5) {
 
                     prefix = "<color=#9EDE00>" + LangPack.getLang("chatOfflineSign"," [離線信息] ") + "</color>" + prefix;
 
@@ -84,7 +84,7 @@ public class FloatChatLine :  MonoBehaviour {
 
                 // Result 5 is excluded, so an offline private line keeps its tag and gets no "to
                 // you"/"you to" label.
-                if (body.type==0&&body.result!=5) {
+                if (body.type==(byte)ChatMsgType.PRIVATE&&body.result!=5) {
 
                     if (body.toid == HallInfo.instance.player .uid )
                     {
@@ -98,11 +98,11 @@ public class FloatChatLine :  MonoBehaviour {
                         Debug.Log("2");
                     }
 
-                } else if (body.type == 2 || body.fromid == 0) {//是系统消息
+                } else if (body.type == (byte)ChatMsgType.SYSTEM || body.fromid == 0) {//是系统消息
 
                     prefix = LangPack.getLang("chat_system2", "<color=#9EDE00>系統:</color>");
 
-               }else if (body.type == 1)
+               }else if (body.type == (byte)ChatMsgType.WORLD)
                 {
                     
                     prefix = "<color=#7373C0>" +WWW.UnEscapeURL(body.fromnick)+ " : </color>";
@@ -204,7 +204,7 @@ public class FloatChatLine :  MonoBehaviour {
             Player player = new Player();  //组装Player对象
             // When the local player sent a private line, the click opens the receiver's profile
             // instead of their own.
-            if (msg.type == 0 && msg.fromid == HallInfo.instance.player.uid)
+            if (msg.type == (byte)ChatMsgType.PRIVATE && msg.fromid == HallInfo.instance.player.uid)
             {
                 player.username = msg.toname;
                 Debug.Log("msg.fromid =" + msg.fromid + "/msg.toname--" + msg.toname);

@@ -298,10 +298,10 @@ public class FloatChatManager : MonoBehaviour {
                     {
                         return; }
                 }
-                GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, 1);//公共聊天类型是1
+                GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, (int)ChatMsgType.WORLD);//公共聊天类型是1
 
             }else
-            GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, 1);
+            GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, (int)ChatMsgType.WORLD);
 
         }
     }

@@ -38,7 +38,7 @@ public class FloatChatOutLine : MonoBehaviour {
 
         // Same prefix and notice rules as FloatChatLine.setText, including clearing fromid on the
         // shared message.
-        if (body.result == 1)//不在线
+        if (body.result == (int)ChatMsgResult.OFFLINE_RESULT)//不在线
         {
 
             body.fromid = 0;
@@ -57,14 +57,14 @@ public class FloatChatOutLine : MonoBehaviour {
         }
         else
         {
-            if (body.type == 0 && body.result == 5)
+            if (body.type == (byte)ChatMsgType.PRIVATE && body.result == 5)
             {
 
                 prefix = "<color=#9EDE00>" + LangPack.getLang("chatOfflineSign", " [離線信息] ") + "</color>" + prefix;
 
             }
 
-            if (body.type == 0 && body.result != 5)
+            if (body.type == (byte)ChatMsgType.PRIVATE && body.result != 5)
             { 
                 if (body.toid == HallInfo.instance.player.uid)
                 {
@@ -79,13 +79,13 @@ public class FloatChatOutLine : MonoBehaviour {
                 }
 
             }
-            else if (body.type == 2 || body.fromid == 0)
+            else if (body.type == (byte)ChatMsgType.SYSTEM || body.fromid == 0)
             {//是系统消息
 
                 prefix = LangPack.getLang("chat_system2", "<color=#9EDE00>系統:</color>");
 
             }
-            else if(body.type==1)
+            else if(body.type==(byte)ChatMsgType.WORLD)
             {
 
                 prefix = "<color=#7373C0>" +WWW.UnEscapeURL(body.fromnick)+ " : </color>";
