@@ -486,14 +486,14 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     {
         UnityEngine.Debug.Log("解析登录="+msg);
         
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        int result = System.Convert.ToInt32(he["result"].ToString());
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        int result = System.Convert.ToInt32(data["result"].ToString());
         if (result == 1)
         {
-            string un = System.Convert.ToString(he["un"]);
-            string nickName = WWW.UnEscapeURL(he["nn"].ToString());
-            int ng = System.Convert.ToInt32(he["nGameId"].ToString());
+            string un = System.Convert.ToString(data["un"]);
+            string nickName = WWW.UnEscapeURL(data["nn"].ToString());
+            int ng = System.Convert.ToInt32(data["nGameId"].ToString());
 
             ChatLogin login = new ChatLogin(null);
             login.nickname = nickName;
@@ -505,8 +505,8 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     {
         UnityEngine.Debug.Log("解析发送任务=" + msg); 
 
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
        
     }
 
@@ -514,19 +514,19 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     {
         UnityEngine.Debug.Log("解析有新玩家登录=" + msg); 
 
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
 
         GameObject onlineListButton = GameObject.Find("OnlinePlayerButton");
 
 
         NChatInfo info = new NChatInfo();
-        int type = System.Convert.ToInt32(he["type"]);
-        int uid = System.Convert.ToInt32(he["uid"]);
-        int online = System.Convert.ToInt32(he["online"]);
-        string roomid = System.Convert.ToString(he["roomid"]);
-        int tableid = System.Convert.ToInt32(he["tableid"]);
-        string golds = System.Convert.ToString(he["golds"]);
+        int type = System.Convert.ToInt32(data["type"]);
+        int uid = System.Convert.ToInt32(data["uid"]);
+        int online = System.Convert.ToInt32(data["online"]);
+        string roomid = System.Convert.ToString(data["roomid"]);
+        int tableid = System.Convert.ToInt32(data["tableid"]);
+        string golds = System.Convert.ToString(data["golds"]);
         info.uid = uid;
         info.online = (online == 1) ? true : false;
         if (roomid == string.Empty) {
@@ -632,18 +632,18 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         UnityEngine.Debug.Log("解析在线列表="+msg);
 
         
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        ArrayList linesHeList = he["lines"] as ArrayList;        
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        ArrayList lines = data["lines"] as ArrayList;        
         HallInfo.instance.onlineListSort.Clear();
         for (int i = 0; i < HallInfo.instance.roomlist.Count; ++i)
         {
             HallInfo.instance.roomlist[i].onlineNumStat = 0;
         }
 
-        for (int i = 0; i < linesHeList.Count; i++)
+        for (int i = 0; i < lines.Count; i++)
         {
-            Hashtable line = linesHeList[i] as Hashtable;
+            Hashtable line = lines[i] as Hashtable;
             NChatInfo item = new NChatInfo();
             RoomInfo ri = new RoomInfo();
             int roomid =  System.Convert.ToInt32(line["roomtype"].ToString());
@@ -702,14 +702,14 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
     public  void TASKSERVER_LABA_NOTIFY(string msg)
     {
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        string info = System.Convert.ToString(he["info"].ToString());
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        string info = data["info"].ToString();
 
-        int type = System.Convert.ToInt32(he["type"].ToString());
+        int type = System.Convert.ToInt32(data["type"].ToString());
         if (type == 0)
         {
-            string lage = System.Convert.ToString(he["lage"].ToString());
+            string lage = data["lage"].ToString();
 
             string tempLang = string.Empty;
             if( LangPack.defaultLang == "zh_CN"){
@@ -765,11 +765,11 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             chatPanel.GetComponent<FloatChatManager>().TaskpushText(msg);
         }
                
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        string fname = System.Convert.ToString(he["fun"].ToString());
-        string str = System.Convert.ToString(he["msg"].ToString());
-        int type = System.Convert.ToInt32(he["type"].ToString());
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        string fname = data["fun"].ToString();
+        string str = data["msg"].ToString();
+        int type = System.Convert.ToInt32(data["type"].ToString());
         NChatMsg chatMsg = new NChatMsg(null);
         chatMsg.fromname = fname;
         chatMsg.msg = str;
@@ -786,10 +786,10 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     public   void TASKSERVER_TASK_GameCenter(string  msgBody)
     {
         UnityEngine.Debug.Log("msgBody="+msgBody);
-        Hashtable he = MiniJSON.jsonDecode(msgBody) as Hashtable;
-        if (he == null) return;
-        int count = System.Convert.ToInt32(he["count"]);
-        ArrayList tasks = he["task"] as ArrayList;
+        Hashtable data = MiniJSON.jsonDecode(msgBody) as Hashtable;
+        if (data == null) return;
+        int count = System.Convert.ToInt32(data["count"]);
+        ArrayList tasks = data["task"] as ArrayList;
         for (int i = 0; i < count; i++)
         {
             Hashtable task = tasks[i] as Hashtable;

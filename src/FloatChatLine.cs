@@ -134,7 +134,7 @@ public class FloatChatLine :  MonoBehaviour {
         }
      
        string nickname=WWW.UnEscapeURL(hash["fnn"].ToString());//发送消息的昵称
-       string words = Convert.ToString(hash["msg"].ToString());
+       string words = hash["msg"].ToString();
        var prefix = "<color=#7373C0>" + nickname + " : </color>";
        int fuid= Convert.ToInt32(hash["fuid"].ToString());//发送者的ID
        int type = Convert.ToInt32(hash["type"].ToString());//聊天类型

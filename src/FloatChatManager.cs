@@ -705,7 +705,7 @@ public class FloatChatManager : MonoBehaviour {
         }
 
         int type = Convert.ToInt32(hash["type"].ToString());
-        string fromname = Convert.ToString(hash["fun"].ToString());
+        string fromname = hash["fun"].ToString();
         int fid = Convert.ToInt32(hash["fuid"]);
         Player fplayer = null;
 
