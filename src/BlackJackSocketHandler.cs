@@ -636,16 +636,16 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
 
     public void sendMassItem(int itemId)
     {
-        string pemStr = "02MPRO" + itemId + '\0';
-        Debuger.Log("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "02MPRO" + itemId + '\0';
+        Debuger.Log("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendUseItem(int pid, string toName)
     {
-        string pemStr = "02PROP" + pid + '|' + toName + '\0';
-        Debuger.Log("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "02PROP" + pid + '|' + toName + '\0';
+        Debuger.Log("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     /// <summary>
@@ -698,9 +698,9 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     //发送连接服务器验证  pkey 大厅传来的客户端配置表
     public void sendPkey(string roomID, bool isAutoSend = false)
     {
-        string pemStr = "01CONN" + UserData.pkey + "|" + roomID +'\0';
-        Debuger.LogError("send:" + pemStr);
-        this.pkeyStr = pemStr;
+        string command = "01CONN" + UserData.pkey + "|" + roomID +'\0';
+        Debuger.LogError("send:" + command);
+        this.pkeyStr = command;
         autoLogin = isAutoSend;
         renewBGSocket();
     }
@@ -735,18 +735,18 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     public void sendBastPkey(string roomID, int roomidx, bool isAutoSend = false)
     {
         // Adds the room index as a third field to request a specific best room.
-        string pemStr = "01CONN" + UserData.pkey + "|" + roomID + "|" + roomidx + '\0';
-        Debuger.LogError("sendBastPkey:" + pemStr);
-        this.pkeyStr = pemStr;
+        string command = "01CONN" + UserData.pkey + "|" + roomID + "|" + roomidx + '\0';
+        Debuger.LogError("sendBastPkey:" + command);
+        this.pkeyStr = command;
         autoLogin = isAutoSend;
         renewBGSocket();
     }
 
     public void EnterFriendRoom(string roomid, int roomidx, int tableid, int gameid, bool isAutoSend)
     {
-        string pemStr = "01CONN" + UserData.pkey + "|" + roomid + "|" + roomidx + "|" + tableid + "|" + gameid + '\0'; ;
-        Debuger.Log("send:" + pemStr);
-        this.pkeyStr = pemStr;
+        string command = "01CONN" + UserData.pkey + "|" + roomid + "|" + roomidx + "|" + tableid + "|" + gameid + '\0'; ;
+        Debuger.Log("send:" + command);
+        this.pkeyStr = command;
         autoLogin = isAutoSend;
         renewBGSocket();
     }
@@ -756,9 +756,9 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
 	/// </summary>
     public void sendChangeTable()
     {
-        string pemStr = "05CHTB" + '\0';
-        Debuger.Log("Send Change Table:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05CHTB" + '\0';
+        Debuger.Log("Send Change Table:" + command);
+        bgSocket.sendString(command);
     }
 
     /// <summary>
@@ -766,9 +766,9 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
 	/// </summary>
     public void sendBeBanker()
     {
-        string pemStr = "05APBS" + '\0';
-        Debuger.Log("Send Be Banker:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05APBS" + '\0';
+        Debuger.Log("Send Be Banker:" + command);
+        bgSocket.sendString(command);
     }
 
     /// <summary>
@@ -776,9 +776,9 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
 	/// </summary>
     public void sendCancelBeBanker()
     {
-        string pemStr = "05UNBS" + '\0';
-        Debuger.Log("Send Cancel Be Banker:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05UNBS" + '\0';
+        Debuger.Log("Send Cancel Be Banker:" + command);
+        bgSocket.sendString(command);
     }
 
     /// <summary>
@@ -787,13 +787,13 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     /// <param name="toName"></param>
     public void sendBeFriend(string toName)
     {
-        string pemStr = "02FRID" + toName + '\0';
-        Debuger.Log("Send Data:" + pemStr);
+        string command = "02FRID" + toName + '\0';
+        Debuger.Log("Send Data:" + command);
         if (bgSocket == null)
         {
             return;
         }
-        bgSocket.sendString(pemStr);
+        bgSocket.sendString(command);
     }
 
     /// <summary>
@@ -802,80 +802,80 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     /// <param name="toName"></param>
     public void sendDelFriend(string toName)
     {
-        string pemStr = "02DELF" + toName + '\0';
-        Debuger.Log("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "02DELF" + toName + '\0';
+        Debuger.Log("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendGetCard(int pos)
     {
-        string pemStr = "05GANC" + pos + '\0';
-        Debuger.Log("Send Get A Card:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05GANC" + pos + '\0';
+        Debuger.Log("Send Get A Card:" + command);
+        bgSocket.sendString(command);
     }
     public void sendGiveUp()
     {
-        string pemStr = "05GMOV" + '\0';
-        Debuger.Log("Send Give Up:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05GMOV" + '\0';
+        Debuger.Log("Send Give Up:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendStopCard()
     {
-        string pemStr = "05STOP" + '\0';
-        Debuger.Log("Send Stop:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05STOP" + '\0';
+        Debuger.Log("Send Stop:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendDouble()
     {
-        string pemStr = "05DBTM" + '\0';
-        Debuger.Log("Send Double:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05DBTM" + '\0';
+        Debuger.Log("Send Double:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendSafe()
     {
-        string pemStr = "05SAFE" + '\0';
-        Debuger.Log("Send Safe:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05SAFE" + '\0';
+        Debuger.Log("Send Safe:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendSplitCard(int pos)
     {
-        string pemStr = "05PTCS" + pos + '\0'; ;
-        Debuger.Log("Send Split Card:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05PTCS" + pos + '\0'; ;
+        Debuger.Log("Send Split Card:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendBet(int coinIndex, int pos)
     {
         // The coin index is padded to two digits, so 3 with pos 1 sends "05POPC031".
-        string pemStr = "05POPC" + (coinIndex > 9 ? "" + coinIndex : "0" + coinIndex) + "" + pos + '\0';
-        Debuger.Log("Send Bet:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05POPC" + (coinIndex > 9 ? "" + coinIndex : "0" + coinIndex) + "" + pos + '\0';
+        Debuger.Log("Send Bet:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendBetTotal(long coinTotal, int pos)
     {
         // Uses the same POPC code as sendBet but with a pipe-separated total.
-        string pemStr = "05POPC" + pos + "|" + coinTotal + '\0';
-        Debuger.Log("Send Bet Total:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05POPC" + pos + "|" + coinTotal + '\0';
+        Debuger.Log("Send Bet Total:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendSitDown(int pos)
     {
-        string pemStr = "05SITD" + pos + '\0';
-        Debuger.Log("Send Sit Down:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05SITD" + pos + '\0';
+        Debuger.Log("Send Sit Down:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendStandUp()
     {
-        string pemStr = "05SDUP" + '\0';
-        Debuger.Log("Send Stand Up:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05SDUP" + '\0';
+        Debuger.Log("Send Stand Up:" + command);
+        bgSocket.sendString(command);
     }
 
 	/// <summary>
@@ -886,51 +886,51 @@ public class BlackJackSocketHandler : MonoBehaviour, BGISocket
     public void sendEmo(int typeId, int emoID)
     {
         //#### typeId = pos未知属性.
-        string pemStr = "05SMIL" + emoID.ToString("00") + typeId + '\0';
-        Debuger.LogError("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05SMIL" + emoID.ToString("00") + typeId + '\0';
+        Debuger.LogError("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendDismiss(int pos, int type)
     {
-        string pemStr = "05KICK" + pos + "|" + type + '\0';
-        Debuger.Log("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05KICK" + pos + "|" + type + '\0';
+        Debuger.Log("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     public void sendBack(int seatindex)
     {
-        string pemStr = "05CMBK" + seatindex + '\0';
-        Debuger.Log("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05CMBK" + seatindex + '\0';
+        Debuger.Log("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     public void SendBuyLottery(long chips)
     {
-        string pemStr = "05BLOT" + chips + '\0';
-        Debuger.Log("Send Data:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05BLOT" + chips + '\0';
+        Debuger.Log("Send Data:" + command);
+        bgSocket.sendString(command);
     }
 
     public void SendMatch()
     {
-        string pemStr = "05GOON" + '\0';
-        Debuger.Log("SendMatchStr:" + pemStr);
-        bgSocket.sendString(pemStr);
+        string command = "05GOON" + '\0';
+        Debuger.Log("SendMatchStr:" + command);
+        bgSocket.sendString(command);
 
     }
 
     public void SendExitRoom()
     {
-        string pemStr = "02LTBL" + '\0';
-        Debuger.Log("Send Data:" + pemStr);
+        string command = "02LTBL" + '\0';
+        Debuger.Log("Send Data:" + command);
         // Returns quietly when there is no socket, so leaving a room after a drop does not throw.
         if (bgSocket == null)
         {
             return;
         }
         //.告诉服务器消息消息
-        bgSocket.sendString(pemStr);
+        bgSocket.sendString(command);
     }
 
 }
