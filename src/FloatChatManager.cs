@@ -641,9 +641,9 @@ public class FloatChatManager : MonoBehaviour {
 
                 GameObject temp_objs = FPanelHelper.CloneObj(privateChatGrid, prefabPath);
 
-                FloatChatLine lines = temp_objs.GetComponent<FloatChatLine>();
+                FloatChatLine priLine = temp_objs.GetComponent<FloatChatLine>();
 
-                lines.setText(body);
+                priLine.setText(body);
 
                 privateTextList.Add(temp_objs);
 
