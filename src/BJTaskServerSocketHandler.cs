@@ -459,10 +459,10 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
             for ( int i = 0; i < 9 - uid.Length; i = -1, i++)
                 uid = uid.Insert(0, "0");
         }
-        string uidStr = "02SCRT" + uid + "|" + msg + (char)0;
-        UnityEngine.Debug.Log("Send Bet Total:" + uidStr);
+        string command = "02SCRT" + uid + "|" + msg + (char)0;
+        UnityEngine.Debug.Log("Send Bet Total:" + command);
         
-        bgSocket.sendString(uidStr);
+        bgSocket.sendString(command);
     }
 
 
@@ -486,18 +486,18 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     {
         UnityEngine.Debug.Log("解析登录="+msg);
         
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        int result = System.Convert.ToInt32(he["result"].ToString());
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        int result = System.Convert.ToInt32(data["result"].ToString());
         if (result == 1)
         {
-            string un = System.Convert.ToString(he["un"]);
-            string nickName = WWW.UnEscapeURL(he["nn"].ToString());
-            int ng = System.Convert.ToInt32(he["nGameId"].ToString());
+            string un = System.Convert.ToString(data["un"]);
+            string nickName = WWW.UnEscapeURL(data["nn"].ToString());
+            int ng = System.Convert.ToInt32(data["nGameId"].ToString());
 
-            ChatLogin ml = new ChatLogin(null);
-            ml.nickname = nickName;
-            ml.username = un;
+            ChatLogin login = new ChatLogin(null);
+            login.nickname = nickName;
+            login.username = un;
         }
     }
 
@@ -505,8 +505,8 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     {
         UnityEngine.Debug.Log("解析发送任务=" + msg); 
 
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
        
     }
 
@@ -514,19 +514,19 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     {
         UnityEngine.Debug.Log("解析有新玩家登录=" + msg); 
 
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
 
         GameObject onlineListButton = GameObject.Find("OnlinePlayerButton");
 
 
         NChatInfo info = new NChatInfo();
-        int type = System.Convert.ToInt32(he["type"]);
-        int uid = System.Convert.ToInt32(he["uid"]);
-        int online = System.Convert.ToInt32(he["online"]);
-        string roomid = System.Convert.ToString(he["roomid"]);
-        int tableid = System.Convert.ToInt32(he["tableid"]);
-        string golds = System.Convert.ToString(he["golds"]);
+        int type = System.Convert.ToInt32(data["type"]);
+        int uid = System.Convert.ToInt32(data["uid"]);
+        int online = System.Convert.ToInt32(data["online"]);
+        string roomid = System.Convert.ToString(data["roomid"]);
+        int tableid = System.Convert.ToInt32(data["tableid"]);
+        string golds = System.Convert.ToString(data["golds"]);
         info.uid = uid;
         info.online = (online == 1) ? true : false;
         if (roomid == string.Empty) {
@@ -549,7 +549,7 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
         if (HallInfo.instance.onlineListSort.ContainsKey(info.uid))
         {
-            NChatInfo ii = HallInfo.instance.onlineListSort[info.uid];
+            NChatInfo listed = HallInfo.instance.onlineListSort[info.uid];
             if (!info.online)
             {
                 if (type == 1)
@@ -571,41 +571,41 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                     if (RoomData.FindRoomByID(info.id.ToString()) != null)
                     {
                         RoomData.FindRoomByID(info.id.ToString()).onlineNum++;
-                        ii.id = info.id;
+                        listed.id = info.id;
 
-                          RoomData.FindRoomByID(ii.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
-                          RoomData.FindRoomByID(ii.id.ToString()).tableid = info.tableid;
-                          RoomData.FindRoomByID(ii.id.ToString()).roomid = info.roomid;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
+                          RoomData.FindRoomByID(listed.id.ToString()).tableid = info.tableid;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomid = info.roomid;
                     }
                 }
                 else if (type == 3)
                 {
-                    if (RoomData.FindRoomByID(ii.id.ToString()) != null)
+                    if (RoomData.FindRoomByID(listed.id.ToString()) != null)
                     {
-                        RoomData.FindRoomByID(ii.id.ToString()).onlineNum--;
+                        RoomData.FindRoomByID(listed.id.ToString()).onlineNum--;
                     }
                     if (RoomData.FindRoomByID(info.id.ToString()) != null)
                     {
                         RoomData.FindRoomByID(info.id.ToString()).onlineNum++;
-                        ii.id = info.id;
-                          RoomData.FindRoomByID(ii.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
-                          RoomData.FindRoomByID(ii.id.ToString()).tableid = info.tableid;
-                          RoomData.FindRoomByID(ii.id.ToString()).roomid = info.roomid;
+                        listed.id = info.id;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomidx = System.Convert.ToInt32(info.roomid.Substring(info.roomid.Length - 1, 1))-1;
+                          RoomData.FindRoomByID(listed.id.ToString()).tableid = info.tableid;
+                          RoomData.FindRoomByID(listed.id.ToString()).roomid = info.roomid;
                     }
                 }
                 else if (type == 4)
                 {
 
-                    if (RoomData.FindRoomByID(ii.id.ToString()) != null)
+                    if (RoomData.FindRoomByID(listed.id.ToString()) != null)
                     {
-                        RoomData.FindRoomByID(ii.id.ToString()).onlineNum--;
-                        ii.id = info.id;
-                        RoomData.FindRoomByID(ii.id.ToString()).roomid = info.roomid;
+                        RoomData.FindRoomByID(listed.id.ToString()).onlineNum--;
+                        listed.id = info.id;
+                        RoomData.FindRoomByID(listed.id.ToString()).roomid = info.roomid;
                     }
-                    ii.uid = uid;
-                    ii.tableid = tableid;
-                    ii.roomid = roomid;
-                    ii.online = (online == 1) ? true : false;
+                    listed.uid = uid;
+                    listed.tableid = tableid;
+                    listed.roomid = roomid;
+                    listed.online = (online == 1) ? true : false;
                 }
             }
 
@@ -632,25 +632,25 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
         UnityEngine.Debug.Log("解析在线列表="+msg);
 
         
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        ArrayList linesHeList = he["lines"] as ArrayList;        
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        ArrayList lines = data["lines"] as ArrayList;        
         HallInfo.instance.onlineListSort.Clear();
         for (int i = 0; i < HallInfo.instance.roomlist.Count; ++i)
         {
             HallInfo.instance.roomlist[i].onlineNumStat = 0;
         }
 
-        for (int i = 0; i < linesHeList.Count; i++)
+        for (int i = 0; i < lines.Count; i++)
         {
-            Hashtable lnete = linesHeList[i] as Hashtable;
+            Hashtable line = lines[i] as Hashtable;
             NChatInfo item = new NChatInfo();
             RoomInfo ri = new RoomInfo();
-            int roomid =  System.Convert.ToInt32(lnete["roomtype"].ToString());
-            int uid = System.Convert.ToInt32(lnete["uid"].ToString());
-            int tableid = System.Convert.ToInt32(lnete["tableid"].ToString());
-            int srcroomidx = System.Convert.ToInt32(lnete["roomidx"].ToString());
-            string srcroomid = System.Convert.ToString(lnete["roomid"]);
+            int roomid =  System.Convert.ToInt32(line["roomtype"].ToString());
+            int uid = System.Convert.ToInt32(line["uid"].ToString());
+            int tableid = System.Convert.ToInt32(line["tableid"].ToString());
+            int srcroomidx = System.Convert.ToInt32(line["roomidx"].ToString());
+            string srcroomid = System.Convert.ToString(line["roomid"]);
             int tableidTempInt = tableid;
             string tableidTempStr = ( "00" + tableidTempInt);
 
@@ -702,14 +702,14 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
     public  void TASKSERVER_LABA_NOTIFY(string msg)
     {
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        string info = System.Convert.ToString(he["info"].ToString());
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        string info = data["info"].ToString();
 
-        int type = System.Convert.ToInt32(he["type"].ToString());
+        int type = System.Convert.ToInt32(data["type"].ToString());
         if (type == 0)
         {
-            string lage = System.Convert.ToString(he["lage"].ToString());
+            string lage = data["lage"].ToString();
 
             string tempLang = string.Empty;
             if( LangPack.defaultLang == "zh_CN"){
@@ -738,9 +738,9 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
                 uname = temp.Substring (0, atname);
                 if (temp.IndexOf ("/", atname) >= 0) {
                     int index = temp.IndexOf ("/", atname);
-                    string us = (string)temp.Substring (atname + 3, index - atname - 3);
+                    string golds = temp.Substring (atname + 3, index - atname - 3);
                     info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
-                           + "<color=#FFFF72>" + us + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
+                           + "<color=#FFFF72>" + golds + "</color>" + LangPack.getLang ("Diammond_Message2", string.Empty);
                     GameNotificationBoard.showBoard(info, GameNotificationBoard.MessageLevel.Normal_level);
                 } else {
                     info = LangPack.getLang ("Diammond_Message", string.Empty) + "<color=#FFFF72>" + uname + "</color>" + LangPack.getLang ("Diammond_Message1", string.Empty) 
@@ -759,25 +759,25 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
 
         UnityEngine.Debug.Log("解析聊天=" + msg);
 
-         Transform  panelJec = GameObject.Find("Panel") == null ? null : GameObject.Find("Panel").transform.FindChild("NewChatPanel");
-        if (panelJec != null)
+         Transform  chatPanel = GameObject.Find("Panel") == null ? null : GameObject.Find("Panel").transform.FindChild("NewChatPanel");
+        if (chatPanel != null)
         {
-            panelJec.GetComponent<FloatChatManager>().TaskpushText(msg);
+            chatPanel.GetComponent<FloatChatManager>().TaskpushText(msg);
         }
                
-        Hashtable he = MiniJSON.jsonDecode(msg) as Hashtable;
-        if (he == null) return;
-        string fname = System.Convert.ToString(he["fun"].ToString());
-        string str = System.Convert.ToString(he["msg"].ToString());
-        int type = System.Convert.ToInt32(he["type"].ToString());
-        NChatMsg mg = new NChatMsg(null);
-        mg.fromname = fname;
-        mg.msg = str;
+        Hashtable data = MiniJSON.jsonDecode(msg) as Hashtable;
+        if (data == null) return;
+        string fname = data["fun"].ToString();
+        string str = data["msg"].ToString();
+        int type = System.Convert.ToInt32(data["type"].ToString());
+        NChatMsg chatMsg = new NChatMsg(null);
+        chatMsg.fromname = fname;
+        chatMsg.msg = str;
 
 
         if (Global.isInGame()&&type == 2)
         {
-            GetComponent<ChatDataHandler>().ShowDialogOnSeat(mg);
+            GetComponent<ChatDataHandler>().ShowDialogOnSeat(chatMsg);
         }
 
     }
@@ -786,21 +786,21 @@ public class BJTaskServerSocketHandler : MonoBehaviour,BGISocket
     public   void TASKSERVER_TASK_GameCenter(string  msgBody)
     {
         UnityEngine.Debug.Log("msgBody="+msgBody);
-        Hashtable he = MiniJSON.jsonDecode(msgBody) as Hashtable;
-        if (he == null) return;
-        int nt = System.Convert.ToInt32(he["count"]);
-        ArrayList baa = he["task"] as ArrayList;
-        for (int i = 0; i < nt; i++)
+        Hashtable data = MiniJSON.jsonDecode(msgBody) as Hashtable;
+        if (data == null) return;
+        int count = System.Convert.ToInt32(data["count"]);
+        ArrayList tasks = data["task"] as ArrayList;
+        for (int i = 0; i < count; i++)
         {
-            Hashtable i1 = baa[i] as Hashtable;
-            int tid = System.Convert.ToInt32(i1["tid"]);
-            int state = System.Convert.ToInt32(i1["state"]);
-            int ctype = System.Convert.ToInt32(i1["ctype"]);
-            int btype = System.Convert.ToInt32(i1["btype"]);
-            string bonus = System.Convert.ToString(i1["bonus"]);
-            int rel = System.Convert.ToInt32(i1["rel"]);
-            int total = System.Convert.ToInt32(i1["total"]);
-            int num = System.Convert.ToInt32(i1["num"]);
+            Hashtable task = tasks[i] as Hashtable;
+            int tid = System.Convert.ToInt32(task["tid"]);
+            int state = System.Convert.ToInt32(task["state"]);
+            int ctype = System.Convert.ToInt32(task["ctype"]);
+            int btype = System.Convert.ToInt32(task["btype"]);
+            string bonus = System.Convert.ToString(task["bonus"]);
+            int rel = System.Convert.ToInt32(task["rel"]);
+            int total = System.Convert.ToInt32(task["total"]);
+            int num = System.Convert.ToInt32(task["num"]);
             ReportProgress(tid.ToString(), num * 100.0 / total);
         }
     }

@@ -264,8 +264,7 @@ public class FloatChatManager : MonoBehaviour {
             // and nothing is sent.
             if (string.IsNullOrEmpty(this.toUsername) || string.IsNullOrEmpty(toNickname) || toUid == 0)
             {
-                string tiptext = Localization.instance.Get("privateTip");
-                GameIPHONEMessageShowBoard.showBoard(tiptext);
+                GameIPHONEMessageShowBoard.showBoard(Localization.instance.Get("privateTip"));
                 return;
             }
            
@@ -299,10 +298,10 @@ public class FloatChatManager : MonoBehaviour {
                     {
                         return; }
                 }
-                GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, 1);//公共聊天类型是1
+                GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, (int)ChatMsgType.WORLD);//公共聊天类型是1
 
             }else
-            GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, 1);
+            GameObject.Find("Socket").GetComponent<ChatDataHandler>().CHAT_SEND_MESSAGE(chatmsg, (int)ChatMsgType.WORLD);
 
         }
     }
@@ -445,10 +444,10 @@ public class FloatChatManager : MonoBehaviour {
                 }
                 else
                 {
-                    FloatChatLine tlin = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
-                    float hi = ((GameObject)list[i - 1]).transform.localPosition.y;
+                    FloatChatLine aboveLine = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
+                    float aboveY = ((GameObject)list[i - 1]).transform.localPosition.y;
 
-                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
                 }
 
@@ -472,10 +471,10 @@ public class FloatChatManager : MonoBehaviour {
             }
             else if (list.Count > 1)
             {
-                FloatChatLine tlin = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
-                float hi = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
+                FloatChatLine aboveLine = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
+                float aboveY = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
 
-                obj.transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                obj.transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
 
 
@@ -532,10 +531,10 @@ public class FloatChatManager : MonoBehaviour {
                 }
                 else
                 {
-                    FloatChatLine tlin = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
-                    float hi = ((GameObject)list[i - 1]).transform.localPosition.y;
+                    FloatChatLine aboveLine = ((GameObject)list[i - 1]).GetComponent<FloatChatLine>();
+                    float aboveY = ((GameObject)list[i - 1]).transform.localPosition.y;
 
-                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                    ((GameObject)list[i]).transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
                 }
             }
@@ -555,10 +554,10 @@ public class FloatChatManager : MonoBehaviour {
             }
             else if (list.Count > 1)
             {
-                FloatChatLine tlin = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
-                float hi = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
+                FloatChatLine aboveLine = ((GameObject)list[list.Count - 2]).GetComponent<FloatChatLine>();
+                float aboveY = ((GameObject)list[list.Count - 2]).transform.localPosition.y;
 
-                obj.transform.localPosition = new Vector3(0, hi - (tlin.lineHeight + space), 0);
+                obj.transform.localPosition = new Vector3(0, aboveY - (aboveLine.lineHeight + space), 0);
 
             }
         }
@@ -642,9 +641,9 @@ public class FloatChatManager : MonoBehaviour {
 
                 GameObject temp_objs = FPanelHelper.CloneObj(privateChatGrid, prefabPath);
 
-                FloatChatLine lines = temp_objs.GetComponent<FloatChatLine>();
+                FloatChatLine priLine = temp_objs.GetComponent<FloatChatLine>();
 
-                lines.setText(body);
+                priLine.setText(body);
 
                 privateTextList.Add(temp_objs);
 
@@ -706,7 +705,7 @@ public class FloatChatManager : MonoBehaviour {
         }
 
         int type = Convert.ToInt32(hash["type"].ToString());
-        string fromname = Convert.ToString(hash["fun"].ToString());
+        string fromname = hash["fun"].ToString();
         int fid = Convert.ToInt32(hash["fuid"]);
         Player fplayer = null;
 
@@ -826,8 +825,7 @@ public class FloatChatManager : MonoBehaviour {
             string ltype = grid.transform.parent.name;
 
             RectTransform gridrect = grid.GetComponent<RectTransform>();
-            float heig = ((GameObject)list[0]).GetComponent<FloatChatLine>().lineHeight;
-            float height = heig + space;
+            float height = ((GameObject)list[0]).GetComponent<FloatChatLine>().lineHeight + space;
             Destroy(((GameObject)list[0]).gameObject);
             list.RemoveAt(0);
 
