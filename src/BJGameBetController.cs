@@ -168,7 +168,7 @@ public class BJGameBetController : MonoBehaviour
         }
         // The slider only moves 0.01 per click, and only once the gathered drift passes 1% of the
         // cap. This division fails if maxBetTotal is zero.
-        var cd = (float)changeNum / (float)maxBetTotal;
+        var cd = (float)changeNum / maxBetTotal;
         if (cd < -0.01)
         {
             sliderObj.value -= 0.01f;
@@ -177,8 +177,7 @@ public class BJGameBetController : MonoBehaviour
             sliderObj.value += 0.01f;
         }
         // The label shows the bet after each click, also one that brings the drift back to 0.
-        long tmpCoin=currentBetTotal/ step * step;
-        betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
+        betValue.text = "" + NumberUtil.formatLongNumber((currentBetTotal / step * step).ToString(), 0);
         
     }
     //减号
@@ -192,7 +191,7 @@ public class BJGameBetController : MonoBehaviour
             currentBetTotal = 0;
             changeNum += step;
         }
-        var cd = (float)changeNum / (float)maxBetTotal;
+        var cd = (float)changeNum / maxBetTotal;
         if (cd < -0.01)
         {
             sliderObj.value -= 0.01f;
@@ -201,8 +200,7 @@ public class BJGameBetController : MonoBehaviour
         {
             sliderObj.value += 0.01f;
         }
-        long tmpCoin = currentBetTotal / step * step;
-        betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
+        betValue.text = "" + NumberUtil.formatLongNumber((currentBetTotal / step * step).ToString(), 0);
 
     }
 

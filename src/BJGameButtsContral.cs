@@ -66,8 +66,7 @@ public class BJGameButtsContral : MonoBehaviour
         var buyChip = panel.GetComponent<HallShopManger>().buyChipButt;
         // Invokes the shop's own listener with the buy-chip button, so the shop opens on the chip
         // tab.
-        var r =panel.GetComponent<HallShopManger>().listener;
-        r(buyChip.gameObject);
+        panel.GetComponent<HallShopManger>().listener(buyChip.gameObject);
         // Moved last so it draws above other siblings.
         panel.transform.SetAsLastSibling();
     }
@@ -112,10 +111,9 @@ public class BJGameButtsContral : MonoBehaviour
     /// </summary>
     public void ShowLoading()
     {
-        string tmpString = Localization.instance.Get("NetworkAnomaly1");
         // The overlay's background is made fully transparent, so only the spinner and message
         // show.
-        load = FPAlertDialog.showloading(this.transform, Vector2.zero, (EventTriggerListener.VoidDelegate)null, tmpString, false, 0, true);
+        load = FPAlertDialog.showloading(this.transform, Vector2.zero, null, Localization.instance.Get("NetworkAnomaly1"), false, 0, true);
         load.GetComponent<UnityEngine.UI.Image>().color = new Color(1, 1, 1, 0);//将加载界面背景隐藏
     }
     /// <summary>

@@ -941,16 +941,14 @@ public class BJGamePlayer : MonoBehaviour,BGIRequestResult
                     animPos = BJGameConfigs.getPokerSetPos(0);
                     animationObj.transform.localPosition = BJGameConfigs.getBlackjackPos(0);
                     animationObj.transform.localRotation = Quaternion.Euler(BJGameConfigs.getBlackjackRot(0));
-                    BlackKnight animTemp = BGTools.FindChild(animationObj,"blackKnight_prefab").GetComponent<BlackKnight>();
-                    animTemp.initListener(this, 0, pokersSet.currentPokerTypeIndex,split);
+                    BGTools.FindChild(animationObj,"blackKnight_prefab").GetComponent<BlackKnight>().initListener(this, 0, pokersSet.currentPokerTypeIndex,split);
                 }
                 else
                 {
                     animPos = BJGameConfigs.getPokerSetPos(player.pos);
                     animationObj.transform.localPosition = BJGameConfigs.getBlackjackPos(player.pos);
                     animationObj.transform.localRotation = Quaternion.Euler(BJGameConfigs.getBlackjackRot(player.pos));
-                    BlackKnight animTemp = BGTools.FindChild(animationObj,"blackKnight_prefab").GetComponent<BlackKnight>();
-                    animTemp.initListener(this, player.pos,pokersSet.currentPokerTypeIndex,split);
+                    BGTools.FindChild(animationObj,"blackKnight_prefab").GetComponent<BlackKnight>().initListener(this, player.pos,pokersSet.currentPokerTypeIndex,split);
                 }
                 animationObj.transform.localScale = Vector3.one;
                 // The second hand of a split sits lower, so the blackjack effect is moved down by

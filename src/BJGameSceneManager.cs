@@ -1108,8 +1108,7 @@ public class BJGameSceneManager : MonoBehaviour
     private string SwitchGamblersDuelRoomName(int roomtype)
     {
        string  _roomname = "DuelRoomName_"+(roomtype+1);
-        string  mlevelname=Localization.instance.Get(_roomname);
-        return mlevelname;
+        return Localization.instance.Get(_roomname);
     }
     /// <summary>
     /// 根據當前級數得到要赢的盤數
@@ -1184,8 +1183,7 @@ public class BJGameSceneManager : MonoBehaviour
     {
         Transform objTarns = sysGold_lab.transform.parent;
 
-        Vector3 vector3 = new Vector3(objTarns.localPosition.x, 70, objTarns.localPosition.z);
-        objTarns.DOLocalMove(vector3, 0.3f).OnComplete(delegate ()
+        objTarns.DOLocalMove(new Vector3(objTarns.localPosition.x, 70, objTarns.localPosition.z), 0.3f).OnComplete(delegate ()
         {
             FrameDelayCall.AddTime(delegate ()
             {

@@ -423,7 +423,7 @@ public class BJGameUserInfoPanel : MonoBehaviour
         }
         else
         {
-            winRatioValue.text = Localization.instance.Get("winRatio") + ((float)wins / (float)rounds * 100f).ToString("0.00") + "%";
+            winRatioValue.text = Localization.instance.Get("winRatio") + ((float)wins / rounds * 100f).ToString("0.00") + "%";
         }
         
         winRoundsValue.text = Localization.instance.Get("handswon") + NumberUtil.formatAddDou(jd["wins"].ToString());

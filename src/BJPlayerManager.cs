@@ -277,8 +277,7 @@ public class BJPlayerManager : MonoBehaviour
 
 		if (!isExist)
 		{
-			GameObject preObj = (GameObject)seatList[pos];
-			DestroyImmediate(preObj);
+			DestroyImmediate((GameObject)seatList[pos]);
 			seatList[pos] = null;
 		}
 
@@ -886,8 +885,7 @@ public class BJPlayerManager : MonoBehaviour
 		    // left to cleanSeat, which puts the system banker back.
 		    if (pos < 6 && pos > 0 && (GameObject)seatList[pos] != null && ((GameObject)seatList[pos]).GetComponent<BJGamePlayer>().player.username == usernameTmp)
 		    {
-				GameObject obj = (GameObject)seatList[pos];
-				DestroyImmediate(obj);
+				DestroyImmediate((GameObject)seatList[pos]);
 				seatList[pos] = null;
 		    }			
 		}
@@ -1211,8 +1209,7 @@ public class BJPlayerManager : MonoBehaviour
 	{
 		if (playerTable.Contains(username))
 		{
-			Player t = (Player)playerTable[username];
-			return t.pos;
+			return ((Player)playerTable[username]).pos;
 		}
 		return -1;
 	}

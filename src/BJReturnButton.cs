@@ -22,8 +22,7 @@ public class BJReturnButton : MonoBehaviour {
         {
             msg = LangPack.getLang("quickBastGame", string.Empty);
         }
-        EventTriggerListener.VoidDelegate ball = ballBack;
-        FPAlertDialog.showDialog(gameObject, ball,FPAlertDialog.AlertStyle.Message, msg, false);
+        FPAlertDialog.showDialog(gameObject, ballBack,FPAlertDialog.AlertStyle.Message, msg, false);
     }
 
     private void ballBack(GameObject obj)

@@ -35,7 +35,7 @@ public class BJUIRootHelper : MonoBehaviour
     public static int CountManualHeight()
     {
 
-        float ratio = ((float)Screen.width) / ((float)Screen.height);
+        float ratio = ((float)Screen.width) / Screen.height;
         // 960x640 is pinned to 640, because the formula would give 720 for its 1.5 ratio.
         if (Screen.height == 640 && Screen.width == 960)
         {
