@@ -208,25 +208,25 @@ public class BJPlayerManager : MonoBehaviour
 	private void initSysPlayer(bool ispos = true)
 	{ GameObject panelsObject = GameObject.Find("Canvas/GamePanel/playersContralsPanel");
 
-        GameObject tempobj = (GameObject)Instantiate(Resources.Load("GamePrefab/BJGamePlayerprefab"));
-		tempobj.transform.SetParent(panelsObject.transform);		
+        GameObject bankerObj = (GameObject)Instantiate(Resources.Load("GamePrefab/BJGamePlayerprefab"));
+		bankerObj.transform.SetParent(panelsObject.transform);		
 		// This name is what handleResult checks for in the best-room branch to tell a system
 		// banker from a seated player banker, so renaming it changes result handling.
-		tempobj.name = "BJGamePokersSetPrefab_0";
-		tempobj.transform.localScale = new Vector3(1f, 1f, 1f);
-		tempobj.transform.localPosition = BJGameConfigs.getSeatPos(0);
+		bankerObj.name = "BJGamePokersSetPrefab_0";
+		bankerObj.transform.localScale = new Vector3(1f, 1f, 1f);
+		bankerObj.transform.localPosition = BJGameConfigs.getSeatPos(0);
 		
-        tempobj.GetComponent<BJGamePlayer>().isSystemBanker = true;
-		isSysBanke = tempobj.GetComponent<BJGamePlayer>().isSystemBanker;
+        bankerObj.GetComponent<BJGamePlayer>().isSystemBanker = true;
+		isSysBanke = bankerObj.GetComponent<BJGamePlayer>().isSystemBanker;
         if (ispos)
 		{
-			seatList.Add (tempobj);
+			seatList.Add (bankerObj);
         }
         else
         {
 			// With ispos false, slot 0 already exists and is overwritten in place, which keeps the
 			// list at six entries when the banker seat is rebuilt.
-			seatList[0] = tempobj;
+			seatList[0] = bankerObj;
 		}
 	}
 	/// <summary>
@@ -259,9 +259,9 @@ public class BJPlayerManager : MonoBehaviour
 	/// <param name="isShowEffect">是否显示特效.</param>
 	public void playerSeat(int pos, Player player, bool isShowEffect = true)
 	{
-		// isExist is true when the seat slot is empty; when false, the object already there is
+		// isEmpty is true when the seat slot is empty; when false, the object already there is
 		// destroyed below before the new one takes the slot.
-		bool isExist = (GameObject)seatList[player.pos] == null ? true : false;
+		bool isEmpty = (GameObject)seatList[player.pos] == null ? true : false;
 
 
 		GameObject playerObj = (GameObject)Instantiate(Resources.Load("GamePrefab/BJGamePlayerprefab"));
@@ -275,7 +275,7 @@ public class BJPlayerManager : MonoBehaviour
 
 		playerObj.GetComponent<BJGamePlayer>().head.showEffect(isShowEffect);
 
-		if (!isExist)
+		if (!isEmpty)
 		{
 			DestroyImmediate((GameObject)seatList[pos]);
 			seatList[pos] = null;
@@ -1635,14 +1635,14 @@ public class BJPlayerManager : MonoBehaviour
             GameObject.Find("Socket").GetComponent<ChatDataHandler>().DiamondCard_SEND_MESSAGE(chatmsg, 202);
 		}
 		
-		GameObject gameItemAnimation =Instantiate(Resources.Load("GamePrefab/BjGameChangeGoldPrefab")) as GameObject;
-		gameItemAnimation.transform.parent = GameObject.Find("Canvas").transform;
+		GameObject goldChange =Instantiate(Resources.Load("GamePrefab/BjGameChangeGoldPrefab")) as GameObject;
+		goldChange.transform.parent = GameObject.Find("Canvas").transform;
 		// getPos gives -1 for an unknown username, so the animation is placed by getSeatPos(-1).
 		int pos = BJPlayerManager.instance.getPos(username);
-		gameItemAnimation.transform.localPosition=BJGameConfigs.getSeatPos (pos);
-		gameItemAnimation.transform.localScale=new Vector3(1,1,1);
+		goldChange.transform.localPosition=BJGameConfigs.getSeatPos (pos);
+		goldChange.transform.localScale=new Vector3(1,1,1);
 
-		gameItemAnimation.GetComponent<BJGoldChange>().showLottoChipsChange(pos, golds);//彩金传位置，显示彩金变化的动画
+		goldChange.GetComponent<BJGoldChange>().showLottoChipsChange(pos, golds);//彩金传位置，显示彩金变化的动画
 	}
 	/// <summary>
 	/// 发送钻石的动画
@@ -1652,12 +1652,12 @@ public class BJPlayerManager : MonoBehaviour
 	public void DiamondDrop(int stones, string username)
 	{
         SoundsManager.PlayDiamondDropSound();
-		GameObject gameItemAnimation = (GameObject)GameObject.Instantiate(Resources.Load("Diamond_DropPrefab"));
-		gameItemAnimation.transform.parent = BJPlayerManager.instance.PlayerParent;
-		gameItemAnimation.transform.localScale = Vector3.one;
+		GameObject diamondDrop = (GameObject)GameObject.Instantiate(Resources.Load("Diamond_DropPrefab"));
+		diamondDrop.transform.parent = BJPlayerManager.instance.PlayerParent;
+		diamondDrop.transform.localScale = Vector3.one;
 		int pos = BJPlayerManager.instance.getPos(username);
-		gameItemAnimation.transform.localPosition = BJGameConfigs.getSeatPos(pos);
-		gameItemAnimation.GetComponent<Diamond_DropPrefab>().stoneTxt.text = Convert.ToString(stones);
+		diamondDrop.transform.localPosition = BJGameConfigs.getSeatPos(pos);
+		diamondDrop.GetComponent<Diamond_DropPrefab>().stoneTxt.text = Convert.ToString(stones);
 	}
 
 	/// <summary>
