@@ -1235,7 +1235,7 @@ public class BJGameSceneManager : MonoBehaviour
                         objTarns.gameObject.SetActive(false);
                         UIAtlas atlas = Resources.Load("BFBEmailAtlas", typeof(UIAtlas)) as UIAtlas;
                         SoundsManager.RewardDowncoinSound();
-                        int num = 0;
+                        int delay = 0;
                         for (int i = 0; i < 20; i++)
                         {
                             // Each coin lands at a random spot, x from -500 to 500 and y from 150
@@ -1249,8 +1249,8 @@ public class BJGameSceneManager : MonoBehaviour
                             byObj.transform.localPosition = Vector3.zero;
                             // The loop index is passed as the delay, so the coins start one after
                             // another instead of all at once.
-                            goldAnim(byObj, new Vector3(endX, endY, 0), num);
-                            num++;
+                            goldAnim(byObj, new Vector3(endX, endY, 0), delay);
+                            delay++;
                         }
                     });
 
@@ -1490,10 +1490,10 @@ public class BJGameSceneManager : MonoBehaviour
 
             if (BJCrazyTaskPanel.intance != null && (GameObject)(BJPlayerManager.instance.seatList[pos]) != null)
             {
-                GameObject seatList = (GameObject)(BJPlayerManager.instance.seatList[pos]);
+                GameObject seat = (GameObject)(BJPlayerManager.instance.seatList[pos]);
                 if (type == 1)
                 {
-                    seatList.GetComponent<BJGamePlayer>().updateGold(Count);
+                    seat.GetComponent<BJGamePlayer>().updateGold(Count);
                     pid = "1";
                 }
                 else if (type == 2)
@@ -1502,7 +1502,7 @@ public class BJGameSceneManager : MonoBehaviour
                         HallInfo.instance.player.stones += Count;
                     pid = "2";
                 }
-                GetCrazyPrize(seatList.GetComponent<BJGamePlayer>(), pid, Count);
+                GetCrazyPrize(seat.GetComponent<BJGamePlayer>(), pid, Count);
             }
         }
     }
@@ -1628,11 +1628,11 @@ public class BJGameSceneManager : MonoBehaviour
             if (isPass == 0)
             {
                 Transform Panel = GameObject.Find("Canvas").transform;
-                GameObject gamerbuelWinOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
-                FPanelHelper.SetScreenSize(gamerbuelWinOver);
-                gamerbuelWinOver.transform.localPosition = new Vector3(0, 64, 0);
+                GameObject gamerbuelloseOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
+                FPanelHelper.SetScreenSize(gamerbuelloseOver);
+                gamerbuelloseOver.transform.localPosition = new Vector3(0, 64, 0);
                 string Content = Localization.instance.Get("match_loseTip");
-                gamerbuelWinOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , false);
+                gamerbuelloseOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , false);
                 SoundsManager.GamberduelLose();
             }
         }
@@ -1640,12 +1640,12 @@ public class BJGameSceneManager : MonoBehaviour
         {
             BJGameSelfManager.instance.GamblerDuelwinTimeImage.SetActive(false);
             Transform Panel = GameObject.Find("Canvas").transform;
-            GameObject gamerbuelWinOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
-            FPanelHelper.SetScreenSize(gamerbuelWinOver);
-            gamerbuelWinOver.transform.localPosition = new Vector3(0, 64, 0);
+            GameObject gamerbuelloseOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
+            FPanelHelper.SetScreenSize(gamerbuelloseOver);
+            gamerbuelloseOver.transform.localPosition = new Vector3(0, 64, 0);
             string Content = Localization.instance.Get("match_seniorTiplose");
-            gamerbuelWinOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , true);
-            gamerbuelWinOver.GetComponent<BJGamerbuelloseOver>()._loseclick += WinClick;
+            gamerbuelloseOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , true);
+            gamerbuelloseOver.GetComponent<BJGamerbuelloseOver>()._loseclick += WinClick;
             SoundsManager.GamberduelLose();
         }
         // Clears the sent flag so the action buttons can send again next round.
