@@ -486,14 +486,14 @@ public class BJGamePlayer : MonoBehaviour,BGIRequestResult
     public void chipsToBanker()
     {
         int co = 0;
-        foreach (GameObject i in coinList)
+        foreach (GameObject chip in coinList)
         {
-            if (i != null)
+            if (chip != null)
             {
                 // Chip departures are staggered 10 frames apart and wrap with MAX_COIN. With
                 // MAX_COIN at 30 the delays cycle 0, 10, 20, 0..., so at most three launch waves
                 // are used however many chips there are.
-                FrameDelayCall.Add(i.GetComponent<BJGameChip>().toBanker, (10 * co) % MAX_COIN, i.GetComponent<BJGameChip>());
+                FrameDelayCall.Add(chip.GetComponent<BJGameChip>().toBanker, (10 * co) % MAX_COIN, chip.GetComponent<BJGameChip>());
             }
             co++;
         }
@@ -506,11 +506,11 @@ public class BJGamePlayer : MonoBehaviour,BGIRequestResult
     public void InsuranceChipsToBanker()
     {
         int co = 0;
-        foreach (GameObject i in InsuranceCoinList)
+        foreach (GameObject chip in InsuranceCoinList)
         {
-            if (i != null)
+            if (chip != null)
             {
-                FrameDelayCall.Add(i.GetComponent<BJGameChip>().toBanker, (10 * co) % MAX_COIN, i.GetComponent<BJGameChip>());
+                FrameDelayCall.Add(chip.GetComponent<BJGameChip>().toBanker, (10 * co) % MAX_COIN, chip.GetComponent<BJGameChip>());
             }
             co++;
         }
@@ -521,11 +521,11 @@ public class BJGamePlayer : MonoBehaviour,BGIRequestResult
     public void InsuranceChipsToSelf()
     {
         int co = 0;
-        foreach (GameObject i in InsuranceCoinList)
+        foreach (GameObject chip in InsuranceCoinList)
         {
-            if (i != null)
+            if (chip != null)
             {
-                FrameDelayCall.Add(i.GetComponent<BJGameChip>().back, (10 * co) % MAX_COIN, i.GetComponent<BJGameChip>());
+                FrameDelayCall.Add(chip.GetComponent<BJGameChip>().back, (10 * co) % MAX_COIN, chip.GetComponent<BJGameChip>());
             }
             co++;
         }
@@ -553,11 +553,11 @@ public class BJGamePlayer : MonoBehaviour,BGIRequestResult
     public void BossChipsToSelf()
     {
         int co = 0;
-        foreach (GameObject i in BossToSelfCoinList)
+        foreach (GameObject chip in BossToSelfCoinList)
         {
-            if (i != null)
+            if (chip != null)
             {
-                FrameDelayCall.Add(i.GetComponent<BJGameChip>().bossBackSelf, (10 * co) % MAX_COIN, i.GetComponent<BJGameChip>());
+                FrameDelayCall.Add(chip.GetComponent<BJGameChip>().bossBackSelf, (10 * co) % MAX_COIN, chip.GetComponent<BJGameChip>());
             }
             co++;
         }
