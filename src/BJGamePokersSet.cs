@@ -141,14 +141,14 @@ public class BJGamePokersSet : MonoBehaviour {
     /// After a split, the first queued card is dealt on the next frame and the isSplit flag is
     /// cleared. Any other queued card waits half a second, so consecutive deals do not overlap.
     /// </summary>
-    IEnumerator delayAddpoker(string pi, int si)
+    IEnumerator delayAddpoker(string pokerIndex, int splitIndex)
     {
         if (isSplit == false) {
             yield return new WaitForSeconds(0.5f);
-            addPoker(pi, si);
+            addPoker(pokerIndex, splitIndex);
         } else {
             yield return null;
-            addPoker(pi, si);
+            addPoker(pokerIndex, splitIndex);
             isSplit = false;
         }
     }
@@ -279,11 +279,11 @@ public class BJGamePokersSet : MonoBehaviour {
                 }
                 for (i = 0; i < line2Pokers.Count; i++) {
                     if (i == 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i]).transform.localPosition;
-                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(vector3.x+8, vector3.y, vector3.z);
+                        Vector3 cardPos = ((GameObject)line2Pokers[i]).transform.localPosition;
+                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(cardPos.x+8, cardPos.y, cardPos.z);
                     } else if (i > 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
-                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(vector3.x + 15, vector3.y, vector3.z - 1);
+                        Vector3 prevPos = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
+                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(prevPos.x + 15, prevPos.y, prevPos.z - 1);
                     }
                     ((GameObject)line2Pokers[i]).GetComponent<BJGamePoker>().smallCard();
                 }
@@ -299,11 +299,11 @@ public class BJGamePokersSet : MonoBehaviour {
                     ((GameObject)line2Pokers[i]).GetComponent<BJGamePoker>().bigCard();
 
                     if (i == 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i]).transform.localPosition;
-                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(vector3.x - 8, vector3.y, vector3.z);
+                        Vector3 cardPos = ((GameObject)line2Pokers[i]).transform.localPosition;
+                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(cardPos.x - 8, cardPos.y, cardPos.z);
                     } else if (i > 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
-                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(vector3.x + 24, vector3.y, vector3.z - 1);
+                        Vector3 prevPos = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
+                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(prevPos.x + 24, prevPos.y, prevPos.z - 1);
                     }
                 }
             }
@@ -317,11 +317,11 @@ public class BJGamePokersSet : MonoBehaviour {
                     ((GameObject)line1Pokers[i]).transform.localPosition = ((GameObject)line1Pokers[i]).transform.localPosition + new Vector3(15, 0, 0);
                 }
                 if (i == 0) {
-                    Vector3 vector3 = ((GameObject)line1Pokers[i]).transform.localPosition;
-                    ((GameObject)line1Pokers[0]).transform.localPosition = new Vector3(vector3.x + 8, vector3.y, vector3.z);
+                    Vector3 cardPos = ((GameObject)line1Pokers[i]).transform.localPosition;
+                    ((GameObject)line1Pokers[0]).transform.localPosition = new Vector3(cardPos.x + 8, cardPos.y, cardPos.z);
                 } else if (i > 0) {
-                    Vector3 vector3 = ((GameObject)line1Pokers[i - 1]).transform.localPosition;
-                    ((GameObject)line1Pokers[i]).transform.localPosition = new Vector3(vector3.x + 15, vector3.y, vector3.z - 1);
+                    Vector3 prevPos = ((GameObject)line1Pokers[i - 1]).transform.localPosition;
+                    ((GameObject)line1Pokers[i]).transform.localPosition = new Vector3(prevPos.x + 15, prevPos.y, prevPos.z - 1);
                 }
             }
 
@@ -406,9 +406,9 @@ public class BJGamePokersSet : MonoBehaviour {
                 // peek animation after a second. A second peek may also follow after 4 seconds
                 // through BgPokerAnimation, but only if BJGameSelfManager.isSalfty is set.
                 if (line1Pokers.Count > 0 && line1Pokers.Count < 3) {
-                                        string type = ((GameObject)line1Pokers[0]).GetComponent<BJGamePoker>().pokerID;
-                                        int count = getPokerPoint(type).btype;
-                    if (count == 10) {
+                                        string firstPokerID = ((GameObject)line1Pokers[0]).GetComponent<BJGamePoker>().pokerID;
+                                        int point = getPokerPoint(firstPokerID).btype;
+                    if (point == 10) {
                         Invoke("lookPokerAnim", 1f);
                     }
                 }
@@ -469,18 +469,18 @@ public class BJGamePokersSet : MonoBehaviour {
         if (currentLinePokersCount == 1) {
 
             //增加背景牌翻牌
-            GameObject BgpokerTweenPostion = ((GameObject)line1Pokers[line1Pokers.Count-1]).gameObject;
-            Vector2 tweenPostion = BgpokerTweenPostion.GetComponent<RectTransform>().anchoredPosition;
+            GameObject bgPoker = ((GameObject)line1Pokers[line1Pokers.Count-1]).gameObject;
+            Vector2 tweenPostion = bgPoker.GetComponent<RectTransform>().anchoredPosition;
             GameObject lookPokerObj = Instantiate(Resources.Load("lookPokerPrefab")) as GameObject;
             lookPokerObj.transform.parent = pokerParent;
             lookPokerObj.transform.localScale = Vector3.one;
             lookPokerObj.transform.localPosition = new Vector3(tweenPostion.x, tweenPostion.y + 10);
 
-            BgpokerTweenPostion.SetActive(false);
+            bgPoker.SetActive(false);
 
             lookPokerObj.GetComponent<GifTexture>()._playEndBack = (GameObject obj) => {
-                if (BgpokerTweenPostion != null) {
-                    BgpokerTweenPostion.SetActive(true);
+                if (bgPoker != null) {
+                    bgPoker.SetActive(true);
                 }
                 if(lookPokerObj != null) {
                     Destroy(lookPokerObj);
