@@ -78,17 +78,17 @@ public class BJGameBetController : MonoBehaviour
     {
         // The slider maximum is the smaller of the channel's high bet and the player's gold, so
         // the bar never offers more than either allows.
-        long num = RoomData.currentChannelInfo.highBet >= BJPlayerManager.selfPlayer.golds ?
+        long betCap = RoomData.currentChannelInfo.highBet >= BJPlayerManager.selfPlayer.golds ?
                         BJPlayerManager.selfPlayer.golds : RoomData.currentChannelInfo.highBet;
         // In this room type the cap is also limited by sysGolds.
         if (BJGameSceneManager.intance.is_EnterBastRoom)
         {
-            num = num >= BJGameSceneManager.intance.sysGolds ? BJGameSceneManager.intance.sysGolds : num;
+            betCap = betCap >= BJGameSceneManager.intance.sysGolds ? BJGameSceneManager.intance.sysGolds : betCap;
         }
 
         // The second argument is received as maxBet but initData never reads it; only the first
         // sets the range.
-        initData(num, RoomData.currentChannelInfo.lowBet);
+        initData(betCap, RoomData.currentChannelInfo.lowBet);
         sliderObj.value = 0;
         betValue_bg.transform.localPosition = new Vector3(betValue_bg.transform.localPosition.x, handle.transform.localPosition.y, 0);
     }

@@ -91,8 +91,8 @@ public class BJGameUserInfoPanel : MonoBehaviour
             var btn = normGiftParent.transform.GetChild(i);
             var itemInfo = (GameItemInfo)UserData.itemsArrayList[i];
 
-            var num = HallInfo.instance.currentRoomInfo == null ? 1 : HallInfo.instance.currentRoomInfo.prop_times;
-            btn.GetComponent<BJGameItemButton>().setInfo((num * itemInfo.chipPrice).ToString());
+            var propTimes = HallInfo.instance.currentRoomInfo == null ? 1 : HallInfo.instance.currentRoomInfo.prop_times;
+            btn.GetComponent<BJGameItemButton>().setInfo((propTimes * itemInfo.chipPrice).ToString());
         }
     }
 
@@ -232,10 +232,10 @@ public class BJGameUserInfoPanel : MonoBehaviour
         }
         CyradorStat.setPoint("ClickChat", "社交");
         
-        FloatChatManager a = FloatChatManager.intance;
-        if (a != null)
+        FloatChatManager chat = FloatChatManager.intance;
+        if (chat != null)
         {
-            a.setPrivateChat(player.uid, player.username, player.nickname);
+            chat.setPrivateChat(player.uid, player.username, player.nickname);
         }
         disappear(null);
     }
