@@ -224,20 +224,20 @@ public static class RoomData
         //合并统计房间人数
 		if(Cyrador.Game.HallInfo.instance.onlineListSort.Count > 0)
 		{
-			NChatInfo[] onlinelist1 = new NChatInfo[Cyrador.Game.HallInfo.instance.onlineListSort.Count];
-			Cyrador.Game.HallInfo.instance.onlineListSort.Values.CopyTo(onlinelist1, 0);
-			for (int index = 0; index < onlinelist1.Length ; index++)
+			NChatInfo[] onlineList = new NChatInfo[Cyrador.Game.HallInfo.instance.onlineListSort.Count];
+			Cyrador.Game.HallInfo.instance.onlineListSort.Values.CopyTo(onlineList, 0);
+			for (int index = 0; index < onlineList.Length ; index++)
 			{
-				NChatInfo ch = onlinelist1[index];
-				Cyrador.Game.RoomInfo ro = FindRoomByID(ch.id.ToString());
-				if (ro != null)
+				NChatInfo online = onlineList[index];
+				Cyrador.Game.RoomInfo room = FindRoomByID(online.id.ToString());
+				if (room != null)
 				{
-					if (!ro.onlineNumByChatUpdate)
+					if (!room.onlineNumByChatUpdate)
 					{
-						ro.onlineNumByChatUpdate = true;
-						ro.onlineNumStat = 0;
+						room.onlineNumByChatUpdate = true;
+						room.onlineNumStat = 0;
 					}
-					ro.onlineNumStat++; 
+					room.onlineNumStat++; 
 				}
 			}
 
