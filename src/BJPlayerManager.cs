@@ -831,20 +831,20 @@ public class BJPlayerManager : MonoBehaviour
 	public void handleGameMsg(string someBodyInRoomStr)
 	{
 		Debuger.Log("someBodyInRoomStr=" + someBodyInRoomStr);
-		Hashtable heartInfo = MiniJSON.jsonDecode(someBodyInRoomStr) as Hashtable;
-		int type = Convert.ToInt32(heartInfo["type"]);
+		Hashtable playerInfo = MiniJSON.jsonDecode(someBodyInRoomStr) as Hashtable;
+		int type = Convert.ToInt32(playerInfo["type"]);
 		
 		if (type == 0)
 		{
 			Player somebody = new Player();
-			somebody.golds = long.Parse(heartInfo["nCoins"].ToString());
-			somebody.username = heartInfo["username"].ToString();
-            somebody.nickname = WWW.UnEscapeURL(heartInfo["nickname"].ToString());
-			somebody.pos = Convert.ToInt32(heartInfo["nPos"]);
-			somebody.vip = Convert.ToInt32(heartInfo["nVip"]);
-		    if(heartInfo.ContainsKey("userid"))
+			somebody.golds = long.Parse(playerInfo["nCoins"].ToString());
+			somebody.username = playerInfo["username"].ToString();
+            somebody.nickname = WWW.UnEscapeURL(playerInfo["nickname"].ToString());
+			somebody.pos = Convert.ToInt32(playerInfo["nPos"]);
+			somebody.vip = Convert.ToInt32(playerInfo["nVip"]);
+		    if(playerInfo.ContainsKey("userid"))
 			{
-				somebody.uid = Convert.ToInt32(heartInfo["userid"]);
+				somebody.uid = Convert.ToInt32(playerInfo["userid"]);
 			}
 		    if (somebody.username.Equals(UserData.username))
 			{
@@ -861,8 +861,8 @@ public class BJPlayerManager : MonoBehaviour
 		}
 		else if (type == 1)
 		{
-			string username = heartInfo["username"].ToString();
-			int pos = Convert.ToInt32(heartInfo["nPos"]);
+			string username = playerInfo["username"].ToString();
+			int pos = Convert.ToInt32(playerInfo["nPos"]);
 			// An empty username at slot 0 means the banker seat was vacated, which ends this
 			// client's banker status.
 			if (username == string.Empty && pos == 0)
@@ -873,17 +873,17 @@ public class BJPlayerManager : MonoBehaviour
 		}
 		else if (type == 2)
 		{
-			string usernameTmp = heartInfo["username"].ToString();
+			string username = playerInfo["username"].ToString();
 			// A leave for an unknown username gives null here, and p.pos then throws.
-			Player p = (Player)playerTable[usernameTmp];
+			Player p = (Player)playerTable[username];
 			int pos = p.pos;
 			cleanSeat(p);
-		    playerTable.Remove(usernameTmp);
+		    playerTable.Remove(username);
 		   
 		    // cleanSeat only destroys a seat when the uid matches, so the slot is destroyed again
 		    // here while it still holds this player (another who took the seat keeps it). Slot 0 is
 		    // left to cleanSeat, which puts the system banker back.
-		    if (pos < 6 && pos > 0 && (GameObject)seatList[pos] != null && ((GameObject)seatList[pos]).GetComponent<BJGamePlayer>().player.username == usernameTmp)
+		    if (pos < 6 && pos > 0 && (GameObject)seatList[pos] != null && ((GameObject)seatList[pos]).GetComponent<BJGamePlayer>().player.username == username)
 		    {
 				DestroyImmediate((GameObject)seatList[pos]);
 				seatList[pos] = null;
@@ -891,9 +891,9 @@ public class BJPlayerManager : MonoBehaviour
 		}
 		else if(type == 3)
 		{
-			long LevelupCoins = Convert.ToInt64(heartInfo["golds"]);
-			int curPlayerLevel = Convert.ToInt32(heartInfo["nLevel"]);
-			string senduserName = Convert.ToString(heartInfo["username"]);
+			long LevelupCoins = Convert.ToInt64(playerInfo["golds"]);
+			int curPlayerLevel = Convert.ToInt32(playerInfo["nLevel"]);
+			string senduserName = Convert.ToString(playerInfo["username"]);
 			if(senduserName == HallInfo.instance.player.username)
 			{	
 				Debuger.Log("someBodyInRoomStr=" + someBodyInRoomStr);
@@ -1486,11 +1486,11 @@ public class BJPlayerManager : MonoBehaviour
 
 		for (int i = 0; i < containsData.Count; i++)
 		{
-			Hashtable heartInfo = containsData[i] as Hashtable;//自动  由json 转换为hashtable
+			Hashtable playerInfo = containsData[i] as Hashtable;//自动  由json 转换为hashtable
 
 			Player somebody;
 
-			if (UserData.username.Equals(heartInfo["username"].ToString()))
+			if (UserData.username.Equals(playerInfo["username"].ToString()))
 			{
 				// The local player keeps the shared hall Player object, so changes made here show
 				// up in it.
@@ -1500,12 +1500,12 @@ public class BJPlayerManager : MonoBehaviour
 			{
 				somebody = new Player();
 			}
-            somebody.golds = long.Parse(heartInfo["nCoins"].ToString());//总金额
-		    somebody.uid = int.Parse((heartInfo["nuid"]).ToString());
-            somebody.username = heartInfo["username"].ToString();//名字
-			somebody.nickname = WWW.UnEscapeURL((string)heartInfo["nickname"]);
-			somebody.pos = Convert.ToInt32(heartInfo["nPos"]);//位置
-			somebody.vip = Convert.ToInt32(heartInfo["nVip"]);
+            somebody.golds = long.Parse(playerInfo["nCoins"].ToString());//总金额
+		    somebody.uid = int.Parse((playerInfo["nuid"]).ToString());
+            somebody.username = playerInfo["username"].ToString();//名字
+			somebody.nickname = WWW.UnEscapeURL((string)playerInfo["nickname"]);
+			somebody.pos = Convert.ToInt32(playerInfo["nPos"]);//位置
+			somebody.vip = Convert.ToInt32(playerInfo["nVip"]);
 
 			if (somebody.username.Equals(UserData.username))
 			{
@@ -1532,13 +1532,13 @@ public class BJPlayerManager : MonoBehaviour
 		BJGameSelfManager.lastBetTotal = BJGameSelfManager.lastBetBufferTotal;
 		BJGameSelfManager.lastBetBufferTotal = 0;
 		ArrayList containsData = MiniJSON.jsonDecode(jsonStr) as ArrayList;
-		foreach (Hashtable heartInfo in containsData)//遍历hashtable中的列表
+		foreach (Hashtable playerInfo in containsData)//遍历hashtable中的列表
 		{
-			string username = heartInfo["username"].ToString();
+			string username = playerInfo["username"].ToString();
 			if (playerTable.Contains(username))
 			{
 				Player somebody = (Player)playerTable[username];
-				somebody.golds = long.Parse(heartInfo["nCoins"].ToString());
+				somebody.golds = long.Parse(playerInfo["nCoins"].ToString());
 			    if (somebody.pos < 6 && somebody.pos >= 0)
 			    {
 			        ((GameObject)seatList[somebody.pos]).GetComponent<BJGamePlayer>().updateGoldShow();//通过位置，找到指定玩家，刷新金币
@@ -1547,11 +1547,11 @@ public class BJPlayerManager : MonoBehaviour
 			else
 			{
 				Player somebody = new Player();
-				somebody.golds = long.Parse(heartInfo["nCoins"].ToString());
-				somebody.username = heartInfo["username"].ToString();
-				somebody.nickname = WWW.UnEscapeURL(heartInfo["nickname"].ToString());
-				somebody.pos = Convert.ToInt32(heartInfo["nPos"]);
-				somebody.vip = Convert.ToInt32(heartInfo["nVip"]);
+				somebody.golds = long.Parse(playerInfo["nCoins"].ToString());
+				somebody.username = playerInfo["username"].ToString();
+				somebody.nickname = WWW.UnEscapeURL(playerInfo["nickname"].ToString());
+				somebody.pos = Convert.ToInt32(playerInfo["nPos"]);
+				somebody.vip = Convert.ToInt32(playerInfo["nVip"]);
 				
 				playerTable.Add(somebody.username, somebody);
 			    if (somebody.pos < 6 && somebody.pos >= 0)
