@@ -86,7 +86,7 @@ public class BJGameBetController : MonoBehaviour
             betCap = betCap >= BJGameSceneManager.intance.sysGolds ? BJGameSceneManager.intance.sysGolds : betCap;
         }
 
-        // The second argument is received as maxBet but initData never reads it; only the first
+        // The second argument is received as lowBet but initData never reads it; only the first
         // sets the range.
         initData(betCap, RoomData.currentChannelInfo.lowBet);
         sliderObj.value = 0;
@@ -99,7 +99,7 @@ public class BJGameBetController : MonoBehaviour
     /// <summary>
     /// 下注输入数值
     /// </summary>
-    public void initData(long inComingCoins, long maxBet)
+    public void initData(long inComingCoins, long lowBet)
     {
         // onep is one percent of the cap, so a full slider (value 1) maps back to about
         // maxBetTotal.

@@ -999,11 +999,11 @@ public class BJGameSceneManager : MonoBehaviour
             HallInfo.instance.currentRoomInfo.roomidx = roomidx; //仍表示nRoomId
             // The last character of nRoomId is read as the room type for the name lookup. The id
             // must be at least one character long.
-            int tablenum = Convert.ToInt32(roomid.Substring(roomid.Length - 1, 1));
+            int roomType = Convert.ToInt32(roomid.Substring(roomid.Length - 1, 1));
             // Displayed table number is (roomidx - 1) * 10 + nTableId. For example, roomidx 3 with
             // table 4 shows as 24.
             HallInfo.instance.currentRoomInfo.tableid = (roomidx - 1) * 10 + Convert.ToInt32(info["nTableId"]);
-            roomName.text = Localization.instance.Get("roomType_" + tablenum) + HallInfo.instance.currentRoomInfo.tableid;
+            roomName.text = Localization.instance.Get("roomType_" + roomType) + HallInfo.instance.currentRoomInfo.tableid;
 
 
             // A roomidx of 10 or more marks a bust-the-dealer room. There the raw nTableId is
@@ -1013,7 +1013,7 @@ public class BJGameSceneManager : MonoBehaviour
                 is_EnterBastRoom = true;
                 BastRoomidx = roomidx;                
                 HallInfo.instance.currentRoomInfo.tableid = Convert.ToInt32(info["nTableId"]);
-                roomName.text = (SwitchRoomName(tablenum))+" "+ HallInfo.instance.currentRoomInfo.tableid;
+                roomName.text = (SwitchRoomName(roomType))+" "+ HallInfo.instance.currentRoomInfo.tableid;
             }
 
             HallInfo.instance.currentRoomInfo.lchip= Convert.ToInt64(info["lchip"]);
