@@ -199,14 +199,14 @@ public class BJGamePokersSet : MonoBehaviour {
 
             foreach (string poker in pokers) {
                 offsetLine1(false);
-                GameObject p1 = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
-                p1.transform.SetParent(pokerParent);
-                p1.transform.localScale = new Vector3(1, 1, 1);
+                GameObject pokerObj = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
+                pokerObj.transform.SetParent(pokerParent);
+                pokerObj.transform.localScale = new Vector3(1, 1, 1);
                 // The extra +12 puts the card where addPoker would have placed it. addPoker uses
                 // the count after the add, so it is one spacing further right, and
                 // offsetLine1(false) has already shifted the earlier cards left.
-                p1.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * spacing + 12, singleLineY, 0), gameObject, poker);
-                line1Pokers.Add(p1);
+                pokerObj.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * spacing + 12, singleLineY, 0), gameObject, poker);
+                line1Pokers.Add(pokerObj);
                 addPokerPoint(1, poker);
 
                 if (poker.Equals("b")) {
@@ -227,18 +227,18 @@ public class BJGamePokersSet : MonoBehaviour {
 
         foreach (string poker in pokersList) {
             if (index == 1) {
-                GameObject p1 = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
-                p1.transform.SetParent(pokerParent);
-                p1.transform.localScale = new Vector3(1, 1, 1);
-                p1.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * SplitSpacing, line1PosY, 0), gameObject, poker);
-                line1Pokers.Add(p1);
+                GameObject pokerObj = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
+                pokerObj.transform.SetParent(pokerParent);
+                pokerObj.transform.localScale = new Vector3(1, 1, 1);
+                pokerObj.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * SplitSpacing, line1PosY, 0), gameObject, poker);
+                line1Pokers.Add(pokerObj);
                 addPokerPoint(1, poker);
             } else if (index == 2) {
-                GameObject p1 = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
-                p1.transform.SetParent(pokerParent);
-                p1.transform.localScale = new Vector3(1, 1, 1);
-                p1.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line2Pokers.Count * SplitSpacing, line2PosY, 0), gameObject, poker);
-                line2Pokers.Add(p1);
+                GameObject pokerObj = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
+                pokerObj.transform.SetParent(pokerParent);
+                pokerObj.transform.localScale = new Vector3(1, 1, 1);
+                pokerObj.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line2Pokers.Count * SplitSpacing, line2PosY, 0), gameObject, poker);
+                line2Pokers.Add(pokerObj);
                 addPokerPoint(2, poker);
             }
         }
@@ -836,20 +836,20 @@ public class BJGamePokersSet : MonoBehaviour {
     /// <summary>
     /// 获取两点的点数    显示两点或一点    flagline1>=2 显示两点
     /// </summary> 
-    private void TwoAPoint(string str, PokerPoint ppT)
+    private void TwoAPoint(string lineName, PokerPoint cardPoint)
     {
-        if (str.Equals("line2TotalPoint")) {
-            if (ppT.btype == 11) {
+        if (lineName.Equals("line2TotalPoint")) {
+            if (cardPoint.btype == 11) {
                 flagline2 += 1;
             }
             // The counter is raised before the add, so the second ace on this line already takes
             // the 1-point value.
-            line2TotalPoint.btype += flagline2 >= 2 ? ppT.atype : ppT.btype;
+            line2TotalPoint.btype += flagline2 >= 2 ? cardPoint.atype : cardPoint.btype;
         } else {
-            if (ppT.btype == 11) {
+            if (cardPoint.btype == 11) {
                 flagline1 += 1;
             }
-            line1TotalPoint.btype += flagline1 >= 2 ? ppT.atype : ppT.btype;
+            line1TotalPoint.btype += flagline1 >= 2 ? cardPoint.atype : cardPoint.btype;
         }
     }
 
