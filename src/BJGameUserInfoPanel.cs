@@ -406,15 +406,15 @@ public class BJGameUserInfoPanel : MonoBehaviour
         headImage.Download(photoUrl, "Game");
     }
 
-    void SetCurrGameInfo(System.Collections.Hashtable jd, string key)
+    void SetCurrGameInfo(System.Collections.Hashtable stats, string key)
     {
-        if (jd == null)
+        if (stats == null)
         {
             return;
         }
 
-        int rounds = int.Parse(jd["rounds"].ToString());
-        int wins = int.Parse(jd["wins"].ToString());
+        int rounds = int.Parse(stats["rounds"].ToString());
+        int wins = int.Parse(stats["wins"].ToString());
         // Zero rounds shows 0.00% rather than dividing by zero. For example, 3 wins in 8 rounds
         // shows 37.50%.
         if (rounds == 0)
@@ -426,18 +426,18 @@ public class BJGameUserInfoPanel : MonoBehaviour
             winRatioValue.text = Localization.instance.Get("winRatio") + ((float)wins / rounds * 100f).ToString("0.00") + "%";
         }
         
-        winRoundsValue.text = Localization.instance.Get("handswon") + NumberUtil.formatAddDou(jd["wins"].ToString());
-        playRoundsValue.text = Localization.instance.Get("handsplayed") + jd["rounds"].ToString();
+        winRoundsValue.text = Localization.instance.Get("handswon") + NumberUtil.formatAddDou(stats["wins"].ToString());
+        playRoundsValue.text = Localization.instance.Get("handsplayed") + stats["rounds"].ToString();
         // 捞码
         if (key == "bj")
         {
             // Blackjack labels maxlott as top lotto; baccarat and roulette label it as top
             // jackpot.
-            MaxlottoValue.text = Localization.instance.Get("topLotto") + jd["maxlott"].ToString();
+            MaxlottoValue.text = Localization.instance.Get("topLotto") + stats["maxlott"].ToString();
         }
         else if (key == "bacc" || key == "rou")
         {
-            MaxlottoValue.text = Localization.instance.Get("topjackpot") + jd["maxlott"].ToString();
+            MaxlottoValue.text = Localization.instance.Get("topjackpot") + stats["maxlott"].ToString();
         }
     }
 
