@@ -1143,7 +1143,7 @@ public class BJPlayerManager : MonoBehaviour
 		ArrayList betInfoList;
 		// States 4 to 7 are mid-hand, so bets and cards are restored. States 2 and 3 are betting,
 		// so only bets are restored, with chip buttons shown only in state 2.
-		if (roomStatue >= 4 && roomStatue < 8)
+		if (roomStatue >= (int)BJGameSceneManager.GameStatus.GS_DEALCARD && roomStatue < (int)BJGameSceneManager.GameStatus.GS_RESULT)
 		{
 			betInfoList = (ArrayList)roomStat["BetInfo"];
 			// BetInfo starts at seat 1, while cardArr starts at slot 0 with the banker.
@@ -1173,9 +1173,9 @@ public class BJPlayerManager : MonoBehaviour
 			
 			
 		}
-			else if (roomStatue == 2 || roomStatue == 3)
+			else if (roomStatue == (int)BJGameSceneManager.GameStatus.GS_BET || roomStatue == (int)BJGameSceneManager.GameStatus.GS_BETWAIT)
 			{
-				if (roomStatue != 3) {
+				if (roomStatue != (int)BJGameSceneManager.GameStatus.GS_BETWAIT) {
 					GameObject.Find ("GameSceneManager").GetComponent<BJGameSelfManager> ().switchButtonsShow (BJGameSelfManager.ButtonShow.BS_CHIPS);//显示筹码
 				}
 				betInfoList = (ArrayList)roomStat["BetInfo"];
