@@ -78,17 +78,17 @@ public class BJGameBetController : MonoBehaviour
     {
         // The slider maximum is the smaller of the channel's high bet and the player's gold, so
         // the bar never offers more than either allows.
-        long num = RoomData.currentChannelInfo.highBet >= BJPlayerManager.selfPlayer.golds ?
+        long betCap = RoomData.currentChannelInfo.highBet >= BJPlayerManager.selfPlayer.golds ?
                         BJPlayerManager.selfPlayer.golds : RoomData.currentChannelInfo.highBet;
         // In this room type the cap is also limited by sysGolds.
         if (BJGameSceneManager.intance.is_EnterBastRoom)
         {
-            num = num >= BJGameSceneManager.intance.sysGolds ? BJGameSceneManager.intance.sysGolds : num;
+            betCap = betCap >= BJGameSceneManager.intance.sysGolds ? BJGameSceneManager.intance.sysGolds : betCap;
         }
 
-        // The second argument is received as maxBet but initData never reads it; only the first
+        // The second argument is received as lowBet but initData never reads it; only the first
         // sets the range.
-        initData(num, RoomData.currentChannelInfo.lowBet);
+        initData(betCap, RoomData.currentChannelInfo.lowBet);
         sliderObj.value = 0;
         betValue_bg.transform.localPosition = new Vector3(betValue_bg.transform.localPosition.x, handle.transform.localPosition.y, 0);
     }
@@ -99,7 +99,7 @@ public class BJGameBetController : MonoBehaviour
     /// <summary>
     /// 下注输入数值
     /// </summary>
-    public void initData(long inComingCoins, long maxBet)
+    public void initData(long inComingCoins, long lowBet)
     {
         // onep is one percent of the cap, so a full slider (value 1) maps back to about
         // maxBetTotal.
@@ -168,7 +168,7 @@ public class BJGameBetController : MonoBehaviour
         }
         // The slider only moves 0.01 per click, and only once the gathered drift passes 1% of the
         // cap. This division fails if maxBetTotal is zero.
-        var cd = (float)changeNum / (float)maxBetTotal;
+        var cd = (float)changeNum / maxBetTotal;
         if (cd < -0.01)
         {
             sliderObj.value -= 0.01f;
@@ -177,8 +177,7 @@ public class BJGameBetController : MonoBehaviour
             sliderObj.value += 0.01f;
         }
         // The label shows the bet after each click, also one that brings the drift back to 0.
-        long tmpCoin=currentBetTotal/ step * step;
-        betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
+        betValue.text = "" + NumberUtil.formatLongNumber((currentBetTotal / step * step).ToString(), 0);
         
     }
     //减号
@@ -192,7 +191,7 @@ public class BJGameBetController : MonoBehaviour
             currentBetTotal = 0;
             changeNum += step;
         }
-        var cd = (float)changeNum / (float)maxBetTotal;
+        var cd = (float)changeNum / maxBetTotal;
         if (cd < -0.01)
         {
             sliderObj.value -= 0.01f;
@@ -201,8 +200,7 @@ public class BJGameBetController : MonoBehaviour
         {
             sliderObj.value += 0.01f;
         }
-        long tmpCoin = currentBetTotal / step * step;
-        betValue.text = "" + NumberUtil.formatLongNumber(tmpCoin.ToString(), 0);
+        betValue.text = "" + NumberUtil.formatLongNumber((currentBetTotal / step * step).ToString(), 0);
 
     }
 

@@ -141,14 +141,14 @@ public class BJGamePokersSet : MonoBehaviour {
     /// After a split, the first queued card is dealt on the next frame and the isSplit flag is
     /// cleared. Any other queued card waits half a second, so consecutive deals do not overlap.
     /// </summary>
-    IEnumerator delayAddpoker(string pi, int si)
+    IEnumerator delayAddpoker(string pokerIndex, int splitIndex)
     {
         if (isSplit == false) {
             yield return new WaitForSeconds(0.5f);
-            addPoker(pi, si);
+            addPoker(pokerIndex, splitIndex);
         } else {
             yield return null;
-            addPoker(pi, si);
+            addPoker(pokerIndex, splitIndex);
             isSplit = false;
         }
     }
@@ -199,14 +199,14 @@ public class BJGamePokersSet : MonoBehaviour {
 
             foreach (string poker in pokers) {
                 offsetLine1(false);
-                GameObject p1 = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
-                p1.transform.SetParent(pokerParent);
-                p1.transform.localScale = new Vector3(1, 1, 1);
+                GameObject pokerObj = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
+                pokerObj.transform.SetParent(pokerParent);
+                pokerObj.transform.localScale = new Vector3(1, 1, 1);
                 // The extra +12 puts the card where addPoker would have placed it. addPoker uses
                 // the count after the add, so it is one spacing further right, and
                 // offsetLine1(false) has already shifted the earlier cards left.
-                p1.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * spacing + 12, singleLineY, 0), gameObject, poker);
-                line1Pokers.Add(p1);
+                pokerObj.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * spacing + 12, singleLineY, 0), gameObject, poker);
+                line1Pokers.Add(pokerObj);
                 addPokerPoint(1, poker);
 
                 if (poker.Equals("b")) {
@@ -227,18 +227,18 @@ public class BJGamePokersSet : MonoBehaviour {
 
         foreach (string poker in pokersList) {
             if (index == 1) {
-                GameObject p1 = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
-                p1.transform.SetParent(pokerParent);
-                p1.transform.localScale = new Vector3(1, 1, 1);
-                p1.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * SplitSpacing, line1PosY, 0), gameObject, poker);
-                line1Pokers.Add(p1);
+                GameObject pokerObj = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
+                pokerObj.transform.SetParent(pokerParent);
+                pokerObj.transform.localScale = new Vector3(1, 1, 1);
+                pokerObj.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line1Pokers.Count * SplitSpacing, line1PosY, 0), gameObject, poker);
+                line1Pokers.Add(pokerObj);
                 addPokerPoint(1, poker);
             } else if (index == 2) {
-                GameObject p1 = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
-                p1.transform.SetParent(pokerParent);
-                p1.transform.localScale = new Vector3(1, 1, 1);
-                p1.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line2Pokers.Count * SplitSpacing, line2PosY, 0), gameObject, poker);
-                line2Pokers.Add(p1);
+                GameObject pokerObj = (GameObject)Instantiate(Resources.Load("pokersPrefab/poker_" + poker, typeof(GameObject)));
+                pokerObj.transform.SetParent(pokerParent);
+                pokerObj.transform.localScale = new Vector3(1, 1, 1);
+                pokerObj.GetComponent<BJGamePoker>().stayPos(new Vector3(offsetX + line2Pokers.Count * SplitSpacing, line2PosY, 0), gameObject, poker);
+                line2Pokers.Add(pokerObj);
                 addPokerPoint(2, poker);
             }
         }
@@ -279,11 +279,11 @@ public class BJGamePokersSet : MonoBehaviour {
                 }
                 for (i = 0; i < line2Pokers.Count; i++) {
                     if (i == 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i]).transform.localPosition;
-                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(vector3.x+8, vector3.y, vector3.z);
+                        Vector3 cardPos = ((GameObject)line2Pokers[i]).transform.localPosition;
+                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(cardPos.x+8, cardPos.y, cardPos.z);
                     } else if (i > 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
-                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(vector3.x + 15, vector3.y, vector3.z - 1);
+                        Vector3 prevPos = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
+                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(prevPos.x + 15, prevPos.y, prevPos.z - 1);
                     }
                     ((GameObject)line2Pokers[i]).GetComponent<BJGamePoker>().smallCard();
                 }
@@ -299,11 +299,11 @@ public class BJGamePokersSet : MonoBehaviour {
                     ((GameObject)line2Pokers[i]).GetComponent<BJGamePoker>().bigCard();
 
                     if (i == 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i]).transform.localPosition;
-                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(vector3.x - 8, vector3.y, vector3.z);
+                        Vector3 cardPos = ((GameObject)line2Pokers[i]).transform.localPosition;
+                        ((GameObject)line2Pokers[0]).transform.localPosition = new Vector3(cardPos.x - 8, cardPos.y, cardPos.z);
                     } else if (i > 0) {
-                        Vector3 vector3 = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
-                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(vector3.x + 24, vector3.y, vector3.z - 1);
+                        Vector3 prevPos = ((GameObject)line2Pokers[i - 1]).transform.localPosition;
+                        ((GameObject)line2Pokers[i]).transform.localPosition = new Vector3(prevPos.x + 24, prevPos.y, prevPos.z - 1);
                     }
                 }
             }
@@ -317,11 +317,11 @@ public class BJGamePokersSet : MonoBehaviour {
                     ((GameObject)line1Pokers[i]).transform.localPosition = ((GameObject)line1Pokers[i]).transform.localPosition + new Vector3(15, 0, 0);
                 }
                 if (i == 0) {
-                    Vector3 vector3 = ((GameObject)line1Pokers[i]).transform.localPosition;
-                    ((GameObject)line1Pokers[0]).transform.localPosition = new Vector3(vector3.x + 8, vector3.y, vector3.z);
+                    Vector3 cardPos = ((GameObject)line1Pokers[i]).transform.localPosition;
+                    ((GameObject)line1Pokers[0]).transform.localPosition = new Vector3(cardPos.x + 8, cardPos.y, cardPos.z);
                 } else if (i > 0) {
-                    Vector3 vector3 = ((GameObject)line1Pokers[i - 1]).transform.localPosition;
-                    ((GameObject)line1Pokers[i]).transform.localPosition = new Vector3(vector3.x + 15, vector3.y, vector3.z - 1);
+                    Vector3 prevPos = ((GameObject)line1Pokers[i - 1]).transform.localPosition;
+                    ((GameObject)line1Pokers[i]).transform.localPosition = new Vector3(prevPos.x + 15, prevPos.y, prevPos.z - 1);
                 }
             }
 
@@ -406,9 +406,9 @@ public class BJGamePokersSet : MonoBehaviour {
                 // peek animation after a second. A second peek may also follow after 4 seconds
                 // through BgPokerAnimation, but only if BJGameSelfManager.isSalfty is set.
                 if (line1Pokers.Count > 0 && line1Pokers.Count < 3) {
-                                        string type = ((GameObject)line1Pokers[0]).GetComponent<BJGamePoker>().pokerID;
-                                        int count = getPokerPoint(type).btype;
-                    if (count == 10) {
+                                        string firstPokerID = ((GameObject)line1Pokers[0]).GetComponent<BJGamePoker>().pokerID;
+                                        int point = getPokerPoint(firstPokerID).btype;
+                    if (point == 10) {
                         Invoke("lookPokerAnim", 1f);
                     }
                 }
@@ -469,18 +469,18 @@ public class BJGamePokersSet : MonoBehaviour {
         if (currentLinePokersCount == 1) {
 
             //增加背景牌翻牌
-            GameObject BgpokerTweenPostion = ((GameObject)line1Pokers[line1Pokers.Count-1]).gameObject;
-            Vector2 tweenPostion = BgpokerTweenPostion.GetComponent<RectTransform>().anchoredPosition;
+            GameObject bgPoker = ((GameObject)line1Pokers[line1Pokers.Count-1]).gameObject;
+            Vector2 tweenPostion = bgPoker.GetComponent<RectTransform>().anchoredPosition;
             GameObject lookPokerObj = Instantiate(Resources.Load("lookPokerPrefab")) as GameObject;
             lookPokerObj.transform.parent = pokerParent;
             lookPokerObj.transform.localScale = Vector3.one;
             lookPokerObj.transform.localPosition = new Vector3(tweenPostion.x, tweenPostion.y + 10);
 
-            BgpokerTweenPostion.SetActive(false);
+            bgPoker.SetActive(false);
 
             lookPokerObj.GetComponent<GifTexture>()._playEndBack = (GameObject obj) => {
-                if (BgpokerTweenPostion != null) {
-                    BgpokerTweenPostion.SetActive(true);
+                if (bgPoker != null) {
+                    bgPoker.SetActive(true);
                 }
                 if(lookPokerObj != null) {
                     Destroy(lookPokerObj);
@@ -836,20 +836,20 @@ public class BJGamePokersSet : MonoBehaviour {
     /// <summary>
     /// 获取两点的点数    显示两点或一点    flagline1>=2 显示两点
     /// </summary> 
-    private void TwoAPoint(string str, PokerPoint ppT)
+    private void TwoAPoint(string lineName, PokerPoint cardPoint)
     {
-        if (str.Equals("line2TotalPoint")) {
-            if (ppT.btype == 11) {
+        if (lineName.Equals("line2TotalPoint")) {
+            if (cardPoint.btype == 11) {
                 flagline2 += 1;
             }
             // The counter is raised before the add, so the second ace on this line already takes
             // the 1-point value.
-            line2TotalPoint.btype += flagline2 >= 2 ? ppT.atype : ppT.btype;
+            line2TotalPoint.btype += flagline2 >= 2 ? cardPoint.atype : cardPoint.btype;
         } else {
-            if (ppT.btype == 11) {
+            if (cardPoint.btype == 11) {
                 flagline1 += 1;
             }
-            line1TotalPoint.btype += flagline1 >= 2 ? ppT.atype : ppT.btype;
+            line1TotalPoint.btype += flagline1 >= 2 ? cardPoint.atype : cardPoint.btype;
         }
     }
 

@@ -999,11 +999,11 @@ public class BJGameSceneManager : MonoBehaviour
             HallInfo.instance.currentRoomInfo.roomidx = roomidx; //仍表示nRoomId
             // The last character of nRoomId is read as the room type for the name lookup. The id
             // must be at least one character long.
-            int tablenum = Convert.ToInt32(roomid.Substring(roomid.Length - 1, 1));
+            int roomType = Convert.ToInt32(roomid.Substring(roomid.Length - 1, 1));
             // Displayed table number is (roomidx - 1) * 10 + nTableId. For example, roomidx 3 with
             // table 4 shows as 24.
             HallInfo.instance.currentRoomInfo.tableid = (roomidx - 1) * 10 + Convert.ToInt32(info["nTableId"]);
-            roomName.text = Localization.instance.Get("roomType_" + tablenum) + HallInfo.instance.currentRoomInfo.tableid;
+            roomName.text = Localization.instance.Get("roomType_" + roomType) + HallInfo.instance.currentRoomInfo.tableid;
 
 
             // A roomidx of 10 or more marks a bust-the-dealer room. There the raw nTableId is
@@ -1013,7 +1013,7 @@ public class BJGameSceneManager : MonoBehaviour
                 is_EnterBastRoom = true;
                 BastRoomidx = roomidx;                
                 HallInfo.instance.currentRoomInfo.tableid = Convert.ToInt32(info["nTableId"]);
-                roomName.text = (SwitchRoomName(tablenum))+" "+ HallInfo.instance.currentRoomInfo.tableid;
+                roomName.text = (SwitchRoomName(roomType))+" "+ HallInfo.instance.currentRoomInfo.tableid;
             }
 
             HallInfo.instance.currentRoomInfo.lchip= Convert.ToInt64(info["lchip"]);
@@ -1108,8 +1108,7 @@ public class BJGameSceneManager : MonoBehaviour
     private string SwitchGamblersDuelRoomName(int roomtype)
     {
        string  _roomname = "DuelRoomName_"+(roomtype+1);
-        string  mlevelname=Localization.instance.Get(_roomname);
-        return mlevelname;
+        return Localization.instance.Get(_roomname);
     }
     /// <summary>
     /// 根據當前級數得到要赢的盤數
@@ -1184,8 +1183,7 @@ public class BJGameSceneManager : MonoBehaviour
     {
         Transform objTarns = sysGold_lab.transform.parent;
 
-        Vector3 vector3 = new Vector3(objTarns.localPosition.x, 70, objTarns.localPosition.z);
-        objTarns.DOLocalMove(vector3, 0.3f).OnComplete(delegate ()
+        objTarns.DOLocalMove(new Vector3(objTarns.localPosition.x, 70, objTarns.localPosition.z), 0.3f).OnComplete(delegate ()
         {
             FrameDelayCall.AddTime(delegate ()
             {
@@ -1237,7 +1235,7 @@ public class BJGameSceneManager : MonoBehaviour
                         objTarns.gameObject.SetActive(false);
                         UIAtlas atlas = Resources.Load("BFBEmailAtlas", typeof(UIAtlas)) as UIAtlas;
                         SoundsManager.RewardDowncoinSound();
-                        int num = 0;
+                        int delay = 0;
                         for (int i = 0; i < 20; i++)
                         {
                             // Each coin lands at a random spot, x from -500 to 500 and y from 150
@@ -1251,8 +1249,8 @@ public class BJGameSceneManager : MonoBehaviour
                             byObj.transform.localPosition = Vector3.zero;
                             // The loop index is passed as the delay, so the coins start one after
                             // another instead of all at once.
-                            goldAnim(byObj, new Vector3(endX, endY, 0), num);
-                            num++;
+                            goldAnim(byObj, new Vector3(endX, endY, 0), delay);
+                            delay++;
                         }
                     });
 
@@ -1492,10 +1490,10 @@ public class BJGameSceneManager : MonoBehaviour
 
             if (BJCrazyTaskPanel.intance != null && (GameObject)(BJPlayerManager.instance.seatList[pos]) != null)
             {
-                GameObject seatList = (GameObject)(BJPlayerManager.instance.seatList[pos]);
+                GameObject seat = (GameObject)(BJPlayerManager.instance.seatList[pos]);
                 if (type == 1)
                 {
-                    seatList.GetComponent<BJGamePlayer>().updateGold(Count);
+                    seat.GetComponent<BJGamePlayer>().updateGold(Count);
                     pid = "1";
                 }
                 else if (type == 2)
@@ -1504,7 +1502,7 @@ public class BJGameSceneManager : MonoBehaviour
                         HallInfo.instance.player.stones += Count;
                     pid = "2";
                 }
-                GetCrazyPrize(seatList.GetComponent<BJGamePlayer>(), pid, Count);
+                GetCrazyPrize(seat.GetComponent<BJGamePlayer>(), pid, Count);
             }
         }
     }
@@ -1630,11 +1628,11 @@ public class BJGameSceneManager : MonoBehaviour
             if (isPass == 0)
             {
                 Transform Panel = GameObject.Find("Canvas").transform;
-                GameObject gamerbuelWinOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
-                FPanelHelper.SetScreenSize(gamerbuelWinOver);
-                gamerbuelWinOver.transform.localPosition = new Vector3(0, 64, 0);
+                GameObject gamerbuelloseOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
+                FPanelHelper.SetScreenSize(gamerbuelloseOver);
+                gamerbuelloseOver.transform.localPosition = new Vector3(0, 64, 0);
                 string Content = Localization.instance.Get("match_loseTip");
-                gamerbuelWinOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , false);
+                gamerbuelloseOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , false);
                 SoundsManager.GamberduelLose();
             }
         }
@@ -1642,12 +1640,12 @@ public class BJGameSceneManager : MonoBehaviour
         {
             BJGameSelfManager.instance.GamblerDuelwinTimeImage.SetActive(false);
             Transform Panel = GameObject.Find("Canvas").transform;
-            GameObject gamerbuelWinOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
-            FPanelHelper.SetScreenSize(gamerbuelWinOver);
-            gamerbuelWinOver.transform.localPosition = new Vector3(0, 64, 0);
+            GameObject gamerbuelloseOver = FPanelHelper.CloneObj(Panel, "BJGamerbuelloseOver");
+            FPanelHelper.SetScreenSize(gamerbuelloseOver);
+            gamerbuelloseOver.transform.localPosition = new Vector3(0, 64, 0);
             string Content = Localization.instance.Get("match_seniorTiplose");
-            gamerbuelWinOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , true);
-            gamerbuelWinOver.GetComponent<BJGamerbuelloseOver>()._loseclick += WinClick;
+            gamerbuelloseOver.GetComponent<BJGamerbuelloseOver>().setTxt(Content , true);
+            gamerbuelloseOver.GetComponent<BJGamerbuelloseOver>()._loseclick += WinClick;
             SoundsManager.GamberduelLose();
         }
         // Clears the sent flag so the action buttons can send again next round.

@@ -91,8 +91,8 @@ public class BJGameUserInfoPanel : MonoBehaviour
             var btn = normGiftParent.transform.GetChild(i);
             var itemInfo = (GameItemInfo)UserData.itemsArrayList[i];
 
-            var num = HallInfo.instance.currentRoomInfo == null ? 1 : HallInfo.instance.currentRoomInfo.prop_times;
-            btn.GetComponent<BJGameItemButton>().setInfo((num * itemInfo.chipPrice).ToString());
+            var propTimes = HallInfo.instance.currentRoomInfo == null ? 1 : HallInfo.instance.currentRoomInfo.prop_times;
+            btn.GetComponent<BJGameItemButton>().setInfo((propTimes * itemInfo.chipPrice).ToString());
         }
     }
 
@@ -232,10 +232,10 @@ public class BJGameUserInfoPanel : MonoBehaviour
         }
         CyradorStat.setPoint("ClickChat", "社交");
         
-        FloatChatManager a = FloatChatManager.intance;
-        if (a != null)
+        FloatChatManager chat = FloatChatManager.intance;
+        if (chat != null)
         {
-            a.setPrivateChat(player.uid, player.username, player.nickname);
+            chat.setPrivateChat(player.uid, player.username, player.nickname);
         }
         disappear(null);
     }
@@ -406,15 +406,15 @@ public class BJGameUserInfoPanel : MonoBehaviour
         headImage.Download(photoUrl, "Game");
     }
 
-    void SetCurrGameInfo(System.Collections.Hashtable jd, string key)
+    void SetCurrGameInfo(System.Collections.Hashtable stats, string key)
     {
-        if (jd == null)
+        if (stats == null)
         {
             return;
         }
 
-        int rounds = int.Parse(jd["rounds"].ToString());
-        int wins = int.Parse(jd["wins"].ToString());
+        int rounds = int.Parse(stats["rounds"].ToString());
+        int wins = int.Parse(stats["wins"].ToString());
         // Zero rounds shows 0.00% rather than dividing by zero. For example, 3 wins in 8 rounds
         // shows 37.50%.
         if (rounds == 0)
@@ -423,21 +423,21 @@ public class BJGameUserInfoPanel : MonoBehaviour
         }
         else
         {
-            winRatioValue.text = Localization.instance.Get("winRatio") + ((float)wins / (float)rounds * 100f).ToString("0.00") + "%";
+            winRatioValue.text = Localization.instance.Get("winRatio") + ((float)wins / rounds * 100f).ToString("0.00") + "%";
         }
         
-        winRoundsValue.text = Localization.instance.Get("handswon") + NumberUtil.formatAddDou(jd["wins"].ToString());
-        playRoundsValue.text = Localization.instance.Get("handsplayed") + jd["rounds"].ToString();
+        winRoundsValue.text = Localization.instance.Get("handswon") + NumberUtil.formatAddDou(stats["wins"].ToString());
+        playRoundsValue.text = Localization.instance.Get("handsplayed") + stats["rounds"].ToString();
         // 捞码
         if (key == "bj")
         {
             // Blackjack labels maxlott as top lotto; baccarat and roulette label it as top
             // jackpot.
-            MaxlottoValue.text = Localization.instance.Get("topLotto") + jd["maxlott"].ToString();
+            MaxlottoValue.text = Localization.instance.Get("topLotto") + stats["maxlott"].ToString();
         }
         else if (key == "bacc" || key == "rou")
         {
-            MaxlottoValue.text = Localization.instance.Get("topjackpot") + jd["maxlott"].ToString();
+            MaxlottoValue.text = Localization.instance.Get("topjackpot") + stats["maxlott"].ToString();
         }
     }
 

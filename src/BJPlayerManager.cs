@@ -208,25 +208,25 @@ public class BJPlayerManager : MonoBehaviour
 	private void initSysPlayer(bool ispos = true)
 	{ GameObject panelsObject = GameObject.Find("Canvas/GamePanel/playersContralsPanel");
 
-        GameObject tempobj = (GameObject)Instantiate(Resources.Load("GamePrefab/BJGamePlayerprefab"));
-		tempobj.transform.SetParent(panelsObject.transform);		
+        GameObject bankerObj = (GameObject)Instantiate(Resources.Load("GamePrefab/BJGamePlayerprefab"));
+		bankerObj.transform.SetParent(panelsObject.transform);		
 		// This name is what handleResult checks for in the best-room branch to tell a system
 		// banker from a seated player banker, so renaming it changes result handling.
-		tempobj.name = "BJGamePokersSetPrefab_0";
-		tempobj.transform.localScale = new Vector3(1f, 1f, 1f);
-		tempobj.transform.localPosition = BJGameConfigs.getSeatPos(0);
+		bankerObj.name = "BJGamePokersSetPrefab_0";
+		bankerObj.transform.localScale = new Vector3(1f, 1f, 1f);
+		bankerObj.transform.localPosition = BJGameConfigs.getSeatPos(0);
 		
-        tempobj.GetComponent<BJGamePlayer>().isSystemBanker = true;
-		isSysBanke = tempobj.GetComponent<BJGamePlayer>().isSystemBanker;
+        bankerObj.GetComponent<BJGamePlayer>().isSystemBanker = true;
+		isSysBanke = bankerObj.GetComponent<BJGamePlayer>().isSystemBanker;
         if (ispos)
 		{
-			seatList.Add (tempobj);
+			seatList.Add (bankerObj);
         }
         else
         {
 			// With ispos false, slot 0 already exists and is overwritten in place, which keeps the
 			// list at six entries when the banker seat is rebuilt.
-			seatList[0] = tempobj;
+			seatList[0] = bankerObj;
 		}
 	}
 	/// <summary>
@@ -259,9 +259,9 @@ public class BJPlayerManager : MonoBehaviour
 	/// <param name="isShowEffect">是否显示特效.</param>
 	public void playerSeat(int pos, Player player, bool isShowEffect = true)
 	{
-		// isExist is true when the seat slot is empty; when false, the object already there is
+		// isEmpty is true when the seat slot is empty; when false, the object already there is
 		// destroyed below before the new one takes the slot.
-		bool isExist = (GameObject)seatList[player.pos] == null ? true : false;
+		bool isEmpty = (GameObject)seatList[player.pos] == null ? true : false;
 
 
 		GameObject playerObj = (GameObject)Instantiate(Resources.Load("GamePrefab/BJGamePlayerprefab"));
@@ -275,10 +275,9 @@ public class BJPlayerManager : MonoBehaviour
 
 		playerObj.GetComponent<BJGamePlayer>().head.showEffect(isShowEffect);
 
-		if (!isExist)
+		if (!isEmpty)
 		{
-			GameObject preObj = (GameObject)seatList[pos];
-			DestroyImmediate(preObj);
+			DestroyImmediate((GameObject)seatList[pos]);
 			seatList[pos] = null;
 		}
 
@@ -832,20 +831,20 @@ public class BJPlayerManager : MonoBehaviour
 	public void handleGameMsg(string someBodyInRoomStr)
 	{
 		Debuger.Log("someBodyInRoomStr=" + someBodyInRoomStr);
-		Hashtable heartInfo = MiniJSON.jsonDecode(someBodyInRoomStr) as Hashtable;
-		int type = Convert.ToInt32(heartInfo["type"]);
+		Hashtable playerInfo = MiniJSON.jsonDecode(someBodyInRoomStr) as Hashtable;
+		int type = Convert.ToInt32(playerInfo["type"]);
 		
 		if (type == 0)
 		{
 			Player somebody = new Player();
-			somebody.golds = long.Parse(heartInfo["nCoins"].ToString());
-			somebody.username = heartInfo["username"].ToString();
-            somebody.nickname = WWW.UnEscapeURL(heartInfo["nickname"].ToString());
-			somebody.pos = Convert.ToInt32(heartInfo["nPos"]);
-			somebody.vip = Convert.ToInt32(heartInfo["nVip"]);
-		    if(heartInfo.ContainsKey("userid"))
+			somebody.golds = long.Parse(playerInfo["nCoins"].ToString());
+			somebody.username = playerInfo["username"].ToString();
+            somebody.nickname = WWW.UnEscapeURL(playerInfo["nickname"].ToString());
+			somebody.pos = Convert.ToInt32(playerInfo["nPos"]);
+			somebody.vip = Convert.ToInt32(playerInfo["nVip"]);
+		    if(playerInfo.ContainsKey("userid"))
 			{
-				somebody.uid = Convert.ToInt32(heartInfo["userid"]);
+				somebody.uid = Convert.ToInt32(playerInfo["userid"]);
 			}
 		    if (somebody.username.Equals(UserData.username))
 			{
@@ -862,8 +861,8 @@ public class BJPlayerManager : MonoBehaviour
 		}
 		else if (type == 1)
 		{
-			string username = heartInfo["username"].ToString();
-			int pos = Convert.ToInt32(heartInfo["nPos"]);
+			string username = playerInfo["username"].ToString();
+			int pos = Convert.ToInt32(playerInfo["nPos"]);
 			// An empty username at slot 0 means the banker seat was vacated, which ends this
 			// client's banker status.
 			if (username == string.Empty && pos == 0)
@@ -874,28 +873,27 @@ public class BJPlayerManager : MonoBehaviour
 		}
 		else if (type == 2)
 		{
-			string usernameTmp = heartInfo["username"].ToString();
+			string username = playerInfo["username"].ToString();
 			// A leave for an unknown username gives null here, and p.pos then throws.
-			Player p = (Player)playerTable[usernameTmp];
+			Player p = (Player)playerTable[username];
 			int pos = p.pos;
 			cleanSeat(p);
-		    playerTable.Remove(usernameTmp);
+		    playerTable.Remove(username);
 		   
 		    // cleanSeat only destroys a seat when the uid matches, so the slot is destroyed again
 		    // here while it still holds this player (another who took the seat keeps it). Slot 0 is
 		    // left to cleanSeat, which puts the system banker back.
-		    if (pos < 6 && pos > 0 && (GameObject)seatList[pos] != null && ((GameObject)seatList[pos]).GetComponent<BJGamePlayer>().player.username == usernameTmp)
+		    if (pos < 6 && pos > 0 && (GameObject)seatList[pos] != null && ((GameObject)seatList[pos]).GetComponent<BJGamePlayer>().player.username == username)
 		    {
-				GameObject obj = (GameObject)seatList[pos];
-				DestroyImmediate(obj);
+				DestroyImmediate((GameObject)seatList[pos]);
 				seatList[pos] = null;
 		    }			
 		}
 		else if(type == 3)
 		{
-			long LevelupCoins = Convert.ToInt64(heartInfo["golds"]);
-			int curPlayerLevel = Convert.ToInt32(heartInfo["nLevel"]);
-			string senduserName = Convert.ToString(heartInfo["username"]);
+			long LevelupCoins = Convert.ToInt64(playerInfo["golds"]);
+			int curPlayerLevel = Convert.ToInt32(playerInfo["nLevel"]);
+			string senduserName = Convert.ToString(playerInfo["username"]);
 			if(senduserName == HallInfo.instance.player.username)
 			{	
 				Debuger.Log("someBodyInRoomStr=" + someBodyInRoomStr);
@@ -1145,7 +1143,7 @@ public class BJPlayerManager : MonoBehaviour
 		ArrayList betInfoList;
 		// States 4 to 7 are mid-hand, so bets and cards are restored. States 2 and 3 are betting,
 		// so only bets are restored, with chip buttons shown only in state 2.
-		if (roomStatue >= 4 && roomStatue < 8)
+		if (roomStatue >= (int)BJGameSceneManager.GameStatus.GS_DEALCARD && roomStatue < (int)BJGameSceneManager.GameStatus.GS_RESULT)
 		{
 			betInfoList = (ArrayList)roomStat["BetInfo"];
 			// BetInfo starts at seat 1, while cardArr starts at slot 0 with the banker.
@@ -1175,9 +1173,9 @@ public class BJPlayerManager : MonoBehaviour
 			
 			
 		}
-			else if (roomStatue == 2 || roomStatue == 3)
+			else if (roomStatue == (int)BJGameSceneManager.GameStatus.GS_BET || roomStatue == (int)BJGameSceneManager.GameStatus.GS_BETWAIT)
 			{
-				if (roomStatue != 3) {
+				if (roomStatue != (int)BJGameSceneManager.GameStatus.GS_BETWAIT) {
 					GameObject.Find ("GameSceneManager").GetComponent<BJGameSelfManager> ().switchButtonsShow (BJGameSelfManager.ButtonShow.BS_CHIPS);//显示筹码
 				}
 				betInfoList = (ArrayList)roomStat["BetInfo"];
@@ -1211,8 +1209,7 @@ public class BJPlayerManager : MonoBehaviour
 	{
 		if (playerTable.Contains(username))
 		{
-			Player t = (Player)playerTable[username];
-			return t.pos;
+			return ((Player)playerTable[username]).pos;
 		}
 		return -1;
 	}
@@ -1489,11 +1486,11 @@ public class BJPlayerManager : MonoBehaviour
 
 		for (int i = 0; i < containsData.Count; i++)
 		{
-			Hashtable heartInfo = containsData[i] as Hashtable;//自动  由json 转换为hashtable
+			Hashtable playerInfo = containsData[i] as Hashtable;//自动  由json 转换为hashtable
 
 			Player somebody;
 
-			if (UserData.username.Equals(heartInfo["username"].ToString()))
+			if (UserData.username.Equals(playerInfo["username"].ToString()))
 			{
 				// The local player keeps the shared hall Player object, so changes made here show
 				// up in it.
@@ -1503,12 +1500,12 @@ public class BJPlayerManager : MonoBehaviour
 			{
 				somebody = new Player();
 			}
-            somebody.golds = long.Parse(heartInfo["nCoins"].ToString());//总金额
-		    somebody.uid = int.Parse((heartInfo["nuid"]).ToString());
-            somebody.username = heartInfo["username"].ToString();//名字
-			somebody.nickname = WWW.UnEscapeURL((string)heartInfo["nickname"]);
-			somebody.pos = Convert.ToInt32(heartInfo["nPos"]);//位置
-			somebody.vip = Convert.ToInt32(heartInfo["nVip"]);
+            somebody.golds = long.Parse(playerInfo["nCoins"].ToString());//总金额
+		    somebody.uid = int.Parse((playerInfo["nuid"]).ToString());
+            somebody.username = playerInfo["username"].ToString();//名字
+			somebody.nickname = WWW.UnEscapeURL((string)playerInfo["nickname"]);
+			somebody.pos = Convert.ToInt32(playerInfo["nPos"]);//位置
+			somebody.vip = Convert.ToInt32(playerInfo["nVip"]);
 
 			if (somebody.username.Equals(UserData.username))
 			{
@@ -1535,13 +1532,13 @@ public class BJPlayerManager : MonoBehaviour
 		BJGameSelfManager.lastBetTotal = BJGameSelfManager.lastBetBufferTotal;
 		BJGameSelfManager.lastBetBufferTotal = 0;
 		ArrayList containsData = MiniJSON.jsonDecode(jsonStr) as ArrayList;
-		foreach (Hashtable heartInfo in containsData)//遍历hashtable中的列表
+		foreach (Hashtable playerInfo in containsData)//遍历hashtable中的列表
 		{
-			string username = heartInfo["username"].ToString();
+			string username = playerInfo["username"].ToString();
 			if (playerTable.Contains(username))
 			{
 				Player somebody = (Player)playerTable[username];
-				somebody.golds = long.Parse(heartInfo["nCoins"].ToString());
+				somebody.golds = long.Parse(playerInfo["nCoins"].ToString());
 			    if (somebody.pos < 6 && somebody.pos >= 0)
 			    {
 			        ((GameObject)seatList[somebody.pos]).GetComponent<BJGamePlayer>().updateGoldShow();//通过位置，找到指定玩家，刷新金币
@@ -1550,11 +1547,11 @@ public class BJPlayerManager : MonoBehaviour
 			else
 			{
 				Player somebody = new Player();
-				somebody.golds = long.Parse(heartInfo["nCoins"].ToString());
-				somebody.username = heartInfo["username"].ToString();
-				somebody.nickname = WWW.UnEscapeURL(heartInfo["nickname"].ToString());
-				somebody.pos = Convert.ToInt32(heartInfo["nPos"]);
-				somebody.vip = Convert.ToInt32(heartInfo["nVip"]);
+				somebody.golds = long.Parse(playerInfo["nCoins"].ToString());
+				somebody.username = playerInfo["username"].ToString();
+				somebody.nickname = WWW.UnEscapeURL(playerInfo["nickname"].ToString());
+				somebody.pos = Convert.ToInt32(playerInfo["nPos"]);
+				somebody.vip = Convert.ToInt32(playerInfo["nVip"]);
 				
 				playerTable.Add(somebody.username, somebody);
 			    if (somebody.pos < 6 && somebody.pos >= 0)
@@ -1638,14 +1635,14 @@ public class BJPlayerManager : MonoBehaviour
             GameObject.Find("Socket").GetComponent<ChatDataHandler>().DiamondCard_SEND_MESSAGE(chatmsg, 202);
 		}
 		
-		GameObject gameItemAnimation =Instantiate(Resources.Load("GamePrefab/BjGameChangeGoldPrefab")) as GameObject;
-		gameItemAnimation.transform.parent = GameObject.Find("Canvas").transform;
+		GameObject goldChange =Instantiate(Resources.Load("GamePrefab/BjGameChangeGoldPrefab")) as GameObject;
+		goldChange.transform.parent = GameObject.Find("Canvas").transform;
 		// getPos gives -1 for an unknown username, so the animation is placed by getSeatPos(-1).
 		int pos = BJPlayerManager.instance.getPos(username);
-		gameItemAnimation.transform.localPosition=BJGameConfigs.getSeatPos (pos);
-		gameItemAnimation.transform.localScale=new Vector3(1,1,1);
+		goldChange.transform.localPosition=BJGameConfigs.getSeatPos (pos);
+		goldChange.transform.localScale=new Vector3(1,1,1);
 
-		gameItemAnimation.GetComponent<BJGoldChange>().showLottoChipsChange(pos, golds);//彩金传位置，显示彩金变化的动画
+		goldChange.GetComponent<BJGoldChange>().showLottoChipsChange(pos, golds);//彩金传位置，显示彩金变化的动画
 	}
 	/// <summary>
 	/// 发送钻石的动画
@@ -1655,12 +1652,12 @@ public class BJPlayerManager : MonoBehaviour
 	public void DiamondDrop(int stones, string username)
 	{
         SoundsManager.PlayDiamondDropSound();
-		GameObject gameItemAnimation = (GameObject)GameObject.Instantiate(Resources.Load("Diamond_DropPrefab"));
-		gameItemAnimation.transform.parent = BJPlayerManager.instance.PlayerParent;
-		gameItemAnimation.transform.localScale = Vector3.one;
+		GameObject diamondDrop = (GameObject)GameObject.Instantiate(Resources.Load("Diamond_DropPrefab"));
+		diamondDrop.transform.parent = BJPlayerManager.instance.PlayerParent;
+		diamondDrop.transform.localScale = Vector3.one;
 		int pos = BJPlayerManager.instance.getPos(username);
-		gameItemAnimation.transform.localPosition = BJGameConfigs.getSeatPos(pos);
-		gameItemAnimation.GetComponent<Diamond_DropPrefab>().stoneTxt.text = Convert.ToString(stones);
+		diamondDrop.transform.localPosition = BJGameConfigs.getSeatPos(pos);
+		diamondDrop.GetComponent<Diamond_DropPrefab>().stoneTxt.text = Convert.ToString(stones);
 	}
 
 	/// <summary>
