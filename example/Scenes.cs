@@ -222,7 +222,7 @@ public static class Scenes
         });
     }
 
-    // ---- issue L: the older NGUI widgets and the test scripts, each on an object of the scene it
+    // ---- The older NGUI widgets and the test scripts, each on an object of the scene it
     // belongs to, wired as the scene's inspector would.
 
     /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 26 and 30 at the table the example enters: the profile card from a seat and the chat bubble's
+/// At the table the example enters: the profile card from a seat and the chat bubble's
 /// skins, against the servers' stand-in.
 /// </summary>
 public class CardTests : IDisposable

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 24, 25 and 8: the chat panel against the chat socket of the servers' stand-in (a guest at the
+/// The chat panel against the chat socket of the servers' stand-in (a guest at the
 /// table), and the task server a Facebook login's config turns on (the hall).
 /// </summary>
 public class ChatTests : IDisposable

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1–9: the start, login and the hall, run with the example's scenes against the servers' stand-in.</summary>
+/// <summary>The start, login and the hall, run with the example's scenes against the servers' stand-in.</summary>
 public class HallTests : IDisposable
 {
     static readonly ServerStandIn server = ServerStandIn.Start();

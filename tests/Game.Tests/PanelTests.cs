@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 26–30 in the hall: the card from a chat line, the bank, VIP and statistics screens and the
+/// In the hall: the card from a chat line, the bank, VIP and statistics screens and the
 /// personal panel's widgets, with the example's scenes against the servers' stand-in.
 /// </summary>
 public class PanelTests : IDisposable

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The table's side paths (jobs 16-23) as the example enters them, against the servers' stand-in
+/// The table's side paths as the example enters them, against the servers' stand-in
 /// (or a copy of its rules with one file changed), with the English texts loaded.
 /// </summary>
 public class SideTests : IDisposable

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 34 and 37: localized labels and the older NGUI widgets and test scripts.</summary>
+/// <summary>Localized labels and the older NGUI widgets and test scripts.</summary>
 public class WidgetTests : IDisposable
 {
     public WidgetTests() { Engine.Reset(); }
