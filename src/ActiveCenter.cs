@@ -7,8 +7,6 @@ public class ActiveCenter : MonoBehaviour
 
 	public void CommentUrl()
 	{
-		System.Random rd = new System.Random();
-		int num = rd.Next(100, 9999);
 		// The session key travels in the query string so the page knows the player.
 		string url = Configs.HttpServerUrl + "/mobile/html5/index.php?sk=" + UserData.sessionKey;
 		Debug.Log(Configs.HttpServerUrl + "/mobile/html5/index.php");

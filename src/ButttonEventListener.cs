@@ -26,14 +26,11 @@ public class ButttonEventListener : MonoBehaviour {
 	/// </summary>
 	public static ButttonEventListener ButtEvent(GameObject obj)
 	{
-		ButttonEventListener listener = null;
 		if( obj.GetComponent<ButttonEventListener>() == null)
 		{
 			obj.AddComponent<ButttonEventListener>();
 		}
-		listener = obj.GetComponent<ButttonEventListener>();
-
-		return listener;
+		return obj.GetComponent<ButttonEventListener>();
 
 	}
 }

@@ -32,7 +32,6 @@ public class DismissAnim : MonoBehaviour
 		// are not caught here.
 		try{
 
-			Vector3 formPos = transform.localPosition;
 			target.transform.DOLocalMove (ToPos,duation,false).OnComplete (() => {
 
 				FrameDelayCall.AddTime (()=>{

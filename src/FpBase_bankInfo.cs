@@ -58,8 +58,7 @@ public class FpBase_bankInfo : MonoBehaviour {
         Debug.LogError("Guest Http bank URL:" + Configs.HttpServerUrl + "/main/bank.php?ac=init");
         // The returned request id is not stored, so deletLoading cannot cancel this initial
         // request.
-        var t = BGHttpRequest.simpleRequest(bankCallBack, BGHttpRequest.RequestType.TEXT, url, false, false);
-        string networkError = Localization.instance.Get("NetworkAnomaly");
+        BGHttpRequest.simpleRequest(bankCallBack, BGHttpRequest.RequestType.TEXT, url, false, false);
         load = FPAlertDialog.showloading(this.transform, Vector3.zero);
     }
 
@@ -226,8 +225,7 @@ public class FpBase_bankInfo : MonoBehaviour {
 
         string responseText = data.ToString();
 
-        System.Collections.Hashtable json = null;
-        json = (System.Collections.Hashtable)MiniJSON.jsonDecode(responseText);
+        System.Collections.Hashtable json = (System.Collections.Hashtable)MiniJSON.jsonDecode(responseText);
         int success = int.Parse(json["ret"].ToString());
         string msg = string.Empty;
         if (json.ContainsKey("msg"))
@@ -293,8 +291,6 @@ public class FpBase_bankInfo : MonoBehaviour {
     //清除所有子物体
     void DestroyAllchildObj()
     {
-        int num = recordParent.childCount;
-
         // Only children carrying BankRecordInfo are removed; other children of recordParent stay.
         BankRecordInfo[] bankRecords = recordParent.GetComponentsInChildren<BankRecordInfo>();
         foreach (BankRecordInfo bank in bankRecords)

@@ -99,7 +99,6 @@ public class FpBase_vipInfo :MonoBehaviour {
             string url = Configs.HttpServerUrl + "/main/match.php?cmd=vipbonus&sk=" + UserData.sessionKey;
             Debug.LogError("rate vip url=" + Configs.HttpServerUrl + "/main/match.php?cmd=vipbonus");
             handlerid = BGHttpRequest.simpleRequest(rebateCallback, BGHttpRequest.RequestType.TEXT, url, false, false);
-            string networkError = Localization.instance.Get("NetworkAnomaly1");
             load = FPAlertDialog.showloading(this.transform, Vector3.zero);
             return;
         }
@@ -132,16 +131,15 @@ public class FpBase_vipInfo :MonoBehaviour {
         deletLoading();
         string responseText = data.ToString(); 
 
-        if (!string.IsNullOrEmpty(responseText.ToString()))
+        if (!string.IsNullOrEmpty(responseText))
         {
             Destroy(load);
             load = null;
 
-            Hashtable json = MiniJSON.jsonDecode(responseText.ToString()) as Hashtable;
+            Hashtable json = MiniJSON.jsonDecode(responseText) as Hashtable;
             if (json != null)
             {
-                int status = -1;
-                status = System.Convert.ToInt32(json["result"]);
+                int status = System.Convert.ToInt32(json["result"]);
                 if (status == 0)
                 {
                     Global.reloadUserInfo();

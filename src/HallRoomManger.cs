@@ -101,7 +101,6 @@ public class HallRoomManger : MonoBehaviour {
         if (TabelInfoScript.canEnter(currentIndex))
         {
             GameTypeScript._gameType = GameTypeScript.GameType.blackjack;
-            RoomInfo info = HallInfo.instance.roomlist[currentIndex];
             RoomData.selectRoom(currentIndex);
 
             Global.goToGame();
