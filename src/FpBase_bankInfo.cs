@@ -118,11 +118,11 @@ public class FpBase_bankInfo : MonoBehaviour {
             {
                 System.Collections.Hashtable bankInfo = (System.Collections.Hashtable)bankMsg[i];
 
-                GameObject tipLabel = Instantiate(Resources.Load("bankRecord")) as GameObject;
-                tipLabel.transform.parent = recordParent;
-                tipLabel.transform.localScale = Vector3.one;
+                GameObject row = Instantiate(Resources.Load("bankRecord")) as GameObject;
+                row.transform.parent = recordParent;
+                row.transform.localScale = Vector3.one;
                 // Rows are stacked 45 units apart going down; the third row sits at y = -90.
-                tipLabel.transform.localPosition = new Vector3(0, distanceY, 0);
+                row.transform.localPosition = new Vector3(0, distanceY, 0);
 
                 BankRecordInfo.bankInfo bank = new BankRecordInfo.bankInfo();
 
@@ -131,7 +131,7 @@ public class FpBase_bankInfo : MonoBehaviour {
                 bank.daytime = Convert.ToString(bankInfo["created"]);
                 // flag is a 1-based row number, so the first row gets 1.
                 bank.flag = i + 1;
-                tipLabel.GetComponent<BankRecordInfo>().bankRecord = bank;
+                row.GetComponent<BankRecordInfo>().bankRecord = bank;
 
                 distanceY -= 45;
             }
@@ -260,10 +260,10 @@ public class FpBase_bankInfo : MonoBehaviour {
             {
                 System.Collections.Hashtable bankInfo = (System.Collections.Hashtable)bankMsg[i];
 
-                GameObject tipLabel = Instantiate(Resources.Load("bankRecord")) as GameObject;
-                tipLabel.transform.parent = recordParent;
-                tipLabel.transform.localScale = Vector3.one;
-                tipLabel.transform.localPosition = new Vector3(0, distanceY, 0);
+                GameObject row = Instantiate(Resources.Load("bankRecord")) as GameObject;
+                row.transform.parent = recordParent;
+                row.transform.localScale = Vector3.one;
+                row.transform.localPosition = new Vector3(0, distanceY, 0);
 
                 BankRecordInfo.bankInfo bank = new BankRecordInfo.bankInfo();
 
@@ -271,7 +271,7 @@ public class FpBase_bankInfo : MonoBehaviour {
                 bank.chip = NumberUtil.formatAddDou(Convert.ToString(bankInfo["golds"]));
                 bank.daytime = Convert.ToString(bankInfo["created"]);
                 bank.flag = i + 1;
-                tipLabel.GetComponent<BankRecordInfo>().bankRecord = bank;
+                row.GetComponent<BankRecordInfo>().bankRecord = bank;
 
                 distanceY -= 45;
             }

@@ -104,8 +104,8 @@ public class FpBase_vipInfo :MonoBehaviour {
         }
         else
         {
-            string networkError = Localization.instance.Get("vipRebate");
-            FPAlertDialog.showDialog(gameObject,null,FPAlertDialog.AlertStyle.Warnning,networkError,true);
+            string msg = Localization.instance.Get("vipRebate");
+            FPAlertDialog.showDialog(gameObject,null,FPAlertDialog.AlertStyle.Warnning,msg,true);
             return;
         }
     }
@@ -146,9 +146,9 @@ public class FpBase_vipInfo :MonoBehaviour {
                     // Example: a "bonus" of 500 is shown in the success text and adds 500 to
                     // golds.
                     int rebateNum = System.Convert.ToInt32(json["bonus"]);
-                    string networkError = string.Format(Localization.instance.Get("rebate_success"),rebateNum);
+                    string msg = string.Format(Localization.instance.Get("rebate_success"),rebateNum);
                     Cyrador.Game.HallInfo.instance.player.golds += rebateNum;
-                    FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, networkError, true);
+                    FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, msg, true);
                 }
                 else
                 {

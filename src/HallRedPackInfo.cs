@@ -262,23 +262,23 @@ public class HallRedPackInfo : MonoBehaviour {
             return;
         }
         int statenum = System.Convert.ToInt32(data["state"]);
-        Hashtable data1 = (Hashtable)data["redpack"];
-        Hashtable data2 = (Hashtable)data["my_redpack"];
-        Hashtable data3 = (Hashtable)data["next_redpack"];
-        int state_can = System.Convert.ToInt32(data1["can_total"]);
-        if (data3 != null)
+        Hashtable redpack = (Hashtable)data["redpack"];
+        Hashtable myRedpack = (Hashtable)data["my_redpack"];
+        Hashtable nextRedpack = (Hashtable)data["next_redpack"];
+        int state_can = System.Convert.ToInt32(redpack["can_total"]);
+        if (nextRedpack != null)
         {
-            nextTime = System.Convert.ToInt32(data3["countdown"]);
+            nextTime = System.Convert.ToInt32(nextRedpack["countdown"]);
         }
         // State 0 describes the current envelope and state 1 the next one; other states change
         // nothing except nextTime.
         if (statenum == 0)//当前红包
         {
-            open_time = System.Convert.ToInt32(data1["stime"]);
+            open_time = System.Convert.ToInt32(redpack["stime"]);
             // A missing "my_redpack" with can_total not zero means the player has not claimed yet
             // and envelopes remain, so an opening already past offers the claim and a future one
             // starts the countdown.
-            if (data2 == null && state_can != 0)
+            if (myRedpack == null && state_can != 0)
             {
                 if (open_time - HallInfo.instance.systime <= 0)
                 {
@@ -302,9 +302,9 @@ public class HallRedPackInfo : MonoBehaviour {
         }
         else if (statenum == 1)//下一个红包
         {
-            if (data3 != null)
+            if (nextRedpack != null)
             {
-                open_time = System.Convert.ToInt32(data3["stime"]);
+                open_time = System.Convert.ToInt32(nextRedpack["stime"]);
                 if (open_time - HallInfo.instance.systime <= 0)
                 {
                     SetReceiveButtState(false);
@@ -362,16 +362,16 @@ public class HallRedPackInfo : MonoBehaviour {
     {
         // Clears earlier rows first so a reload never duplicates entries.
         deleRecordItem(grid);
-        Hashtable data1 = (Hashtable)data["redpack_user"];
+        Hashtable redpackUsers = (Hashtable)data["redpack_user"];
         // The "no winners" tip shows by default and is hidden only when at least one record
         // exists.
         noRedbagtip.SetActive(true);
-        if (data1 == null || data1.Count <= 0)
+        if (redpackUsers == null || redpackUsers.Count <= 0)
         {
             return;
         }
         noRedbagtip.SetActive(false);
-        foreach (DictionaryEntry de in data1)
+        foreach (DictionaryEntry de in redpackUsers)
         {
             Hashtable hash = (Hashtable)de.Value;
             string num = NumberUtil.formatLongNumber(System.Convert.ToString(hash["num"]),7);

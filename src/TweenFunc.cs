@@ -44,9 +44,9 @@ public class TweenFunc : UITweener {
 		// duration是用时
 		TweenFunc.Begin(obj, duration, delegate(float factor, bool isFinish) {
 
-			float tempValue = - MaxY / Mathf.Pow(HalfX, 2.0f) * Mathf.Pow(factor - HalfX, 2.0f) + MaxY;
+			float scale = - MaxY / Mathf.Pow(HalfX, 2.0f) * Mathf.Pow(factor - HalfX, 2.0f) + MaxY;
 			
-			obj.transform.localScale = new Vector3(tempValue, tempValue, 1);
+			obj.transform.localScale = new Vector3(scale, scale, 1);
 		});	
 	}
 	
@@ -73,9 +73,9 @@ public class TweenFunc : UITweener {
 		// duration是用时
 		TweenFunc.Begin(obj, duration, delegate(float factor, bool isFinish) {
 			
-			float tempValue = A * Mathf.Pow(factor - HalfX, 2.0f) + MaxY;
+			float scale = A * Mathf.Pow(factor - HalfX, 2.0f) + MaxY;
 			
-			obj.transform.localScale = new Vector3(tempValue, tempValue, 1);
+			obj.transform.localScale = new Vector3(scale, scale, 1);
 			
 			if( isFinish)
 			{

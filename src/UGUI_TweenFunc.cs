@@ -35,8 +35,8 @@ public class UGUI_TweenFunc : UGUI_UITweener
         float A = 1.0f / (2f * HalfX - 1f);
         Begin(obj, duration, delegate (float factor, bool isFinished)
         {
-            float tempValue = A * Mathf.Pow(factor - HalfX, 2.0f) + MaxY;
-            obj.transform.localScale = new Vector3(tempValue, tempValue, 1);
+            float scale = A * Mathf.Pow(factor - HalfX, 2.0f) + MaxY;
+            obj.transform.localScale = new Vector3(scale, scale, 1);
             if (isFinished)
                 Destroy(obj);
         });

@@ -54,9 +54,9 @@ public class UIEaseTouchTest : MonoBehaviour {
 	private void On_SwipeClick(Gesture gesture)
 	{
 		// Reports whether the swipe is over the listener's RectTransform.
-		bool bl = gesture.IsOverRectTransform(_image.GetComponent<RectTransform>());
+		bool overImage = gesture.IsOverRectTransform(_image.GetComponent<RectTransform>());
 		// 示例：将该脚本的输出写到Unity的Console中；
-		Debug.LogError("On_SwipeClick**************" + gesture.swipe + "/" + bl);
+		Debug.LogError("On_SwipeClick**************" + gesture.swipe + "/" + overImage);
 	}
 	
 	private void On_SwipeStartClick(Gesture gesture)

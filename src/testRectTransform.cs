@@ -16,8 +16,8 @@ public class testRectTransform : MonoBehaviour {
 	}
 	
 	public void AddChatItem(){
-		GameObject tempItem = InitObj();
-		tempItem.transform.localPosition=startVt3-new Vector3(0f,totalSpace,0f);
+		GameObject item = InitObj();
+		item.transform.localPosition=startVt3-new Vector3(0f,totalSpace,0f);
 		totalSpace = totalSpace+space+30;
 	}
 	
