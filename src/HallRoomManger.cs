@@ -68,7 +68,7 @@ public class HallRoomManger : MonoBehaviour {
         // Room types 1 to 4; HallRoomItem turns these into zero-based list indexes.
         for (int i = 1; i < 5; i++)
         {
-            GameObject obj = (GameObject)Instantiate(hallBjRoomItem);
+            GameObject obj = Instantiate(hallBjRoomItem);
             obj.transform.SetParent(BJRoomButtsPanel);
             obj.transform.localScale = Vector3.one;
             obj.transform.localPosition = new Vector3(BJ_xPos, 0, 0);
@@ -77,7 +77,7 @@ public class HallRoomManger : MonoBehaviour {
         }
         for (int i = 1; i < 5; i++)
         {
-            GameObject obj = (GameObject)Instantiate(hallroomItem);
+            GameObject obj = Instantiate(hallroomItem);
             obj.transform.SetParent(BaccRoomButtsPanel);
             obj.transform.localScale = Vector3.one;
             obj.transform.localPosition = new Vector3(Bacc_xPos, 0, 0);
@@ -86,7 +86,7 @@ public class HallRoomManger : MonoBehaviour {
         }
         for (int i = 1; i < 5; i++)
         {
-            GameObject obj = (GameObject)Instantiate(hallRouRoomItem);
+            GameObject obj = Instantiate(hallRouRoomItem);
             obj.transform.SetParent(RouRoomButtsPanel);
             obj.transform.localScale = Vector3.one;
             obj.transform.localPosition = new Vector3(Rou_xPos, 0, 0);

@@ -28,7 +28,7 @@ void OnPress(bool pressed){
     if(Base.IOS_IPHONE){
         // This local inst is separate from the static field, so each iPhone press creates another
         // panel.
-        var inst = (GameObject)Instantiate(Resources.Load("Profabs/FunctionPanel-IOS-Bjl/FPanel-Help") as GameObject);
+        var inst = Instantiate(Resources.Load("Profabs/FunctionPanel-IOS-Bjl/FPanel-Help") as GameObject);
         inst.transform.parent = GameObject.Find("Panel").transform; 
         inst.transform.localScale = new Vector3(1f, 1f, 1f);  
         inst.transform.localPosition = new Vector3(FPanelHelper.scrW(), 0f, -200f);
@@ -41,7 +41,7 @@ void OnPress(bool pressed){
             Destroy(inst);
             inst = null;
         } else {
-            inst = Instantiate(helppanel) as GameObject;
+            inst = Instantiate(helppanel);
             inst.transform.parent = transform.parent;
             inst.transform.localPosition = new Vector3(0f, 0, -20f);
             inst.transform.localScale = new Vector3(1f, 1f, 1f); 

@@ -22,7 +22,7 @@ public class testRectTransform : MonoBehaviour {
 	}
 	
 	public GameObject	 InitObj(){
-		GameObject go = (GameObject)Instantiate(chatItem);
+		GameObject go = Instantiate(chatItem);
 		go.transform.parent = grid.transform;
 		go.transform.localPosition = Vector3.zero;
 		go.transform.localScale = Vector3.one;	
