@@ -58,8 +58,7 @@ public class FpBase_bankInfo : MonoBehaviour {
         Debug.LogError("Guest Http bank URL:" + Configs.HttpServerUrl + "/main/bank.php?ac=init");
         // The returned request id is not stored, so deletLoading cannot cancel this initial
         // request.
-        var t = BGHttpRequest.simpleRequest(bankCallBack, BGHttpRequest.RequestType.TEXT, url, false, false);
-        string networkError = Localization.instance.Get("NetworkAnomaly");
+        BGHttpRequest.simpleRequest(bankCallBack, BGHttpRequest.RequestType.TEXT, url, false, false);
         load = FPAlertDialog.showloading(this.transform, Vector3.zero);
     }
 
@@ -119,11 +118,11 @@ public class FpBase_bankInfo : MonoBehaviour {
             {
                 System.Collections.Hashtable bankInfo = (System.Collections.Hashtable)bankMsg[i];
 
-                GameObject tipLabel = Instantiate(Resources.Load("bankRecord")) as GameObject;
-                tipLabel.transform.parent = recordParent;
-                tipLabel.transform.localScale = Vector3.one;
+                GameObject row = Instantiate(Resources.Load("bankRecord")) as GameObject;
+                row.transform.parent = recordParent;
+                row.transform.localScale = Vector3.one;
                 // Rows are stacked 45 units apart going down; the third row sits at y = -90.
-                tipLabel.transform.localPosition = new Vector3(0, distanceY, 0);
+                row.transform.localPosition = new Vector3(0, distanceY, 0);
 
                 BankRecordInfo.bankInfo bank = new BankRecordInfo.bankInfo();
 
@@ -132,7 +131,7 @@ public class FpBase_bankInfo : MonoBehaviour {
                 bank.daytime = Convert.ToString(bankInfo["created"]);
                 // flag is a 1-based row number, so the first row gets 1.
                 bank.flag = i + 1;
-                tipLabel.GetComponent<BankRecordInfo>().bankRecord = bank;
+                row.GetComponent<BankRecordInfo>().bankRecord = bank;
 
                 distanceY -= 45;
             }
@@ -226,8 +225,7 @@ public class FpBase_bankInfo : MonoBehaviour {
 
         string responseText = data.ToString();
 
-        System.Collections.Hashtable json = null;
-        json = (System.Collections.Hashtable)MiniJSON.jsonDecode(responseText);
+        System.Collections.Hashtable json = (System.Collections.Hashtable)MiniJSON.jsonDecode(responseText);
         int success = int.Parse(json["ret"].ToString());
         string msg = string.Empty;
         if (json.ContainsKey("msg"))
@@ -262,10 +260,10 @@ public class FpBase_bankInfo : MonoBehaviour {
             {
                 System.Collections.Hashtable bankInfo = (System.Collections.Hashtable)bankMsg[i];
 
-                GameObject tipLabel = Instantiate(Resources.Load("bankRecord")) as GameObject;
-                tipLabel.transform.parent = recordParent;
-                tipLabel.transform.localScale = Vector3.one;
-                tipLabel.transform.localPosition = new Vector3(0, distanceY, 0);
+                GameObject row = Instantiate(Resources.Load("bankRecord")) as GameObject;
+                row.transform.parent = recordParent;
+                row.transform.localScale = Vector3.one;
+                row.transform.localPosition = new Vector3(0, distanceY, 0);
 
                 BankRecordInfo.bankInfo bank = new BankRecordInfo.bankInfo();
 
@@ -273,7 +271,7 @@ public class FpBase_bankInfo : MonoBehaviour {
                 bank.chip = NumberUtil.formatAddDou(Convert.ToString(bankInfo["golds"]));
                 bank.daytime = Convert.ToString(bankInfo["created"]);
                 bank.flag = i + 1;
-                tipLabel.GetComponent<BankRecordInfo>().bankRecord = bank;
+                row.GetComponent<BankRecordInfo>().bankRecord = bank;
 
                 distanceY -= 45;
             }
@@ -293,8 +291,6 @@ public class FpBase_bankInfo : MonoBehaviour {
     //清除所有子物体
     void DestroyAllchildObj()
     {
-        int num = recordParent.childCount;
-
         // Only children carrying BankRecordInfo are removed; other children of recordParent stay.
         BankRecordInfo[] bankRecords = recordParent.GetComponentsInChildren<BankRecordInfo>();
         foreach (BankRecordInfo bank in bankRecords)

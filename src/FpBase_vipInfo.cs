@@ -99,14 +99,13 @@ public class FpBase_vipInfo :MonoBehaviour {
             string url = Configs.HttpServerUrl + "/main/match.php?cmd=vipbonus&sk=" + UserData.sessionKey;
             Debug.LogError("rate vip url=" + Configs.HttpServerUrl + "/main/match.php?cmd=vipbonus");
             handlerid = BGHttpRequest.simpleRequest(rebateCallback, BGHttpRequest.RequestType.TEXT, url, false, false);
-            string networkError = Localization.instance.Get("NetworkAnomaly1");
             load = FPAlertDialog.showloading(this.transform, Vector3.zero);
             return;
         }
         else
         {
-            string networkError = Localization.instance.Get("vipRebate");
-            FPAlertDialog.showDialog(gameObject,null,FPAlertDialog.AlertStyle.Warnning,networkError,true);
+            string msg = Localization.instance.Get("vipRebate");
+            FPAlertDialog.showDialog(gameObject,null,FPAlertDialog.AlertStyle.Warnning,msg,true);
             return;
         }
     }
@@ -132,25 +131,24 @@ public class FpBase_vipInfo :MonoBehaviour {
         deletLoading();
         string responseText = data.ToString(); 
 
-        if (!string.IsNullOrEmpty(responseText.ToString()))
+        if (!string.IsNullOrEmpty(responseText))
         {
             Destroy(load);
             load = null;
 
-            Hashtable json = MiniJSON.jsonDecode(responseText.ToString()) as Hashtable;
+            Hashtable json = MiniJSON.jsonDecode(responseText) as Hashtable;
             if (json != null)
             {
-                int status = -1;
-                status = System.Convert.ToInt32(json["result"]);
+                int status = System.Convert.ToInt32(json["result"]);
                 if (status == 0)
                 {
                     Global.reloadUserInfo();
                     // Example: a "bonus" of 500 is shown in the success text and adds 500 to
                     // golds.
                     int rebateNum = System.Convert.ToInt32(json["bonus"]);
-                    string networkError = string.Format(Localization.instance.Get("rebate_success"),rebateNum);
+                    string msg = string.Format(Localization.instance.Get("rebate_success"),rebateNum);
                     Cyrador.Game.HallInfo.instance.player.golds += rebateNum;
-                    FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, networkError, true);
+                    FPAlertDialog.showDialog(gameObject, null, FPAlertDialog.AlertStyle.Message, msg, true);
                 }
                 else
                 {

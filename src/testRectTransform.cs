@@ -16,13 +16,13 @@ public class testRectTransform : MonoBehaviour {
 	}
 	
 	public void AddChatItem(){
-		GameObject tempItem = InitObj();
-		tempItem.transform.localPosition=startVt3-new Vector3(0f,totalSpace,0f);
+		GameObject item = InitObj();
+		item.transform.localPosition=startVt3-new Vector3(0f,totalSpace,0f);
 		totalSpace = totalSpace+space+30;
 	}
 	
 	public GameObject	 InitObj(){
-		GameObject go = (GameObject)Instantiate(chatItem);
+		GameObject go = Instantiate(chatItem);
 		go.transform.parent = grid.transform;
 		go.transform.localPosition = Vector3.zero;
 		go.transform.localScale = Vector3.one;	
